@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CityTileScript : MonoBehaviour
+{
+    public int TileNumber;
+
+    public int CityTile;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ZenmerexScript1 : MonoBehaviour {
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}
