@@ -20,7 +20,7 @@ namespace UnityEngine
 		static readonly List<string> sceneOrder = new List<string>();
 		static readonly Dictionary<Tuple<Type, string>, MethodInfo> methods = new Dictionary<Tuple<Type, string>, MethodInfo>();
 		static HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
-		static string pendingLoad;
+		static string pendingLoad, missingScene;
 		static bool pendingAdditive;
 		static AsyncOperation pendingOperation;
 		static int building;
@@ -85,10 +85,12 @@ namespace UnityEngine
 			Action builder;
 			if (!builders.TryGetValue(name, out builder))
 			{
-				Debug.Log("Level '" + name + "' could not be loaded: no scene builder has that name");
+				if (name != missingScene) Debug.Log("Level '" + name + "' could not be loaded: no scene builder has that name");
+				missingScene = name;
 				op.isDone = true;
 				return;
 			}
+			missingScene = null;
 			if (!additive)
 			{
 				foreach (GameObject root in Roots().Where(r => !r.keepOnLoad).ToList()) DestroyNow(root);
@@ -393,6 +395,26 @@ namespace UnityEngine
 			return copy;
 		}
 		static readonly Assembly engineAssembly = typeof(Host).Assembly;
+		/// <summary>As Unity's serializer does for a new script: empty strings, arrays, lists and
+		/// serializable classes where a serialized field is null.</summary>
+		internal static void InitSerialized(object obj)
+		{
+			for (Type t = obj.GetType(); t != null && t.Assembly != engineAssembly; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.GetValue(obj) != null) continue;
+					Type ft = f.FieldType;
+					if (ft == typeof(string)) f.SetValue(obj, "");
+					else if (ft.IsArray) f.SetValue(obj, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(obj, Activator.CreateInstance(ft));
+					else if (ft.IsClass && ft.IsSerializable && !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null && ft != obj.GetType())
+					{
+						object value = Activator.CreateInstance(ft);
+						InitSerialized(value);
+						f.SetValue(obj, value);
+					}
+				}
+		}
 		static void CopyFields(object src, object dst, Dictionary<object, object> map)
 		{
 			for (Type t = src.GetType(); t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
@@ -424,7 +446,7 @@ namespace UnityEngine
 				return copy;
 			}
 			if (value is IDictionary) return Activator.CreateInstance(type, value);
-			if (type.IsClass && type.IsSerializable && !(value is Delegate))
+			if (type.IsClass && type.IsSerializable && !(value is Delegate) && type.Assembly != typeof(object).Assembly)
 			{
 				if (map.TryGetValue(value, out mapped)) return mapped;
 				object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
@@ -572,6 +594,7 @@ namespace UnityEngine
 		/// <summary>Empties everything: objects (even DontDestroyOnLoad ones), builders, resources, saves, input and time.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject root in Roots()) DestroyNow(root);
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); pendingDestroy.Clear(); builders.Clear(); sceneOrder.Clear();
 			touching.Clear(); Resources.registry.Clear(); PlayerPrefs.values.Clear(); Output.Clear(); Errors.Clear();
 			pendingLoad = null; building = 0; colliderCache = null; quitRequested = false;

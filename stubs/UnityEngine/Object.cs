@@ -155,6 +155,7 @@ namespace UnityEngine
 				if (req.m_Type0 != null && GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.go = this;
+			Host.InitSerialized(c);
 			components.Add(c);
 			Host.ComponentAdded(c);
 			return c;

@@ -40,7 +40,7 @@ namespace UnityEngine
 
 	public enum FilterMode { Point, Bilinear, Trilinear }
 	public enum TextureWrapMode { Repeat, Clamp }
-	public enum TextureFormat { ARGB32 = 5, RGB24 = 3, RGBA32 = 4 }
+	public enum TextureFormat { ARGB32 = 5, RGB24 = 3, RGBA32 = 4, RGB565 = 7 }
 	public class Texture : Object
 	{
 		public int width = 1, height = 1;

@@ -1,0 +1,83 @@
+// The typed input: one command a line, turned into pointer and key input for the running frames.
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+namespace Example
+{
+	public static class Commands
+	{
+		/// <summary>Runs one typed command; false when it asks to quit. Unknown names and commands print an error.</summary>
+		public static bool Run(string line)
+		{
+			string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0) return true;
+			try
+			{
+				switch (w[0])
+				{
+					case "click": Click(Target(w, 1)); break;
+					case "hold": Hold(Target(w, 1), Number(w, 2)); break;
+					case "drag": Drag(Target(w, 1), Number(w, 2), Number(w, 3), Number(w, 4)); break;
+					case "key": Host.Key(Input.KeyOf(w[1])); break;
+					case "wait": Host.Run(Number(w, 1)); break;
+					case "look": Look(); break;
+					case "where": Where(Target(w, 1)); break;
+					case "quit": return false;
+					default: Console.WriteLine("error: unknown command " + w[0]); break;
+				}
+			}
+			catch (ArgumentException e) { Console.WriteLine("error: " + e.Message); }
+			return !Host.QuitRequested;
+		}
+
+		static GameObject Target(string[] w, int i)
+		{
+			if (w.Length <= i) throw new ArgumentException(w[0] + " needs an object name");
+			GameObject go = Host.Named(w[i]);
+			if (go == null) throw new ArgumentException("no object named " + w[i]);
+			return go;
+		}
+		static float Number(string[] w, int i)
+		{
+			float f;
+			if (w.Length <= i || !float.TryParse(w[i], NumberStyles.Float, CultureInfo.InvariantCulture, out f))
+				throw new ArgumentException(w[0] + " needs a number as word " + (i + 1));
+			return f;
+		}
+
+		/// <summary>Press and release on the object, then a moment for what it starts.</summary>
+		public static void Click(GameObject go)
+		{
+			Host.PointerDown(Host.ScreenPointOf(go));
+			Host.PointerUp();
+			Host.Run(0.1f);
+		}
+		public static void Hold(GameObject go, float seconds)
+		{
+			Host.PointerDown(Host.ScreenPointOf(go));
+			Host.Run(seconds);
+			Host.PointerUp();
+		}
+		public static void Drag(GameObject go, float dx, float dy, float seconds)
+		{
+			Vector2 start = Host.ScreenPointOf(go);
+			Host.PointerDown(start);
+			int frames = Math.Max(1, (int)Math.Round(seconds / Host.FrameTime));
+			for (int i = 1; i <= frames && !Host.QuitRequested; i++)
+				Host.PointerMove(start + new Vector2(dx, dy) * ((float)i / frames));
+			Host.PointerUp();
+		}
+		public static void Look()
+		{
+			Console.WriteLine("scene " + Application.loadedLevelName);
+			foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)).Cast<UILabel>().Where(l => l.enabled))
+				Console.WriteLine("  " + label.name + ": " + label.text);
+		}
+		static void Where(GameObject go)
+		{
+			Console.WriteLine(go.name + (go.activeInHierarchy ? " active" : " inactive") + " at " + go.transform.position);
+		}
+	}
+}

@@ -1,0 +1,47 @@
+// Starts the game as the engine would: the shared save, the scene builders, then the menu.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+namespace Example
+{
+	public static class Game
+	{
+		/// <summary>The one shared save, on an object that survives scene loads.</summary>
+		public static Save_score Saves;
+
+		/// <summary>Registers every scene (in LoadingScreen's order), makes the save and loads "menu".</summary>
+		public static void Start()
+		{
+			Scene("menu", MenuScene.Build);
+			Host.Build(() =>
+			{
+				GameObject holder = new GameObject("Save_score");
+				Saves = holder.AddComponent<Save_score>();
+				Saves.BundleIndentifier = Application.bundleIdentifier;
+				UnityEngine.Object.DontDestroyOnLoad(holder);
+			});
+			Host.LoadScene("menu");
+		}
+
+		static void Scene(string name, Action build)
+		{
+			Host.RegisterScene(name, () => { build(); WireSaves(); });
+		}
+
+		/// <summary>Puts the shared save into every `saves` field, in the scene and in the Resources prefabs.</summary>
+		static void WireSaves()
+		{
+			List<GameObject> all = new List<GameObject>();
+			foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(GameObject))) all.Add((GameObject)o);
+			foreach (GameObject o in Resources.LoadAll<GameObject>("")) all.Add(o);
+			foreach (GameObject root in all)
+				foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>(true))
+				{
+					FieldInfo f = mb.GetType().GetField("saves");
+					if (f != null && f.FieldType == typeof(Save_score)) f.SetValue(mb, Saves);
+				}
+		}
+	}
+}

@@ -1,0 +1,173 @@
+// The main menu's jobs (J1-J5) through the menu scene and typed input, and the save rules they rest on.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Play;
+
+namespace Game.Tests
+{
+	public class MenuTests
+	{
+		[Fact]
+		public void FirstLaunchMakesTheSaveAndSettingsFlipTheirFlags()
+		{
+			Start();
+			Assert.True(Printed("New save!"));
+			Assert.Equal(5, PlayerPrefs.GetInt("SAVEHERE"));
+			Assert.True(Saves.Bought_Car_1);
+			Assert.Equal(1, PlayerPrefs.GetInt("Bought_Car_1"));
+			Assert.Equal(1, PlayerPrefs.GetInt("Car_7_FirstSave"));
+			Assert.Equal(DateTime.Now.DayOfYear, PlayerPrefs.GetInt("FirstDay"));
+
+			Saves.Money = 12345;
+			Do("click Settings_Btn");
+			Assert.True(Obj("SettingsMenu").activeSelf);
+			Assert.Equal("12.345", Obj("MoneyLabel").GetComponent<UILabel>().text);
+			Do("click QualityButton", "click MuteSound", "click MuteMusic");
+			Assert.Equal(1, PlayerPrefs.GetInt("HighQualityCars"));
+			Assert.Equal(1, PlayerPrefs.GetInt("MuteSound"));
+			Assert.Equal(0f, AudioListener.volume);
+			Assert.Equal(1, PlayerPrefs.GetInt("MuteMusic"));
+			Assert.Equal(1f, Obj("S1").GetComponent<UITexture>().color.a);
+			Do("click MuteSound");
+			Assert.Equal(0f, Obj("S2").GetComponent<UITexture>().color.a);
+			Assert.Equal(1f, AudioListener.volume);
+			NoErrors();
+		}
+
+		[Fact]
+		public void EscapeAndBackCloseSettingsThenToggleTheQuitPanel()
+		{
+			Start();
+			Do("click Settings_Btn", "key escape");
+			Assert.False(Obj("SettingsMenu").activeSelf);
+			Assert.False(Obj("QuitMenu").activeSelf);
+			Do("key escape");
+			Assert.True(Obj("QuitMenu").activeSelf);
+			Do("click QuitNo");
+			Assert.False(Obj("QuitMenu").activeSelf);
+			Do("click BackButton");
+			Assert.True(Obj("QuitMenu").activeSelf);
+			Do("click QuitYes");
+			Assert.True(Host.QuitRequested);
+		}
+
+		[Fact]
+		public void LikePaysOnceAndMoreGamesOpensTheStore()
+		{
+			Start();
+			Do("click Like_btn", "click Like_btn");
+			Assert.Equal(2, Count("open URL https://www.facebook.com/"));
+			Assert.Equal(1000, Saves.Money);
+			Assert.Equal(1000, PlayerPrefs.GetInt("Money"));
+			Do("click more_btn");
+			Assert.True(Printed("open URL market://details?id=" + Application.bundleIdentifier));
+			Do("click sound_btn");
+			Assert.Equal(1, PlayerPrefs.GetInt("MuteSound"));
+		}
+
+		[Fact]
+		public void DailyBonusPaysTheDaysRewardOnceAndClosesOnAClick()
+		{
+			Start(() =>
+			{
+				PlayerPrefs.SetInt("SAVEHERE", 5);
+				PlayerPrefs.SetInt("FirstDay", DateTime.Now.DayOfYear - 3);
+				PlayerPrefs.SetInt("DailyReward", 2);
+			});
+			Assert.Equal(1000, Saves.Money);
+			Assert.Equal(3, PlayerPrefs.GetInt("DailyReward"));
+			Assert.True(Obj("DailyBonus").activeSelf);
+			Do("click play_btn");
+			Assert.Null(GameObject.Find("DailyBonus"));
+			Assert.True(Printed("Analytics event: DailyBonus / 3"));
+
+			Start(() => { PlayerPrefs.SetInt("SAVEHERE", 5); PlayerPrefs.SetInt("FirstDay", DateTime.Now.DayOfYear); });
+			Assert.Null(GameObject.Find("DailyBonus"));
+			Assert.Equal(0, Saves.Money);
+		}
+
+		[Fact]
+		public void PlayAndShopCloseTheCurtainAndLoadTheirScenes()
+		{
+			Start();
+			Do("click play_btn", "wait 0.5");
+			Assert.True(Printed("'CustomizeMenu'") || Application.loadedLevelName == "CustomizeMenu");
+			Assert.Equal(1, PlayerPrefs.GetInt("LoadSceneNumber"));
+			Start();
+			Do("click Shop_btn", "wait 0.5");
+			Assert.Equal(6, PlayerPrefs.GetInt("LoadSceneNumber"));
+			Assert.True(Printed("'Shop'") || Application.loadedLevelName == "Shop");
+		}
+
+		[Fact]
+		public void MenuSongFollowsTheMusicFlag()
+		{
+			Start(() => PlayerPrefs.SetInt("SAVEHERE", 5));
+			MenuSongScript song = Obj("MenuSong").GetComponent<MenuSongScript>();
+			Assert.Equal(0.3f, song.MenuSongSoundSource.volume);
+			Assert.True(song.MenuSongSoundSource.isPlaying);
+			PlayerPrefs.SetInt("MuteMusic", 1);
+			song.SwitchToMenuMusic();
+			Assert.Equal(0f, song.MenuSongSoundSource.volume);
+			PlayerPrefs.SetInt("MuteMusic", 0);
+			song.SwitchToGameMusic();
+			Assert.Equal(0.3f, song.GameSong2SoundSource.volume);
+		}
+
+		[Fact]
+		public void SignInIsAskedButNeverGiven()
+		{
+			Start();
+			Assert.True(Obj("FirstLogin").activeSelf);
+			Do("click LoginYes");
+			Assert.False(Obj("FirstLogin").activeSelf);
+			Assert.Equal(1, PlayerPrefs.GetInt("LoginGooglePlus"));
+			Assert.Equal(1, Count("sign-in asked, not signed in"));
+			Do("click ach_btn", "click Menu_Highscore_Button");
+			Assert.Equal(3, Count("sign-in asked, not signed in"));
+		}
+
+		[Fact]
+		public void ASecondLaunchKeepsMoneyAndFlags()
+		{
+			string file = Path.GetTempFileName();
+			Start();
+			Do("click Like_btn", "click Settings_Btn", "click QualityButton");
+			PlayerPrefs.SaveFile(file);
+			Start(() => PlayerPrefs.LoadFile(file));
+			File.Delete(file);
+			Assert.False(Printed("New save!"));
+			Assert.Equal(1000, Saves.Money);
+			Assert.Equal(1, PlayerPrefs.GetInt("HighQualityCars"));
+			Do("click Like_btn");
+			Assert.Equal(1000, Saves.Money);
+		}
+
+		[Fact]
+		public void MoneyChangesAreSavedAtOnce()
+		{
+			Start();
+			Saves.AddMoney(500);
+			Saves.DecreaseMoney(200);
+			Assert.Equal(300, PlayerPrefs.GetInt("Money"));
+		}
+
+		[Fact]
+		public void OnlyAPaidPurchaseCreditsTheSaleCoins()
+		{
+			Start();
+			PlayerPrefs.SetInt("salecoins", 5000);
+			Unibiller.initiatePurchase("pack_1", "");
+			Assert.Equal(0, Saves.Money);
+			Unibiller.Paid = true;
+			PlayerPrefs.SetInt("salecoins", 5000);
+			Unibiller.initiatePurchase("pack_1", "");
+			Assert.Equal(5000, Saves.Money);
+			Assert.Equal(0, PlayerPrefs.GetInt("salecoins"));
+			Unibiller.initiatePurchase("pack_8", "");
+			Assert.Equal(1, PlayerPrefs.GetInt("DisableAds"));
+		}
+	}
+}

@@ -1,0 +1,32 @@
+// Test helper: starts the program as Example does, without a prefs file, and plays typed commands.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+	public static class Play
+	{
+		/// <summary>A fresh engine and save, the program started, and the menu's first seconds run.</summary>
+		public static void Start(System.Action before = null)
+		{
+			Host.Reset();
+			Host.Echo = false;
+			Unibiller.Paid = false;
+			if (before != null) before();
+			Example.Game.Start();
+			Host.Run(0.5f);
+		}
+		public static void Do(params string[] commands)
+		{
+			foreach (string c in commands) Example.Commands.Run(c);
+		}
+		public static bool Printed(string text) { return Host.Output.Any(l => l.Contains(text)); }
+		public static int Count(string text) { return Host.Output.Count(l => l.Contains(text)); }
+		public static GameObject Obj(string name) { return Host.Named(name); }
+		public static Save_score Saves { get { return Example.Game.Saves; } }
+		public static void NoErrors() { Assert.Empty(Host.Errors); }
+	}
+}
