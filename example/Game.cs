@@ -15,8 +15,13 @@ namespace Example
 		public static void Start()
 		{
 			Scene("menu", MenuScene.Build);
+			Scene("CustomizeMenu", CustomizeScene.Build);
+			Scene("level_selection", LevelSelectionScene.Build);
+			Scene("GameLevel", GameLevelScene.Build);
+			Scene("Shop", ShopScene.Build);
 			Host.Build(() =>
 			{
+				Cars.Register();
 				GameObject holder = new GameObject("Save_score");
 				Saves = holder.AddComponent<Save_score>();
 				Saves.BundleIndentifier = Application.bundleIdentifier;

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Example
+{
+	public static class CustomizeScene
+	{
+		public static void Build()
+		{
+		}
+	}
+}

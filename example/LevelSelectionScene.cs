@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Example
+{
+	public static class LevelSelectionScene
+	{
+		public static void Build()
+		{
+		}
+	}
+}
