@@ -288,66 +288,66 @@ public class CustomizeMenu : MonoBehaviour
                 if (hit.transform.name == "PreviousCar")
                 {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    StartChangingCar(-1);
+                    StartChangingCar(SelectedCar - 1);
                 }
                 if (hit.transform.name == "NextCar")
                 {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    StartChangingCar(1);
+                    StartChangingCar(SelectedCar + 1);
                 }
                 if (hit.transform.name == "PreviousWheel")
                 {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangeWheel(-1);
+                    ChangeWheel((TempCar.GetComponent<CarUserControl>().SelectedWheels + TotalWheelAmmount - 2) % TotalWheelAmmount + 1);
                 }
                 if (hit.transform.name == "NextWheel")
                 {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangeWheel(1);
+                    ChangeWheel(TempCar.GetComponent<CarUserControl>().SelectedWheels % TotalWheelAmmount + 1);
                 }
 
                 if (hit.transform.name == "NextPaint")
                 {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangePaint(1);
+                    ChangePaint(TempCar.GetComponent<CarUserControl>().SelectedPaint % TotalPaintAmmount + 1);
                 }
                 if (hit.transform.name == "PreviousPaint")
                 {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangePaint(-1);
+                    ChangePaint((TempCar.GetComponent<CarUserControl>().SelectedPaint + TotalPaintAmmount - 2) % TotalPaintAmmount + 1);
                 }
 
 
                 if (hit.transform.name == "NextDecal")
                 {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangeDecal(1);
+                    ChangeDecal(TempCar.GetComponent<CarUserControl>().SelectedDecals % (TotalDecalAmmount + 1) + 1);
                 }
                 if (hit.transform.name == "PreviousDecal")
                 {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangeDecal(-1);
+                    ChangeDecal((TempCar.GetComponent<CarUserControl>().SelectedDecals + TotalDecalAmmount - 1) % (TotalDecalAmmount + 1) + 1);
                 }
                 if (hit.transform.name == "NextWheelColor")
                 {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangeWheelColor(1);
+                    ChangeWheelColor(TempCar.GetComponent<CarUserControl>().SelectedWheelsColor % TotalPaintAmmount + 1);
                 }
                 if (hit.transform.name == "PreviousWheelColor")
                 {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangeWheelColor(-1);
+                    ChangeWheelColor((TempCar.GetComponent<CarUserControl>().SelectedWheelsColor + TotalPaintAmmount - 2) % TotalPaintAmmount + 1);
                 }
 
                 if (hit.transform.name == "PreviousGlass")
                 {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangeGlass(-1);
+                    ChangeGlass((TempCar.GetComponent<CarUserControl>().SelectedGlass + TotalGlassAmmount - 2) % TotalGlassAmmount + 1);
                 }
                 if (hit.transform.name == "NextGlass")
                 {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangeGlass(1);
+                    ChangeGlass(TempCar.GetComponent<CarUserControl>().SelectedGlass % TotalGlassAmmount + 1);
                 }
                 if (hit.transform.name == "SelectPlay")
                 {

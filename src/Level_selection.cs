@@ -229,17 +229,17 @@ public class Level_selection : MonoBehaviour{
 			LoadingUI.GetComponent<LoadingScreen>().OpenClose(2);
 		}
 		if(saves.PlayArea == 2){
-			PlayerPrefs.SetInt("LoadSceneNumber", 7);
+			PlayerPrefs.SetInt("LoadSceneNumber", 3);
 			GameObject LoadingUI = GameObject.Find("NGUI_LoadingUP");
 			LoadingUI.GetComponent<LoadingScreen>().OpenClose(2);
 		}
 		if(saves.PlayArea == 3){
-			PlayerPrefs.SetInt("LoadSceneNumber", 8);
+			PlayerPrefs.SetInt("LoadSceneNumber", 3);
 			GameObject LoadingUI = GameObject.Find("NGUI_LoadingUP");
 			LoadingUI.GetComponent<LoadingScreen>().OpenClose(2);
 		}
 		if(saves.PlayArea == 4){
-			PlayerPrefs.SetInt("LoadSceneNumber", 9);
+			PlayerPrefs.SetInt("LoadSceneNumber", 3);
 			GameObject LoadingUI = GameObject.Find("NGUI_LoadingUP");
 			LoadingUI.GetComponent<LoadingScreen>().OpenClose(2);
 		}

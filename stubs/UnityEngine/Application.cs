@@ -96,7 +96,7 @@ namespace UnityEngine
 		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 		public static T[] LoadAll<T>(string path) where T : Object
 		{
-			string prefix = path.TrimEnd('/') + "/";
+			string prefix = path.Length == 0 ? "" : path.TrimEnd('/') + "/";
 			return registry.Where(p => p.Key.StartsWith(prefix, StringComparison.Ordinal) && p.Value is T).Select(p => (T)p.Value).ToArray();
 		}
 		public static Object[] LoadAll(string path) { return LoadAll<Object>(path); }

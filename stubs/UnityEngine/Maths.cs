@@ -162,7 +162,7 @@ namespace UnityEngine
 			}
 			set { this = Euler(value); }
 		}
-		static float Norm(float a) { a %= 360f; if (a < 0f) a += 360f; return a >= 359.9995f ? 0f : a; }
+		static float Norm(float a) { a %= 360f; if (a < 0f) a += 360f; return a >= 359.9995f ? 0f : a + 0f; }
 		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
 		{
