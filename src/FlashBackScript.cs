@@ -63,6 +63,7 @@ public class FlashBackScript : MonoBehaviour {
     }
 
     void Update() {
+        if (gameObject.rigidbody == null) return;
         if(MCS.FlashBackCrash && !PositionSet) {
             FlashBackPositionList[FlashBackPositionList.Count-1] = this.transform.position;
             FlashBackRotationList[FlashBackRotationList.Count-1] = this.transform.localEulerAngles;

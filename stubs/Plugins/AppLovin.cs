@@ -20,6 +20,7 @@ public static class AppLovin {
 	}
 
 	public static void PreloadInterstitial() {
+		Debug.Log("AppLovin: preload interstitial");
 		Send("LOADEDINTER");
 	}
 

@@ -514,7 +514,8 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToList())
 				if (!g.destroyed && g.activeInHierarchy)
 					foreach (Rigidbody r in g.components.OfType<Rigidbody>()) r.Integrate(dt);
-			List<Collider> all = ActiveColliders();
+			// Wheel colliders only feel the ground through their suspension ray: no trigger or collision messages.
+			List<Collider> all = ActiveColliders().Where(c => !(c is WheelCollider)).ToList();
 			Dictionary<Collider, Bounds> boxes = all.ToDictionary(c => c, c => c.bounds);
 			List<Collider> dynamic = all.Where(IsDynamic).ToList();
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
