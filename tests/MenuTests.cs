@@ -93,21 +93,24 @@ namespace Game.Tests
 		{
 			Start();
 			Do("click play_btn", "wait 0.5");
-			Assert.True(Printed("'CustomizeMenu'") || Application.loadedLevelName == "CustomizeMenu");
+			Assert.Equal("CustomizeMenu", Application.loadedLevelName);
 			Assert.Equal(1, PlayerPrefs.GetInt("LoadSceneNumber"));
 			Start();
 			Do("click Shop_btn", "wait 0.5");
 			Assert.Equal(6, PlayerPrefs.GetInt("LoadSceneNumber"));
-			Assert.True(Printed("'Shop'") || Application.loadedLevelName == "Shop");
+			Assert.Equal("Shop", Application.loadedLevelName);
 		}
 
 		[Fact]
-		public void MenuSongFollowsTheMusicFlag()
+		public void MenuSongSurvivesSceneLoadsAndFollowsTheMusicFlag()
 		{
 			Start(() => PlayerPrefs.SetInt("SAVEHERE", 5));
 			MenuSongScript song = Obj("MenuSong").GetComponent<MenuSongScript>();
 			Assert.Equal(0.3f, song.MenuSongSoundSource.volume);
 			Assert.True(song.MenuSongSoundSource.isPlaying);
+			Do("click play_btn", "wait 0.5");
+			Assert.Equal("CustomizeMenu", Application.loadedLevelName);
+			Assert.Same(song, Obj("MenuSong").GetComponent<MenuSongScript>());
 			PlayerPrefs.SetInt("MuteMusic", 1);
 			song.SwitchToMenuMusic();
 			Assert.Equal(0f, song.MenuSongSoundSource.volume);
