@@ -17,13 +17,13 @@ namespace Example
 			{
 				switch (w[0])
 				{
-					case "click": Click(Target(w, 1)); break;
-					case "hold": Hold(Target(w, 1), Number(w, 2)); break;
-					case "drag": Drag(Target(w, 1), Number(w, 2), Number(w, 3), Number(w, 4)); break;
+					case "click": Click(Target(w, 0)); break;
+					case "hold": Hold(Target(w, 1), Number(w, w.Length - 1)); break;
+					case "drag": Drag(Target(w, 3), Number(w, w.Length - 3), Number(w, w.Length - 2), Number(w, w.Length - 1)); break;
 					case "key": Host.Key(Input.KeyOf(w[1])); break;
 					case "wait": Host.Run(Number(w, 1)); break;
 					case "look": Look(); break;
-					case "where": Where(Target(w, 1)); break;
+					case "where": Where(Target(w, 0)); break;
 					case "quit": return false;
 					default: Console.WriteLine("error: unknown command " + w[0]); break;
 				}
@@ -32,11 +32,13 @@ namespace Example
 			return !Host.QuitRequested;
 		}
 
-		static GameObject Target(string[] w, int i)
+		/// <summary>The object named by the words after the command, up to the given number of trailing numbers (names may hold spaces).</summary>
+		static GameObject Target(string[] w, int numbers)
 		{
-			if (w.Length <= i) throw new ArgumentException(w[0] + " needs an object name");
-			GameObject go = Host.Named(w[i]);
-			if (go == null) throw new ArgumentException("no object named " + w[i]);
+			if (w.Length <= 1 + numbers) throw new ArgumentException(w[0] + " needs an object name" + (numbers > 0 ? " and " + numbers + " number(s)" : ""));
+			string name = string.Join(" ", w, 1, w.Length - 1 - numbers);
+			GameObject go = Host.Named(name);
+			if (go == null) throw new ArgumentException("no object named " + name);
 			return go;
 		}
 		static float Number(string[] w, int i)

@@ -14,6 +14,8 @@ namespace Example
 		/// <summary>Registers every scene (in LoadingScreen's order), makes the save and loads "menu".</summary>
 		public static void Start()
 		{
+			// The house ad's requests go to the stand-in ad server unless the http_proxy setting names a proxy.
+			if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("http_proxy"))) Environment.SetEnvironmentVariable("http_proxy", HouseAdServer.Address);
 			Scene("menu", MenuScene.Build);
 			Scene("CustomizeMenu", CustomizeScene.Build);
 			Scene("level_selection", LevelSelectionScene.Build);

@@ -47,7 +47,8 @@ namespace Example
 			score_counter counter = Ui.Node(null, "ScoreCounterScript").AddComponent<score_counter>();
 			counter.AsTime = true;
 			Transform ui = Ui.Root();
-			Hud(ui, car.AddComponent<AreaManager>());
+			car.AddComponent<AreaManager>();
+			Hud(ui);
 			Screens(ui);
 			Shop(ui);
 			Tutorial(ui, mcs);
@@ -137,7 +138,7 @@ namespace Example
 		}
 
 		/// <summary>"UI Root" with the level's scripts, the driving HUD wired to HUD_CameraScript and its labels.</summary>
-		static void Hud(Transform ui, AreaManager am)
+		static void Hud(Transform ui)
 		{
 			GameObject root = ui.gameObject;
 			HUD_CameraScript hud = root.AddComponent<HUD_CameraScript>();
@@ -186,8 +187,6 @@ namespace Example
 			hud.HealthLabel = Ui.Label(ui, "HealthLabel", -300, 270);
 			hud.GangsterLabel = Ui.Label(ui, "GangsterLabel", -360, 240);
 			hud.GangsterLevelTexture = Ui.Texture(ui, "GangsterLevelTexture", -440, 240, 40, 40);
-			am.IncomeLabel = Ui.Label(ui, "IncomeLabel", -360, 210);
-			am.BuildingsLabel = Ui.Label(ui, "BuildingsLabel", -360, 180);
 			Ui.Button(ui, "NGUISlider", 0, 230, 400, 30).AddComponent<UISlider>();
 			Ui.Button(ui, "SelectFlashBack", 280, 230, 120, 40);
 

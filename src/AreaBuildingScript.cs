@@ -535,6 +535,7 @@ public class AreaBuildingScript : MonoBehaviour {
         PlayerPrefs.SetInt("AreaBuilding_" + Building_ID + "_OwnedByFamily", OwnedByFamily);
         PlayerPrefs.SetInt("AreaBuilding_" + Building_ID + "_Guards", Guards);
         PlayerPrefs.SetInt("AreaBuilding_" + Building_ID + "_BuildingLevel", BuildingLevel);
+        PlayerPrefs.SetInt("AreaBuilding_" + Building_ID + "_GuardsLevel", GuardsLevel);
     }
 
     public void LoadBuilding()
@@ -542,6 +543,7 @@ public class AreaBuildingScript : MonoBehaviour {
         OwnedByFamily = PlayerPrefs.GetInt("AreaBuilding_" + Building_ID + "_OwnedByFamily");
         Guards = PlayerPrefs.GetInt("AreaBuilding_" + Building_ID + "_Guards");
         BuildingLevel = PlayerPrefs.GetInt("AreaBuilding_" + Building_ID + "_BuildingLevel");
+        GuardsLevel = PlayerPrefs.GetInt("AreaBuilding_" + Building_ID + "_GuardsLevel");
     }
 
     //Turning int to letters

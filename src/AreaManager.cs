@@ -1,24 +1,20 @@
 /*
  * Keeps the books of the area's buildings and runs the days, on the "Car" object of the level.
- * UpdateLabels counts every building of AreaBuildings: which ones family 1 (the player) owns
- * (Family_1_Buildings, the owned list), how many of each type the player owns and how many there
- * are (OwnedBuildingType_N / TotalBuildingType_N, read by name), and the day's income. While the
- * game is not paused the day timer runs; at the end of each day every building of the player pays
- * its money, and each rival family 2 to 4 either sits out a day of its bomb or assassin counter
- * (FD2 to FD4) or attacks one building it does not own.
+ * UpdateLabels counts the buildings of the scene (every AreaBuildingScript): which ones family 1
+ * (the player) owns (Family_1_Buildings, the owned list), how many of each type the player owns and
+ * how many there are (OwnedBuildingType_N / TotalBuildingType_N, read by name), the day's income,
+ * and shows the money. While the game is not paused the day timer runs (saved in PlayerPrefs, so a
+ * scene load goes on with it); at the end of each day every building of the player pays its money,
+ * and each rival family 2 to 4 either sits out a day of its bomb or assassin counter (FD2 to FD4)
+ * or attacks one building it does not own.
  */
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class AreaManager : MonoBehaviour {
 	
 	public Save_score saves;
-	
-	// Every building of the area.
-	public AreaBuildingScript[] AreaBuildings;
-	
-	public UILabel IncomeLabel;
-	public UILabel BuildingsLabel;
 	
 	// Seconds in a day.
 	public float DayLength = 120;
@@ -51,12 +47,21 @@ public class AreaManager : MonoBehaviour {
 		}
 	}
 	
+	void OnDestroy () {
+		SaveDayTimer();
+	}
+	
 	public void SaveDayTimer () {
 		PlayerPrefs.SetFloat("DayTimer", DayTimer);
 	}
 	
+	// Every building of the scene (each loop casts to AreaBuildingScript).
+	Object[] Buildings () {
+		return FindObjectsOfType(typeof(AreaBuildingScript));
+	}
+	
 	void NewDay () {
-		foreach (AreaBuildingScript Building in AreaBuildings) {
+		foreach (AreaBuildingScript Building in Buildings()) {
 			if (Building.OwnedByFamily == 1) {
 				Building.AddProducedMoney(false);
 			}
@@ -79,7 +84,7 @@ public class AreaManager : MonoBehaviour {
 	// The family sends 1 to 5 gangsters of level 1 to 3 against a random building it does not own.
 	void RivalAttack (int Family) {
 		List<AreaBuildingScript> Targets = new List<AreaBuildingScript>();
-		foreach (AreaBuildingScript Building in AreaBuildings) {
+		foreach (AreaBuildingScript Building in Buildings()) {
 			if (Building.OwnedByFamily != Family) {
 				Targets.Add(Building);
 			}
@@ -91,29 +96,22 @@ public class AreaManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// True when the family owns a building of the type. The one with the highest level is kept in
-	/// saves.CheckedBuilingID, since the callers then ask whether that gun shop is upgraded.
+	/// True when the family owns a building of the type; that building's id is then kept in
+	/// saves.CheckedBuilingID, where the callers look for it (whether that gun shop is upgraded).
 	/// </summary>
 	public bool CheckForBuildingType (int Family, int Type) {
-		AreaBuildingScript Found = null;
-		foreach (AreaBuildingScript Building in AreaBuildings) {
+		foreach (AreaBuildingScript Building in Buildings()) {
 			if (Building.OwnedByFamily == Family && Building.BuildingType == Type) {
-				if (Found == null || Building.BuildingLevel > Found.BuildingLevel) {
-					Found = Building;
-				}
+				saves.CheckedBuilingID = Building.Building_ID;
+				return true;
 			}
 		}
-		
-		if (Found == null) {
-			return false;
-		}
-		saves.CheckedBuilingID = Found.Building_ID;
-		return true;
+		return false;
 	}
 	
 	/// <summary>
-	/// Counts the buildings again after anything changed hands or levels, then shows the day's
-	/// income and the player's share of the buildings.
+	/// Counts the buildings again after anything changed hands or levels, sums the day's income and
+	/// shows the money.
 	/// </summary>
 	public void UpdateLabels () {
 		Family_1_Buildings.Clear();
@@ -123,7 +121,7 @@ public class AreaManager : MonoBehaviour {
 			GetType().GetField("TotalBuildingType_" + Type).SetValue(this, 0);
 		}
 		
-		foreach (AreaBuildingScript Building in AreaBuildings) {
+		foreach (AreaBuildingScript Building in Buildings()) {
 			AddOne("TotalBuildingType_" + Building.BuildingType);
 			if (Building.OwnedByFamily == 1) {
 				Family_1_Buildings.Add(Building);
@@ -132,8 +130,8 @@ public class AreaManager : MonoBehaviour {
 			}
 		}
 		
-		IncomeLabel.text = "$" + TotalIncome;
-		BuildingsLabel.text = Family_1_Buildings.Count + "/" + AreaBuildings.Length;
+		// Thousands split by dots, as the other scripts write the money.
+		GameObject.Find("MoneyLabel").GetComponent<UILabel>().text = saves.Money.ToString("#,0", new NumberFormatInfo { NumberGroupSeparator = "." });
 	}
 	
 	void AddOne (string Field) {

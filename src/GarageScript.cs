@@ -435,6 +435,7 @@ public class GarageScript : MonoBehaviour {
 						PlayerPrefs.SetInt("GarageCar_" + CurrentSlot + "_LoadedInTruck", PlayerPrefs.GetInt("GarageCar_" + FutureSlot + "_LoadedInTruck"));
 						PlayerPrefs.SetInt("GarageCar_" + FutureSlot + "_LoadedInTruck", 0);
 						PlayerPrefs.SetInt("GarageCar_" + FutureSlot + "_ID", 0);
+						break;
 					}
 				}
 			}

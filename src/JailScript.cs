@@ -11,7 +11,7 @@ public class JailScript : MonoBehaviour {
 	void Update () {
 		if(GameObject.Find("NGUI_PickLockScreen") != null)
 		{
-		GameObject.Find("NGUI_PickLockScreen").GetComponent<PicklockingScript>().ExitPicklock ();
+		GameObject.Find("UI Root").GetComponent<PicklockingScript>().ExitPicklock ();
 		}
 		
 		Camera cam; 

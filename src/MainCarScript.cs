@@ -937,6 +937,7 @@ public class MainCarScript : MonoBehaviour {
 		HasMission = false;
 		InJail = true;
 		Picklocking = false;
+		JailScreen.SetActive(true);
 		UnityEngine.GameObject.Find("ScoreCounterScript").GetComponent<score_counter>().enabled = true;
 		UnityEngine.GameObject.Find("ScoreCounterScript").GetComponent<score_counter>().AmmountOfSecondsForCountDown = 180;
 		UnityEngine.GameObject.Find("ScoreCounterScript").GetComponent<score_counter>().SetupTimer();
@@ -945,12 +946,14 @@ public class MainCarScript : MonoBehaviour {
 	
 	public void PicklockFuction(GameObject Car){
 		Picklocking = true;
+		PicklockingScreen.SetActive(true);
 		GameObject.Find("UI Root").GetComponent<PicklockingScript>().TempCar = Car;
 		GameObject.Find("UI Root").GetComponent<PicklockingScript>().SetDif();
 	}
 	
 	public void ExitPicklockFunction(){
 		Picklocking = false;
+		PicklockingScreen.SetActive(false);
 	}
 	
 	public void UnlockCar(GameObject Car){

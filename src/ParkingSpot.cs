@@ -125,7 +125,7 @@ public class ParkingSpot : MonoBehaviour
 			HealthOriginal = HealthAmmount;
 			HealthXScale = HealthBar.GetComponent<UITexture>().width;
 		}
-		else
+		else if(HealthBar != null)
 		{
 			HealthBar.gameObject.SetActive(false);
 			HealthBarText.gameObject.SetActive(false);

@@ -31,6 +31,8 @@ namespace UnityEngine
 		/// <summary>Everything printed (Debug.Log, stand-ins); errors thrown by scripts also go to Errors.</summary>
 		public static readonly List<string> Output = new List<string>();
 		public static readonly List<string> Errors = new List<string>();
+		/// <summary>The pictures Graphics.DrawTexture drew in this frame's OnGUI, with their screen rects.</summary>
+		public static readonly List<KeyValuePair<Texture, Rect>> Drawn = new List<KeyValuePair<Texture, Rect>>();
 		public static bool Echo = true;
 		public static bool QuitRequested { get { return quitRequested; } }
 		public const float FrameTime = 0.02f;
@@ -485,6 +487,7 @@ namespace UnityEngine
 			StepCoroutines();
 			ForLive("LateUpdate");
 			Event.current.type = EventType.Repaint;
+			Drawn.Clear();
 			ForLive("OnGUI");
 			foreach (var p in pendingDestroy.Where(p => p.Value <= Time.time + 1e-4f).ToList())
 			{
@@ -597,7 +600,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject root in Roots()) DestroyNow(root);
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); pendingDestroy.Clear(); builders.Clear(); sceneOrder.Clear();
-			touching.Clear(); Resources.registry.Clear(); PlayerPrefs.values.Clear(); Output.Clear(); Errors.Clear();
+			touching.Clear(); Resources.registry.Clear(); PlayerPrefs.values.Clear(); Output.Clear(); Errors.Clear(); Drawn.Clear();
 			pendingLoad = null; building = 0; colliderCache = null; quitRequested = false;
 			Input.buttons = new bool[3]; Input.buttonsBefore = new bool[3]; Input.keys.Clear(); Input.keysBefore.Clear();
 			Input.mouse = Input.lastMouse = Vector3.zero;

@@ -172,8 +172,9 @@ namespace UnityEngine
 	}
 	public static class Graphics
 	{
-		public static void DrawTexture(Rect screenRect, Texture texture) { }
-		public static void DrawTexture(Rect screenRect, Texture texture, Material mat) { }
+		/// <summary>Nothing is drawn: the picture and its screen rect go into Host.Drawn, this frame's OnGUI drawings.</summary>
+		public static void DrawTexture(Rect screenRect, Texture texture) { Host.Drawn.Add(new KeyValuePair<Texture, Rect>(texture, screenRect)); }
+		public static void DrawTexture(Rect screenRect, Texture texture, Material mat) { DrawTexture(screenRect, texture); }
 		public static void Blit(Texture source, RenderTexture dest, Material mat) { }
 	}
 
