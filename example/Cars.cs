@@ -38,6 +38,7 @@ namespace Example
 			car.AddComponent<Rigidbody>();
 			car.AddComponent<BoxCollider>().size = new Vector3(2, 1.5f, 4.5f);
 			user.APzero = Ui.Blank("APzero");
+			user.CarPrice = 10000;
 			user.BodyShaderNum = 0;
 			user.Body = Painted(car, "Body");
 			user.Door1 = Painted(car, "Door1");

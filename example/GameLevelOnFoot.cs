@@ -172,12 +172,11 @@ namespace Example
 			Ui.Button(s, "ExitCasino_Btn", 500, -280, 160, 60);
 		}
 
-		/// <summary>The tutorial's assignments (in place of the core's placeholder area): their TUTORIAL_* triggers along the west side,
+		/// <summary>The tutorial's assignments: their TUTORIAL_* triggers along the west side,
 		/// the car to steal and the three gangsters.</summary>
 		static void TutorialCourse(TutorialScript tutorial)
 		{
 			tutorial.ScreensTutorial = false;
-			Object.DestroyImmediate(tutorial.TutorialArea);
 			tutorial.TutorialArea = Ui.Node(null, "TutorialArea");
 			Transform area = tutorial.TutorialArea.transform;
 			string[] steps = { "StartMission1", "TUTORIAL_StartMission_1", "-8", "10", "PackageObject", "TUTORIAL_Package", "-8", "20",

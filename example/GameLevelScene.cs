@@ -86,14 +86,9 @@ namespace Example
 		}
 		static int Spots(int level) { return 2 + (level - 1) % 2; }
 
-		/// <summary>The walker (as far as a level start needs it) and each level's objects: a star on the way to the first spot, one aside.</summary>
+		/// <summary>Each level's objects: a star on the way to the first spot, one aside.</summary>
 		static void Prefabs()
 		{
-			GameObject walker = Ui.Node(null, "CharacterPrefab");
-			walker.AddComponent<Rigidbody>();
-			walker.AddComponent<CapsuleCollider>();
-			Ui.Node(walker.transform, "Kenzo", 0, 1, 0);
-			Host.MakePrefab(walker, "Cars/CharacterPrefab");
 			for (int a = 1; a <= 4; a++)
 				for (int l = 1; l <= Levels; l++)
 				{
@@ -266,7 +261,7 @@ namespace Example
 			Ui.Node(ui, "HouseAds", 460, -20).AddComponent<houseadnew>().tempmat = new Material(Shader.Find("Unlit/Transparent"));
 		}
 
-		/// <summary>The tutorial's screens and their cameras, its buttons, and the (inactive) area of its assignments.</summary>
+		/// <summary>The tutorial's screens and their cameras and its buttons (its course is built on foot).</summary>
 		static void Tutorial(Transform ui, MainCarScript mcs)
 		{
 			TutorialScript tutorial = ui.GetComponent<TutorialScript>();
@@ -275,16 +270,6 @@ namespace Example
 			tutorial.NextButton = Click(tutorial.Tutorial.transform, "NextButton", 500, -300, tutorial, "NextTutorial");
 			Click(tutorial.Tutorial.transform, "SkipTutorial_btn", -500, -300, tutorial, "SkipTutorial");
 			GameObject cams = Ui.Node(null, "TutorialCameras");
-			GameObject area = Ui.Node(null, "TutorialArea");
-			tutorial.TutorialArea = area;
-			string[] steps = { "StartMission1", "StartMission2", "StartMission3", "StartMission4", "PackageObject", "TutorialCar", "Gangster1", "Gangster2", "Gangster3", "TutorialGangsterPosition", "DropOff1", "DropOff2", "DropOff3" };
-			foreach (string step in steps)
-			{
-				GameObject go = Ui.Node(area.transform, step == "StartMission3" ? "TUTORIAL_StartMission_3" : step == "DropOff3" ? "TUTORIAL_TaxiDropOff" : step);
-				go.SetActive(step == "TutorialGangsterPosition");
-				typeof(TutorialScript).GetField(step).SetValue(tutorial, go);
-			}
-			area.SetActive(false);
 			for (int n = 1; n <= 10; n++)
 			{
 				typeof(TutorialScript).GetField("Screen_" + n).SetValue(tutorial, Ui.Texture(tutorial.Tutorial.transform, "Screen_" + n, 0, 0, 1280, 720).gameObject);

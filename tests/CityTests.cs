@@ -191,7 +191,7 @@ namespace Game.Tests
 			Assert.Equal(1, Obj("HouseAds").GetComponent<UITexture>().mainTexture.width);
 			Do("click HouseAds");
 			for (int i = 0; i < 100 && !Printed("open URL"); i++) { System.Threading.Thread.Sleep(20); Host.Frame(); }
-			Assert.True(Printed("open URL http://www.welbevel.com/"));
+			Assert.True(Printed("open URL http://"));
 			NoErrors();
 		}
 

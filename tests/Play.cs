@@ -14,6 +14,7 @@ namespace Game.Tests
 		{
 			Host.Reset();
 			Host.Echo = false;
+			System.Environment.SetEnvironmentVariable("http_proxy", HouseAdServer.Address);
 			Unibiller.Paid = false;
 			if (before != null) before();
 			Example.Game.Start();

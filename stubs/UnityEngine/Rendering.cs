@@ -298,7 +298,7 @@ namespace UnityEngine
 		public void Play(string state) { parameters["state"] = state; }
 	}
 
-	/// <summary>A real HTTP GET through the proxy of the http_proxy setting (where none is set, the stand-in house-ad server, which answers every request), run in the background.</summary>
+	/// <summary>A real HTTP GET (through the proxy of the http_proxy setting where one is set), run in the background.</summary>
 	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = true, Proxy = ProxyFromEnvironment() }) { Timeout = TimeSpan.FromSeconds(10) };
@@ -312,7 +312,7 @@ namespace UnityEngine
 		static System.Net.IWebProxy ProxyFromEnvironment()
 		{
 			string proxy = Environment.GetEnvironmentVariable("http_proxy");
-			return new System.Net.WebProxy(string.IsNullOrEmpty(proxy) ? HouseAdServer.Address : proxy);
+			return string.IsNullOrEmpty(proxy) ? null : new System.Net.WebProxy(proxy);
 		}
 		public bool isDone { get { return request.IsCompleted; } }
 		public float progress { get { return isDone ? 1f : 0f; } }

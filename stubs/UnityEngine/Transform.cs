@@ -108,15 +108,15 @@ namespace UnityEngine
 		public void Rotate(Vector3 euler, Space space)
 		{
 			Quaternion q = Quaternion.Euler(euler);
-			if (space == Space.Self) localRotation = localRotation * q;
-			else rotation = q * rotation;
+			if (space == Space.Self) localRotation = Quaternion.Normalize(localRotation * q);
+			else rotation = Quaternion.Normalize(q * rotation);
 		}
 		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
 		public void Rotate(Vector3 axis, float angle, Space space)
 		{
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			if (space == Space.Self) localRotation = localRotation * q;
-			else rotation = q * rotation;
+			if (space == Space.Self) localRotation = Quaternion.Normalize(localRotation * q);
+			else rotation = Quaternion.Normalize(q * rotation);
 		}
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
