@@ -16,6 +16,7 @@ namespace Game.Tests
 			Host.Echo = false;
 			System.Environment.SetEnvironmentVariable("http_proxy", HouseAdServer.Address);
 			Unibiller.Paid = false;
+			UnityEngine.Random.InitState(1);
 			if (before != null) before();
 			Example.Game.Start();
 			Host.Run(0.5f);
