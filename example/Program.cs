@@ -21,6 +21,7 @@ namespace Example
 				Console.WriteLine("> " + line.Trim());
 				if (!Commands.Run(line)) break;
 			}
+			Host.Unload();
 			PlayerPrefs.SaveFile(prefs);
 			Console.WriteLine("saved " + prefs);
 			return 0;

@@ -595,10 +595,16 @@ namespace UnityEngine
 			return Find(name) ?? objects.FirstOrDefault(g => !g.destroyed && g.name == name);
 		}
 
+		/// <summary>Destroys every object (OnDisable, OnDestroy), as Unity does when the program ends.</summary>
+		public static void Unload()
+		{
+			foreach (GameObject root in Roots()) DestroyNow(root);
+		}
+
 		/// <summary>Empties everything: objects (even DontDestroyOnLoad ones), builders, resources, saves, input and time.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject root in Roots()) DestroyNow(root);
+			Unload();
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); pendingDestroy.Clear(); builders.Clear(); sceneOrder.Clear();
 			touching.Clear(); Resources.registry.Clear(); PlayerPrefs.values.Clear(); Output.Clear(); Errors.Clear(); Drawn.Clear();
 			pendingLoad = null; building = 0; colliderCache = null; quitRequested = false;
