@@ -99,10 +99,7 @@ namespace Example
 			GameObject car = (GameObject)Object.Instantiate(Resources.Load("Cars/Car_" + id), new Vector3(x, 0, z), Quaternion.identity);
 			car.transform.parent = parent;
 			Object.DestroyImmediate(car.GetComponent<Rigidbody>());
-			car.GetComponent<CarUserControl>().NoStartFunction = true;
-			foreach (Behaviour b in new Behaviour[] { car.GetComponent<CarUserControl>(), car.GetComponent<CarController>(), car.GetComponent<CarAudio>(), car.GetComponent<ParkingSpot>() }) b.enabled = false;
-			foreach (Wheel w in car.GetComponentsInChildren<Wheel>()) w.enabled = false;
-			foreach (WheelCollider w in car.GetComponentsInChildren<WheelCollider>()) w.enabled = false;
+			CityParked(car);
 			return car;
 		}
 
