@@ -92,7 +92,7 @@ namespace UnityEngine
 		internal static Dictionary<string, Object> registry = new Dictionary<string, Object>();
 
 		public static Object Load(string path) { Object o; return registry.TryGetValue(path, out o) ? o : null; }
-		public static Object Load(string path, Type type) { Object o = Load(path); return o != null && (type.IsInstanceOfType(o) || o is GameObject) ? o : null; }
+		public static Object Load(string path, Type type) { Object o = Load(path); return o != null && type.IsInstanceOfType(o) ? o : null; }
 		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 		public static T[] LoadAll<T>(string path) where T : Object
 		{
