@@ -520,13 +520,14 @@ namespace UnityEngine
 			// Wheel colliders only feel the ground through their suspension ray: no trigger or collision messages.
 			List<Collider> all = ActiveColliders().Where(c => !(c is WheelCollider)).ToList();
 			Dictionary<Collider, Bounds> boxes = all.ToDictionary(c => c, c => c.bounds);
-			List<Collider> dynamic = all.Where(IsDynamic).ToList();
+			HashSet<Collider> dynamic = new HashSet<Collider>(all.Where(IsDynamic));
+			Dictionary<Collider, GameObject> bodies = all.ToDictionary(c => c, BodyObject);
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
 			foreach (Collider a in dynamic)
 				foreach (Collider b in all)
 				{
-					if (a == b || (IsDynamic(b) && a.GetInstanceID() > b.GetInstanceID())) continue;
-					if (BodyObject(a) == BodyObject(b) || !boxes[a].Intersects(boxes[b])) continue;
+					if (a == b || (dynamic.Contains(b) && a.GetInstanceID() > b.GetInstanceID())) continue;
+					if (bodies[a] == bodies[b] || !boxes[a].Intersects(boxes[b])) continue;
 					now.Add(Tuple.Create(a, b));
 				}
 			foreach (var pair in now)
