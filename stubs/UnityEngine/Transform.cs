@@ -105,16 +105,11 @@ namespace UnityEngine
 		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
 		public void Rotate(float x, float y, float z, Space space) { Rotate(new Vector3(x, y, z), space); }
-		public void Rotate(Vector3 euler, Space space)
-		{
-			Quaternion q = Quaternion.Euler(euler);
-			if (space == Space.Self) localRotation = Quaternion.Normalize(localRotation * q);
-			else rotation = Quaternion.Normalize(q * rotation);
-		}
+		public void Rotate(Vector3 euler, Space space) { Turn(Quaternion.Euler(euler), space); }
 		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space space)
+		public void Rotate(Vector3 axis, float angle, Space space) { Turn(Quaternion.AngleAxis(angle, axis), space); }
+		void Turn(Quaternion q, Space space)
 		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
 			if (space == Space.Self) localRotation = Quaternion.Normalize(localRotation * q);
 			else rotation = Quaternion.Normalize(q * rotation);
 		}
