@@ -20,7 +20,8 @@ namespace Example
 					case "click": Click(Target(w, 0)); break;
 					case "hold": Hold(Target(w, 1), Number(w, w.Length - 1)); break;
 					case "drag": Drag(Target(w, 3), Number(w, w.Length - 3), Number(w, w.Length - 2), Number(w, w.Length - 1)); break;
-					case "key": Host.Key(Input.KeyOf(w[1])); break;
+					case "key": Host.Key(Key(w)); break;
+					case "type": Host.TypeText(line.Trim().Substring(4).TrimStart()); break;
 					case "wait": Host.Run(Number(w, 1)); break;
 					case "look": Look(); break;
 					case "where": Where(Target(w, 0)); break;
@@ -40,6 +41,12 @@ namespace Example
 			GameObject go = Host.Named(name);
 			if (go == null) throw new ArgumentException("no object named " + name);
 			return go;
+		}
+		static KeyCode Key(string[] w)
+		{
+			KeyCode k = w.Length > 1 ? Input.KeyOf(w[1]) : KeyCode.None;
+			if (k == KeyCode.None) throw new ArgumentException("key needs a key name (escape, space, ...)");
+			return k;
 		}
 		static float Number(string[] w, int i)
 		{
@@ -76,10 +83,12 @@ namespace Example
 			Console.WriteLine("scene " + Application.loadedLevelName);
 			foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)).Cast<UILabel>().Where(l => l.enabled))
 				Console.WriteLine("  " + label.name + ": " + label.text);
+			foreach (var drawn in Host.Drawn)
+				Console.WriteLine("  picture " + (drawn.Key != null ? drawn.Key.name : "none") + " at " + drawn.Value.center);
 		}
 		static void Where(GameObject go)
 		{
-			Console.WriteLine(go.name + (go.activeInHierarchy ? " active" : " inactive") + " at " + go.transform.position);
+			Console.WriteLine(go.name + (go.activeInHierarchy ? " active" : " inactive") + " at " + go.transform.position + " turned " + go.transform.eulerAngles);
 		}
 	}
 }

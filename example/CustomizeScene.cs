@@ -45,7 +45,7 @@ namespace Example
 
 			menu.LicensePlateMenu = Menu(ui, "LicensePlateMenu", 0);
 			menu.LicensePlateInput = Button(menu.LicensePlateMenu.transform, "LicensePlateInput");
-			menu.LicensePlateInput.AddComponent<UIInput>();
+			menu.LicensePlateInput.AddComponent<UIInput>().savedAs = "LicensePlateInput";
 			menu.PlateLock = Menu(menu.LicensePlateMenu.transform, "PlateLock", 0, "LicensePlateUnlock");
 			menu.PlateUnlock = Ui.Node(menu.LicensePlateMenu.transform, "PlateUnlock");
 

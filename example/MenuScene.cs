@@ -1,5 +1,6 @@
 // The "menu" scene: the main menu's buttons and panels, and the objects that live across scenes
 // (MENU_SETTINGS, GoogleGamesManager, MenuSong, the ad listener).
+using System.Reflection;
 using UnityEngine;
 
 namespace Example
@@ -15,16 +16,20 @@ namespace Example
 			GoogleScript google = Ui.Node(null, "GoogleGamesManager").AddComponent<GoogleScript>();
 			google.UseGoogleServices = true;
 			google.AchievementUnlocked = Ui.Clip("AchievementUnlocked");
-			MenuSongScript song = Ui.Node(null, "MenuSong").AddComponent<MenuSongScript>();
-			song.MenuSong = Ui.Clip("MenuSong");
-			song.GameSong = Ui.Clip("GameSong");
-			song.GameSong2 = Ui.Clip("GameSong2");
+			// The leaderboard and achievement ids: each field's own name.
+			object ids = typeof(GoogleScript).GetField("GoogleServiceSettings", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(google);
+			foreach (FieldInfo id in ids.GetType().GetFields()) if (id.Name != "_1") id.SetValue(ids, id.Name);
 			Ui.Node(null, "AppLovinAddListener").AddComponent<AppLovinAdsListener>();
 
 			Transform ui = Ui.Root();
 			menu_script menu = Ui.Node(ui, "Menu").AddComponent<menu_script>();
 			menu.ClickSound = Ui.Clip("Click");
 			menu.TransitionSound = Ui.Clip("Transition");
+			// After the menu, whose Start resets the music flag that the song's Start reads.
+			MenuSongScript song = Ui.Node(null, "MenuSong").AddComponent<MenuSongScript>();
+			song.MenuSong = Ui.Clip("MenuSong");
+			song.GameSong = Ui.Clip("GameSong");
+			song.GameSong2 = Ui.Clip("GameSong2");
 			Ui.Button(ui, "play_btn", 0, -200, 200, 80);
 			Ui.Button(ui, "Shop_btn", -300, -200);
 			Ui.Button(ui, "more_btn", 300, -200);

@@ -355,6 +355,8 @@ public class CustomizeMenu : MonoBehaviour
                     CheckCorrect();
                     if (CarCorrect && SelectMenu.activeSelf)
                     {
+                        TempCar.GetComponent<CarUserControl>().SaveCar();
+                        saves.LicensePlate = LicensePlateInput.GetComponent<UIInput>().value;
                         if (PlayerPrefs.GetInt("DisableAds") != 1)
                         {
                             Debug.Log("Out of customize play btn Ad");

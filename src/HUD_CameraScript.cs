@@ -567,16 +567,16 @@ public class HUD_CameraScript : MonoBehaviour {
 			}
 		}
 		
-		// The back view eases at one third of CamSpeed. Arrival is tested against 360 plus the
-		// target, so x = -13 must read between 344 and 350.
+		// The back view eases at one third of CamSpeed. An angle within 3 degrees of the target
+		// arrives, whichever side of 0/360 it reads.
 		if(GotoBack){
 			if(!RoughlyEqual(Cam.transform.localEulerAngles.x,PosBack.x,1.5f)){ Cam.transform.localEulerAngles = new Vector3(Mathf.LerpAngle(Cam.transform.localEulerAngles.x,PosBack.x,CamSpeed/3),Cam.transform.localEulerAngles.y,Cam.transform.localEulerAngles.z); }
 			if(!RoughlyEqual(Cam.transform.localEulerAngles.y,PosBack.y,1.5f)){ Cam.transform.localEulerAngles = new Vector3(Cam.transform.localEulerAngles.x,Mathf.LerpAngle(Cam.transform.localEulerAngles.y,PosBack.y,CamSpeed/3),Cam.transform.localEulerAngles.z); Cam.transform.localEulerAngles = new Vector3(Cam.transform.localEulerAngles.x,Mathf.LerpAngle(Cam.transform.localEulerAngles.y,PosBack.y,CamSpeed/3),Cam.transform.localEulerAngles.z);}
 			if(!RoughlyEqual(Cam.transform.localEulerAngles.z,PosBack.z,1.5f)){ Cam.transform.localEulerAngles = new Vector3(Cam.transform.localEulerAngles.x,Cam.transform.localEulerAngles.y,Mathf.LerpAngle(Cam.transform.localEulerAngles.z,PosBack.z,CamSpeed/3)); }
 			
-			if((Cam.transform.localEulerAngles.x < (360f + (PosBack.x + 3.0f)) && (Cam.transform.localEulerAngles.x > (360f + (PosBack.x - 3.0f))))){ Set1 = true; }
-			if((Cam.transform.localEulerAngles.y < (360f + (PosBack.y + 3.0f)) && (Cam.transform.localEulerAngles.y > (360f + (PosBack.y - 3.0f))))){ Set2 = true; }
-			if((Cam.transform.localEulerAngles.z < (360f + (PosBack.z + 3.0f)) && (Cam.transform.localEulerAngles.z > (360f + (PosBack.z - 3.0f))))){ Set3 = true; }
+			if(Mathf.Abs(Mathf.DeltaAngle(Cam.transform.localEulerAngles.x, PosBack.x)) < 3f){ Set1 = true; }
+			if(Mathf.Abs(Mathf.DeltaAngle(Cam.transform.localEulerAngles.y, PosBack.y)) < 3f){ Set2 = true; }
+			if(Mathf.Abs(Mathf.DeltaAngle(Cam.transform.localEulerAngles.z, PosBack.z)) < 3f){ Set3 = true; }
 		
 			// The arrival test needs all three latches. They are cleared together so the next
 			// GotoBack starts fresh, then orbit control returns.

@@ -86,17 +86,16 @@ public class menu_script : MonoBehaviour {
 		
 		ClickSoundSource = SetUpEngineAudioSource(ClickSound,0.5f,false);
 		
-		SetSettingsButtons(1);
-		SetSettingsButtons(2);
-		SetSettingsButtons(3);
-		
-		
 		SettingsMenu.SetActive(false);
 		QuitMenu.SetActive(false);
 		
 		
 		
 		SetSAVES();
+		
+		SetSettingsButtons(1);
+		SetSettingsButtons(2);
+		SetSettingsButtons(3);
 		
 		
 		// The first-login panel is hidden when the player has signed in before or when
@@ -167,7 +166,8 @@ public class menu_script : MonoBehaviour {
 	    if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out hit)){
 	        if (hit.transform.name == "sound_btn"){
 				ClickSoundSource.PlayOneShot(ClickSound);
-				saves.sound_fun();}
+				saves.sound_fun();
+				SetSettingsButtons(2);}
 	        
 	        if (hit.transform.name == "play_btn"){
 				ClickSoundSource.PlayOneShot(ClickSound);

@@ -61,8 +61,20 @@ namespace Game.Tests
 			Assert.Equal("150", Obj("MoneyLabel").GetComponent<UILabel>().text);
 			Do("click PreviousPaint", "click NextPaint");
 			Assert.False(Obj("Icon_Unlock").activeSelf);
-			Do("click DoneButton", "click SelectCarMenu", "click NextCar", "click Icon_Unlock");
+			// An owned paint chosen and played with is the one the next launch shows.
+			Do("click PreviousPaint", "click DoneButton", "click SelectPlay", "wait 3");
+			Assert.Equal("level_selection", Application.loadedLevelName);
+			PlayerPrefs.SaveFile(file);
+			Start(() => PlayerPrefs.LoadFile(file));
+			File.Delete(file);
+			Do("click play_btn", "wait 3");
+			Assert.Equal(1, Car(1).SelectedPaint);
+			Assert.True(Car(1).Bought_Paint_2);
+			Assert.Equal(150, Saves.Money);
+
+			Do("click SelectCarMenu", "click NextCar", "click Icon_Unlock");
 			Assert.True(Saves.Bought_Car_2);
+			Assert.Equal(1, PlayerPrefs.GetInt("Bought_Car_2"));
 			Assert.Equal(50, PlayerPrefs.GetInt("Money"));
 			Assert.True(Obj("SpecialOffer").activeSelf);
 			Do("click OfferQuit", "click NextCar", "click Icon_Unlock");
@@ -73,17 +85,6 @@ namespace Game.Tests
 			NoErrors();
 			Do("click Icon_Unlock", "click Money_Yes", "wait 1");
 			Assert.Equal("Shop", Application.loadedLevelName);
-
-			PlayerPrefs.SaveFile(file);
-			Start(() => PlayerPrefs.LoadFile(file));
-			File.Delete(file);
-			Do("click play_btn", "wait 3");
-			Assert.NotNull(Obj("Car_2(Clone)"));
-			Assert.True(Saves.Bought_Car_2);
-			Do("click SelectCarMenu", "click PreviousCar");
-			Assert.True(Car(1).Bought_Paint_2);
-			Assert.Equal(50, Saves.Money);
-			NoErrors();
 		}
 
 		[Fact]
@@ -103,15 +104,26 @@ namespace Game.Tests
 			Assert.False(Obj("RateBox").activeSelf);
 			Assert.Equal(0, PlayerPrefs.GetInt("AskForRating"));
 
-			Do("click SelectLicensePlateMenu", "click LicensePlateUnlock");
+			UIInput input = Obj("LicensePlateInput").GetComponent<UIInput>();
+			Do("click SelectLicensePlateMenu", "click LicensePlateInput", "type X");
+			Assert.Equal("", input.value);
+			Do("click LicensePlateUnlock");
 			Assert.True(Saves.CustomLicensePlate);
 			Assert.Equal(0, Saves.Money);
-			Assert.True(Obj("LicensePlateInput").GetComponent<UIInput>().enabled);
-			Obj("LicensePlateInput").GetComponent<UIInput>().value = "GANG 1";
-			Do("wait 0.1");
+			Do("click LicensePlateInput", "type GANG 1", "wait 0.1");
 			Assert.Equal("GANG 1", Obj("Car_1(Clone)").transform.Find("LicensePlateBack/TXT").GetComponent<TextMesh>().text);
 			NoErrors();
-			Do("click DoneButton", "click BackButton");
+			// The plate goes with the car into the level, and the input keeps it for the next launch.
+			Do("click DoneButton", "click SelectPlay", "wait 3", "click LevelButton_1", "wait 3");
+			Assert.Equal("GameLevel", Application.loadedLevelName);
+			Assert.Equal("GANG 1", Obj("Car_1(Clone)").transform.Find("LicensePlateBack/TXT").GetComponent<TextMesh>().text);
+			string file = Path.GetTempFileName();
+			PlayerPrefs.SaveFile(file);
+			Start(() => PlayerPrefs.LoadFile(file));
+			File.Delete(file);
+			Do("click play_btn", "wait 3", "click SelectLicensePlateMenu");
+			Assert.Equal("GANG 1", Obj("LicensePlateInput").GetComponent<UIInput>().value);
+			Do("click DoneButton", "click Rate_Never", "click BackButton");
 			Assert.Equal(3, PlayerPrefs.GetInt("LoadSceneNumber"));
 		}
 	}

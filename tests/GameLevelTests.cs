@@ -57,6 +57,10 @@ namespace Game.Tests
 			Assert.InRange(car.position.z, 10, 14);
 			Do("drag SteeringWheel 100 -160 1");
 			Assert.True(car.position.x > 0.5f);
+			// Each grab starts from the rim's top: the same drag turns the same way again.
+			float heading = car.eulerAngles.y;
+			Do("drag SteeringWheel 100 -160 1");
+			Assert.True(Mathf.DeltaAngle(heading, car.eulerAngles.y) > 5);
 			Do(Brake);
 			Assert.Equal(0f, car.GetComponent<Rigidbody>().velocity.magnitude);
 			Do("click GearBox");
@@ -69,6 +73,9 @@ namespace Game.Tests
 			Do("click CamTop", "wait 1");
 			Assert.InRange(pivot.localEulerAngles.x, 53, 56);
 			Do("click CarCam_btn", "wait 3");
+			Assert.InRange(pivot.localEulerAngles.x, 344, 350);
+			// The top view's button again goes back too, and the orbit comes back with it.
+			Do("click CamTop", "wait 1", "click CamTop", "wait 3");
 			Assert.InRange(pivot.localEulerAngles.x, 344, 350);
 			float yaw = pivot.eulerAngles.y;
 			Do("drag TimeLabel 150 0 1");

@@ -65,6 +65,7 @@ namespace Game.Tests
 			Assert.True(Printed("open URL market://details?id=" + Application.bundleIdentifier));
 			Do("click sound_btn");
 			Assert.Equal(1, PlayerPrefs.GetInt("MuteSound"));
+			Assert.Equal(1f, Obj("S2").GetComponent<UITexture>().color.a);
 		}
 
 		[Fact]
@@ -128,6 +129,7 @@ namespace Game.Tests
 			Assert.False(Obj("FirstLogin").activeSelf);
 			Assert.Equal(1, PlayerPrefs.GetInt("LoginGooglePlus"));
 			Assert.Equal(1, Count("sign-in asked, not signed in"));
+			Assert.True(Printed("unlock achievement FirstPlay"));
 			Do("click ach_btn", "click Menu_Highscore_Button");
 			Assert.Equal(3, Count("sign-in asked, not signed in"));
 		}
@@ -137,13 +139,17 @@ namespace Game.Tests
 		{
 			string file = Path.GetTempFileName();
 			Start();
-			Do("click Like_btn", "click Settings_Btn", "click QualityButton");
+			Do("click Like_btn", "click Settings_Btn", "click QualityButton", "click MuteSound", "click MuteMusic");
 			PlayerPrefs.SaveFile(file);
 			Start(() => PlayerPrefs.LoadFile(file));
 			File.Delete(file);
 			Assert.False(Printed("New save!"));
 			Assert.Equal(1000, Saves.Money);
 			Assert.Equal(1, PlayerPrefs.GetInt("HighQualityCars"));
+			// Sound and music are on again at each launch: their indicators and the menu song say so.
+			Assert.Equal(0f, Obj("S2").GetComponent<UITexture>().color.a);
+			Assert.Equal(0f, Obj("S3").GetComponent<UITexture>().color.a);
+			Assert.Equal(0.3f, Obj("MenuSong").GetComponent<MenuSongScript>().MenuSongSoundSource.volume);
 			Do("click Like_btn");
 			Assert.Equal(1000, Saves.Money);
 		}

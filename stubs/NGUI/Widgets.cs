@@ -50,9 +50,34 @@ public class UIPanel : UIRect
 	public override float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
 }
 
+/// <summary>A text field: a click selects it while it is enabled, and the text typed while it is selected goes
+/// into its value. With savedAs set, the value is read from that PlayerPrefs key when first asked for, and
+/// stored there on each change.</summary>
 public class UIInput : MonoBehaviour
 {
-	public string value = "";
+	public static UIInput selection;
+	public string savedAs;
+	[SerializeField] string mValue = "";
+	[System.NonSerialized] bool mLoaded;
+
+	public string value
+	{
+		get
+		{
+			if (!mLoaded && !string.IsNullOrEmpty(savedAs)) mValue = PlayerPrefs.GetString(savedAs, mValue);
+			mLoaded = true;
+			return mValue;
+		}
+		set
+		{
+			mLoaded = true;
+			mValue = value;
+			if (!string.IsNullOrEmpty(savedAs)) PlayerPrefs.SetString(savedAs, value);
+		}
+	}
+
+	void OnClick() { if (enabled) selection = this; }
+	void Update() { if (selection == this && Input.inputString.Length > 0) value += Input.inputString; }
 }
 
 public class UIProgressBar : MonoBehaviour

@@ -110,6 +110,8 @@ namespace UnityEngine
 		internal static float touchStartTime;
 
 		public static Vector3 mousePosition { get { return mouse; } }
+		/// <summary>The text typed this frame.</summary>
+		public static string inputString { get; internal set; } = "";
 		public static bool GetMouseButton(int b) { return buttons[b]; }
 		public static bool GetMouseButtonDown(int b) { return buttons[b] && !buttonsBefore[b]; }
 		public static bool GetMouseButtonUp(int b) { return !buttons[b] && buttonsBefore[b]; }

@@ -577,6 +577,8 @@ namespace UnityEngine
 		public static void PointerUp() { Input.buttons[0] = false; Frame(); }
 		/// <summary>Presses a key for one frame, then releases it for one frame.</summary>
 		public static void Key(KeyCode key) { Input.keys.Add(key); Frame(); Input.keys.Remove(key); Frame(); }
+		/// <summary>Types text: it is Input.inputString for one frame.</summary>
+		public static void TypeText(string text) { Input.inputString = text; Frame(); Input.inputString = ""; }
 
 		/// <summary>Where an object is on screen: a GUITexture's rect centre, else its collider centre (or position)
 		/// through the first camera in its own root hierarchy, else the main camera.</summary>
