@@ -1,6 +1,7 @@
 // Starts the game as the engine would: the shared save, the scene builders, then the menu.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -40,14 +41,19 @@ namespace Example
 		/// <summary>Puts the shared save into every `saves` field, in the scene and in the Resources prefabs.</summary>
 		static void WireSaves()
 		{
-			List<GameObject> all = new List<GameObject>();
-			foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(GameObject))) all.Add((GameObject)o);
-			foreach (GameObject o in Resources.LoadAll<GameObject>("")) all.Add(o);
+			Wire("saves", Saves, Resources.LoadAll<GameObject>(""));
+		}
+
+		/// <summary>Puts the value into every public field of that name and the value's type on the scripts of the
+		/// scene's objects and of the given ones, children too.</summary>
+		public static void Wire(string field, object value, params GameObject[] more)
+		{
+			IEnumerable<GameObject> all = UnityEngine.Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Concat(more);
 			foreach (GameObject root in all)
 				foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>(true))
 				{
-					FieldInfo f = mb.GetType().GetField("saves");
-					if (f != null && f.FieldType == typeof(Save_score)) f.SetValue(mb, Saves);
+					FieldInfo f = mb.GetType().GetField(field);
+					if (f != null && f.FieldType == value.GetType()) f.SetValue(mb, value);
 				}
 		}
 	}

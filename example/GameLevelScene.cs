@@ -18,7 +18,8 @@ namespace Example
 			OnFoot();
 			Territory();
 			City();
-			WireAreaManager();
+			// The level's AreaManager into every `AM` field, as Game does with the save.
+			Game.Wire("AM", GameObject.Find("Car").GetComponent<AreaManager>());
 		}
 
 		static void Core()
@@ -318,18 +319,6 @@ namespace Example
 					if (f.GetValue(mb) != null) continue;
 					if (f.FieldType == typeof(AudioClip)) f.SetValue(mb, Ui.Clip(f.Name));
 					else if (typeof(Texture).IsAssignableFrom(f.FieldType)) f.SetValue(mb, Ui.Blank(f.Name));
-				}
-		}
-
-		/// <summary>Puts the level's AreaManager into every `AM` field (scene and prefabs), as Game does with the save.</summary>
-		static void WireAreaManager()
-		{
-			AreaManager am = GameObject.Find("Car").GetComponent<AreaManager>();
-			foreach (Object o in Object.FindObjectsOfType(typeof(GameObject)))
-				foreach (MonoBehaviour mb in ((GameObject)o).GetComponentsInChildren<MonoBehaviour>(true))
-				{
-					FieldInfo f = mb.GetType().GetField("AM");
-					if (f != null && f.FieldType == typeof(AreaManager)) f.SetValue(mb, am);
 				}
 		}
 

@@ -17,7 +17,7 @@ public class AreaManager : MonoBehaviour {
 	public Save_score saves;
 	
 	// Seconds in a day.
-	public float DayLength = 120;
+	private float DayLength = 120;
 	private float DayTimer;
 	
 	[HideInInspector] public List<AreaBuildingScript> Family_1_Buildings = new List<AreaBuildingScript>();

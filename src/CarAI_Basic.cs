@@ -17,10 +17,10 @@ public class CarAI_Basic : MonoBehaviour {
 	public GameObject BodyWithRenderer;
 	
 	public Transform TargetWP;
-	public float Speed = 10;
-	public float TurnSpeed = 90;
+	private float Speed = 10;
+	private float TurnSpeed = 90;
 	// The waypoint counts as reached this close.
-	public float ReachDistance = 3;
+	private float ReachDistance = 3;
 	
 	public bool Crashed;
 	public bool FenceCrashed;
@@ -28,7 +28,7 @@ public class CarAI_Basic : MonoBehaviour {
 	//WAYPOINTS
 	[HideInInspector] public bool TakeWP;			// the car has its target waypoint
 	[HideInInspector] public bool Turning;			// still turning toward the target
-	[HideInInspector] public float TurnedAmmount;	// degrees turned since the last waypoint
+	[HideInInspector] public float TurnedAmmount;	// cleared by MainCarScript; not used here
 	[HideInInspector] public float dirNum;			// turn direction: -1 left, 1 right, 0 straight
 	[HideInInspector] public Vector3 tmp;			// rotation of this frame
 	
@@ -46,7 +46,6 @@ public class CarAI_Basic : MonoBehaviour {
 		ToTarget.y = 0;
 		if (ToTarget.magnitude < ReachDistance) {
 			TargetWP = TargetWP.GetComponent<Waypoint>().next;
-			TurnedAmmount = 0;
 			ToTarget = TargetWP.position - transform.position;
 			ToTarget.y = 0;
 		}
@@ -62,7 +61,6 @@ public class CarAI_Basic : MonoBehaviour {
 		Turning = Mathf.Abs(Angle) > 1;
 		dirNum = Turning ? Mathf.Sign(Angle) : 0;
 		float Turn = dirNum * Mathf.Min(TurnSpeed * Time.deltaTime, Mathf.Abs(Angle));
-		TurnedAmmount += Turn;
 		
 		tmp = transform.rotation.eulerAngles;
 		tmp.y += Turn;
@@ -83,7 +81,6 @@ public class CarAI_Basic : MonoBehaviour {
 				TargetWP = wp.transform;
 			}
 		}
-		TurnedAmmount = 0;
 		TakeWP = true;
 	}
 	

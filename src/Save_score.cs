@@ -324,9 +324,6 @@ public class Save_score : MonoBehaviour {
 		}
 		
 		Debug.Log("Purchase completed: " + ProductID);
-		if (Analytics.gua != null) {
-			Analytics.gua.sendEventHit("Purchase", ProductID, "Completed", 0);
-		}
 	}
 	
 	// Nothing is paid; the stored coins are dropped so a later purchase cannot pay them.
@@ -334,8 +331,5 @@ public class Save_score : MonoBehaviour {
 		PlayerPrefs.SetInt("salecoins", 0);
 		
 		Debug.Log("Purchase failed: " + ProductID);
-		if (Analytics.gua != null) {
-			Analytics.gua.sendEventHit("Purchase", ProductID, "Failed", 0);
-		}
 	}
 }

@@ -1,6 +1,5 @@
 // The customize screen's job (J6) through the scene as the example builds it: browsing cars and
 // parts, the purchase rules, offers, rate box and plate, and where its buttons lead.
-using System.IO;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.Play;
@@ -50,9 +49,8 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void BuyingTakesTheMoneyOnceAndABoughtItemStaysAfterALaunch()
+		public void BuyingTakesTheMoneyOnceAndAShortPurseOffersTheShop()
 		{
-			string file = Path.GetTempFileName();
 			Start();
 			Saves.Money = 250;
 			Do("click play_btn", "wait 3", "click SelectPaintMenu", "click NextPaint", "click Icon_Unlock");
@@ -61,18 +59,7 @@ namespace Game.Tests
 			Assert.Equal("150", Obj("MoneyLabel").GetComponent<UILabel>().text);
 			Do("click PreviousPaint", "click NextPaint");
 			Assert.False(Obj("Icon_Unlock").activeSelf);
-			// An owned paint chosen and played with is the one the next launch shows.
-			Do("click PreviousPaint", "click DoneButton", "click SelectPlay", "wait 3");
-			Assert.Equal("level_selection", Application.loadedLevelName);
-			PlayerPrefs.SaveFile(file);
-			Start(() => PlayerPrefs.LoadFile(file));
-			File.Delete(file);
-			Do("click play_btn", "wait 3");
-			Assert.Equal(1, Car(1).SelectedPaint);
-			Assert.True(Car(1).Bought_Paint_2);
-			Assert.Equal(150, Saves.Money);
-
-			Do("click SelectCarMenu", "click NextCar", "click Icon_Unlock");
+			Do("click DoneButton", "click SelectCarMenu", "click NextCar", "click Icon_Unlock");
 			Assert.True(Saves.Bought_Car_2);
 			Assert.Equal(1, PlayerPrefs.GetInt("Bought_Car_2"));
 			Assert.Equal(50, PlayerPrefs.GetInt("Money"));
@@ -88,11 +75,10 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void OffersRateBoxAndPlateAct()
+		public void OffersAndTheRateBoxActAndBackLeavesForTheLevel()
 		{
 			Start();
 			Saves.Area_1_LevelsUnlocked = 5;
-			Saves.Money = 100;
 			PlayerPrefs.SetInt("saletime", sale.GetUnixTime() + 600);
 			Do("click play_btn", "wait 3");
 			Assert.True(Obj("RateBox").activeSelf);
@@ -103,27 +89,7 @@ namespace Game.Tests
 			Do("click Rate_Later");
 			Assert.False(Obj("RateBox").activeSelf);
 			Assert.Equal(0, PlayerPrefs.GetInt("AskForRating"));
-
-			UIInput input = Obj("LicensePlateInput").GetComponent<UIInput>();
-			Do("click SelectLicensePlateMenu", "click LicensePlateInput", "type X");
-			Assert.Equal("", input.value);
-			Do("click LicensePlateUnlock");
-			Assert.True(Saves.CustomLicensePlate);
-			Assert.Equal(0, Saves.Money);
-			Do("click LicensePlateInput", "type GANG 1", "wait 0.1");
-			Assert.Equal("GANG 1", Obj("Car_1(Clone)").transform.Find("LicensePlateBack/TXT").GetComponent<TextMesh>().text);
-			NoErrors();
-			// The plate goes with the car into the level, and the input keeps it for the next launch.
-			Do("click DoneButton", "click SelectPlay", "wait 3", "click LevelButton_1", "wait 3");
-			Assert.Equal("GameLevel", Application.loadedLevelName);
-			Assert.Equal("GANG 1", Obj("Car_1(Clone)").transform.Find("LicensePlateBack/TXT").GetComponent<TextMesh>().text);
-			string file = Path.GetTempFileName();
-			PlayerPrefs.SaveFile(file);
-			Start(() => PlayerPrefs.LoadFile(file));
-			File.Delete(file);
-			Do("click play_btn", "wait 3", "click SelectLicensePlateMenu");
-			Assert.Equal("GANG 1", Obj("LicensePlateInput").GetComponent<UIInput>().value);
-			Do("click DoneButton", "click Rate_Never", "click BackButton");
+			Do("click BackButton");
 			Assert.Equal(3, PlayerPrefs.GetInt("LoadSceneNumber"));
 		}
 	}

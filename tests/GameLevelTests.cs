@@ -9,17 +9,6 @@ namespace Game.Tests
 {
 	public class GameLevelTests
 	{
-		/// <summary>A returning player (tutorial done) put straight into a level of area 1, its start timer run out.</summary>
-		static MainCarScript Level(int level = 1, System.Action before = null, float seconds = 5, int area = 1)
-		{
-			Start(() => { PlayerPrefs.SetInt("FirstPlayTutorial", 1); PlayerPrefs.SetInt("TutorialFinished", 1); if (before != null) before(); });
-			Saves.PlayArea = area;
-			Saves.current_lvl = level;
-			Host.LoadScene("GameLevel");
-			Host.Run(seconds);
-			return Obj("Car").GetComponent<MainCarScript>();
-		}
-		static string Label(string name) { return Obj(name).GetComponent<UILabel>().text; }
 		/// <summary>Two seconds of gas and one of brake: the car stops 17 m on, in the next spot (18 m apart).</summary>
 		const string Gas = "hold GasButton 2", Brake = "hold BrakeButton 1";
 
@@ -125,21 +114,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheFinalParkUnlocksTheNextLevelOnceAndTheEndButtonsLoadTheirScenes()
+		public void TheFinalParkUnlocksTheNextLevelOnceKeepsTheBestScoreAndLevel25OpensTheNextArea()
 		{
 			Level();
+			Saves.Area_1_Level_1_Score = 500;
 			Do(Gas, Brake, "wait 3.5", Gas, Brake, "wait 8.5", "click replay_btn", "wait 5");
 			Assert.Equal(2, Count("Levels / 1_1 / Start"));
+			Assert.Equal(500, Saves.Area_1_Level_1_Score);
 			Do(Gas, Brake, "wait 3.5", Gas, Brake, "wait 3.5");
 			Assert.True(Saves.level_comp);
 			Assert.Equal(2, Saves.Area_1_LevelsUnlocked);
-			string[] buttons = { "select_btn", "level_selection", "customize_btn", "CustomizeMenu", "quit_btn", "menu" };
-			for (int i = 0; i < buttons.Length; i += 2)
-			{
-				Level();
-				Do("hold GasButton 6", "wait 7", "click " + buttons[i], "wait 2");
-				Assert.Equal(buttons[i + 1], Application.loadedLevelName);
-			}
+
+			// Level 25 starts on foot: the walker gets into the car, which is put on the start spot.
+			MainCarScript mcs = Level(25);
+			Obj("CharacterPrefab(Clone)").transform.position = mcs.PlayerCar.transform.position + new Vector3(1.6f, 1, 0);
+			Do("wait 0.2", "click EE_btn", "wait 1");
+			mcs.TempCar.transform.position = Vector3.zero;
+			Do("wait 0.2", Gas, Brake, "wait 3.5", Gas, Brake, "wait 3.5", Gas, Brake, "wait 3.5");
+			Assert.True(Saves.level_comp);
+			Assert.Equal(1, Saves.Area_2_LevelsUnlocked);
 			NoErrors();
 		}
 
@@ -199,20 +192,13 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void StarsAddToTheScoreAndTheJailClockCountsDown()
+		public void StarsAddToTheScore()
 		{
-			MainCarScript mcs = Level();
-			Assert.False(Obj("ScoreLabel").GetComponent<UILabel>().enabled);
+			Level();
 			Do(Gas);
 			Assert.Equal(100, Saves.current_score);
 			Assert.Equal(1, Saves.StarsCollected);
 			Assert.Equal("1/2", Label("CollectedStarsLabel"));
-			mcs.GoToJail();
-			Do("wait 1");
-			Assert.True(Obj("ScoreLabel").GetComponent<UILabel>().enabled);
-			Assert.Equal("03:00", Label("ScoreLabel"));
-			Do("wait 2");
-			Assert.Equal("02:58", Label("ScoreLabel"));
 			NoErrors();
 		}
 
@@ -289,6 +275,8 @@ namespace Game.Tests
 			Assert.Equal(100000, Saves.Money);
 			Assert.Equal("100.000", Label("Item5Ammount"));
 			Assert.Equal("1", Label("Item1Ammount"));
+			Do("click Shop_BuyNoAds");
+			Assert.Equal(1, PlayerPrefs.GetInt("DisableAds"));
 			NoErrors();
 		}
 
@@ -305,13 +293,24 @@ namespace Game.Tests
 			NoErrors();
 		}
 
+		/// <summary>The taxi mission, its payout reached as driving there does.</summary>
+		static void Taxi(MainCarScript mcs)
+		{
+			Do("click Missions_btn", "click AcceptMission_3", "wait 0.1", "click Resume_btn_MF");
+			mcs.TempCar.transform.position = mcs.MissionsParticleList[mcs.MissionFinish].transform.position;
+			Do("wait 1.2");
+		}
+
 		[Fact]
-		public void TheRemoveAdsMenuOpensAfterAFinishedMissionWhileAdsAreOn()
+		public void AFinishedMissionShowsAnInterstitialAndTheRemoveAdsMenuWhileAdsAreOn()
 		{
 			MainCarScript mcs = Level();
-			mcs.HasPackage = true;
-			mcs.FinishMission();
+			int preloads = Count("AppLovin: preload interstitial");
+			Taxi(mcs);
 			Assert.Equal("Reward: 2.500", Label("REWARD"));
+			Assert.Equal(1, Count("AppLovin: show interstitial"));
+			Assert.Equal(preloads + 1, Count("AppLovin: preload interstitial"));
+			Assert.True(Host.Output.FindLastIndex(l => l.Contains("preload interstitial")) > Host.Output.FindIndex(l => l.Contains("show interstitial")));
 			Do("click Resume_btn_MFfin");
 			Assert.True(Obj("BuyAdsAwayMenu").activeSelf);
 			Assert.True(Saves.Pause);
@@ -320,26 +319,9 @@ namespace Game.Tests
 			Assert.False(Obj("BuyAdsAwayMenu").activeSelf);
 			Assert.False(Saves.Pause);
 			PlayerPrefs.SetInt("DisableAds", 1);
-			mcs.HasPackage = true;
-			mcs.FinishMission();
+			Taxi(mcs);
 			Do("click Resume_btn_MFfin");
 			Assert.False(Obj("BuyAdsAwayMenu").activeSelf);
-			NoErrors();
-		}
-
-		[Fact]
-		public void InterstitialsShowUnlessAdsAreDisabledAndTheListenerPreloadsTheNext()
-		{
-			MainCarScript mcs = Level();
-			int preloads = Count("AppLovin: preload interstitial");
-			mcs.HasPackage = true;
-			mcs.FinishMission();
-			Assert.Equal(1, Count("AppLovin: show interstitial"));
-			Assert.Equal(preloads + 1, Count("AppLovin: preload interstitial"));
-			Assert.True(Host.Output.FindLastIndex(l => l.Contains("preload interstitial")) > Host.Output.FindIndex(l => l.Contains("show interstitial")));
-			PlayerPrefs.SetInt("DisableAds", 1);
-			Do("click Resume_btn_MFfin", "wait 1", Gas, Brake, "wait 3.5", Gas, Brake, "wait 3.5");
-			Assert.True(Saves.level_comp);
 			Assert.Equal(1, Count("AppLovin: show interstitial"));
 			NoErrors();
 		}

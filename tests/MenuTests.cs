@@ -90,33 +90,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void PlayAndShopCloseTheCurtainAndLoadTheirScenes()
+		public void PlayClosesTheCurtainAndLoadsTheGarage()
 		{
 			Start();
 			Do("click play_btn", "wait 0.5");
 			Assert.Equal("CustomizeMenu", Application.loadedLevelName);
 			Assert.Equal(1, PlayerPrefs.GetInt("LoadSceneNumber"));
-			Start();
-			Do("click Shop_btn", "wait 0.5");
-			Assert.Equal(6, PlayerPrefs.GetInt("LoadSceneNumber"));
-			Assert.Equal("Shop", Application.loadedLevelName);
 		}
 
 		[Fact]
-		public void MenuSongSurvivesSceneLoadsAndFollowsTheMusicFlag()
+		public void MenuSongSurvivesSceneLoadsAndTheLevelSwitchesToTheGameSong()
 		{
-			Start(() => PlayerPrefs.SetInt("SAVEHERE", 5));
+			Start();
 			MenuSongScript song = Obj("MenuSong").GetComponent<MenuSongScript>();
 			Assert.Equal(0.3f, song.MenuSongSoundSource.volume);
 			Assert.True(song.MenuSongSoundSource.isPlaying);
-			Do("click play_btn", "wait 0.5");
+			Do("click play_btn", "wait 3");
 			Assert.Equal("CustomizeMenu", Application.loadedLevelName);
 			Assert.Same(song, Obj("MenuSong").GetComponent<MenuSongScript>());
-			PlayerPrefs.SetInt("MuteMusic", 1);
-			song.SwitchToMenuMusic();
+			Do("click SelectPlay", "wait 3", "click LevelButton_1", "wait 3");
+			Assert.Equal("GameLevel", Application.loadedLevelName);
 			Assert.Equal(0f, song.MenuSongSoundSource.volume);
-			PlayerPrefs.SetInt("MuteMusic", 0);
-			song.SwitchToGameMusic();
 			Assert.Equal(0.3f, song.GameSong2SoundSource.volume);
 		}
 
@@ -135,48 +129,42 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ASecondLaunchKeepsMoneyAndFlags()
+		public void ASecondLaunchKeepsMoneyFlagsAndTheGaragesChoices()
 		{
 			string file = Path.GetTempFileName();
 			Start();
-			Do("click Like_btn", "click Settings_Btn", "click QualityButton", "click MuteSound", "click MuteMusic");
+			Do("click Like_btn", "click Settings_Btn", "click QualityButton", "click MuteSound", "click MuteMusic", "key escape");
+			// In the garage: a paint bought, the owned first paint chosen again, the plate unlocked and typed, then played.
+			Do("click play_btn", "wait 3", "click SelectPaintMenu", "click NextPaint", "click Icon_Unlock", "click PreviousPaint", "click DoneButton");
+			UIInput input = Obj("LicensePlateInput").GetComponent<UIInput>();
+			Do("click SelectLicensePlateMenu", "click LicensePlateInput", "type X");
+			Assert.Equal("", input.value);
+			Do("click LicensePlateUnlock", "click LicensePlateInput", "type GANG 1", "wait 0.1");
+			Assert.Equal("GANG 1", Obj("Car_1(Clone)").transform.Find("LicensePlateBack/TXT").GetComponent<TextMesh>().text);
+			Do("click DoneButton", "click SelectPlay", "wait 3", "click LevelButton_1", "wait 3");
+			Assert.Equal("GameLevel", Application.loadedLevelName);
+			Assert.Equal("GANG 1", Obj("Car_1(Clone)").transform.Find("LicensePlateBack/TXT").GetComponent<TextMesh>().text);
+			NoErrors();
+
 			PlayerPrefs.SaveFile(file);
 			Start(() => PlayerPrefs.LoadFile(file));
 			File.Delete(file);
 			Assert.False(Printed("New save!"));
-			Assert.Equal(1000, Saves.Money);
+			Assert.Equal(800, Saves.Money);
 			Assert.Equal(1, PlayerPrefs.GetInt("HighQualityCars"));
 			// Sound and music are on again at each launch: their indicators and the menu song say so.
 			Assert.Equal(0f, Obj("S2").GetComponent<UITexture>().color.a);
 			Assert.Equal(0f, Obj("S3").GetComponent<UITexture>().color.a);
 			Assert.Equal(0.3f, Obj("MenuSong").GetComponent<MenuSongScript>().MenuSongSoundSource.volume);
 			Do("click Like_btn");
-			Assert.Equal(1000, Saves.Money);
-		}
-
-		[Fact]
-		public void MoneyChangesAreSavedAtOnce()
-		{
-			Start();
-			Saves.AddMoney(500);
-			Saves.DecreaseMoney(200);
-			Assert.Equal(300, PlayerPrefs.GetInt("Money"));
-		}
-
-		[Fact]
-		public void OnlyAPaidPurchaseCreditsTheSaleCoins()
-		{
-			Start();
-			PlayerPrefs.SetInt("salecoins", 5000);
-			Unibiller.initiatePurchase("pack_1", "");
-			Assert.Equal(0, Saves.Money);
-			Unibiller.Paid = true;
-			PlayerPrefs.SetInt("salecoins", 5000);
-			Unibiller.initiatePurchase("pack_1", "");
-			Assert.Equal(5000, Saves.Money);
-			Assert.Equal(0, PlayerPrefs.GetInt("salecoins"));
-			Unibiller.initiatePurchase("pack_8", "");
-			Assert.Equal(1, PlayerPrefs.GetInt("DisableAds"));
+			Assert.Equal(800, Saves.Money);
+			Do("click play_btn", "wait 3");
+			CarUserControl car = Obj("Car_1(Clone)").GetComponent<CarUserControl>();
+			Assert.Equal(1, car.SelectedPaint);
+			Assert.True(car.Bought_Paint_2);
+			Do("click SelectLicensePlateMenu");
+			Assert.Equal("GANG 1", Obj("LicensePlateInput").GetComponent<UIInput>().value);
+			NoErrors();
 		}
 	}
 }

@@ -21,6 +21,17 @@ namespace Game.Tests
 			Example.Game.Start();
 			Host.Run(0.5f);
 		}
+		/// <summary>A returning player (tutorial done unless asked) put straight into a level, its start timer run out.</summary>
+		public static MainCarScript Level(int level = 1, System.Action before = null, float seconds = 5, int area = 1, bool tutorialDone = true)
+		{
+			Start(() => { if (tutorialDone) { PlayerPrefs.SetInt("FirstPlayTutorial", 1); PlayerPrefs.SetInt("TutorialFinished", 1); } if (before != null) before(); });
+			Saves.PlayArea = area;
+			Saves.current_lvl = level;
+			Host.LoadScene("GameLevel");
+			Host.Run(seconds);
+			return Obj("Car").GetComponent<MainCarScript>();
+		}
+		public static string Label(string name) { return Obj(name).GetComponent<UILabel>().text; }
 		public static void Do(params string[] commands)
 		{
 			foreach (string c in commands) Example.Commands.Run(c);

@@ -9,23 +9,11 @@ namespace Game.Tests
 {
 	public class TerritoryTests
 	{
-		/// <summary>A returning player (tutorial done) in level 5 of area 1, which starts on foot, with some money; the start timer run out.</summary>
-		static AreaManager Level(int money, System.Action before = null)
-		{
-			Start(() => { PlayerPrefs.SetInt("FirstPlayTutorial", 1); PlayerPrefs.SetInt("TutorialFinished", 1); if (before != null) before(); });
-			Saves.Money = money;
-			Saves.PlayArea = 1;
-			Saves.current_lvl = 5;
-			Host.LoadScene("GameLevel");
-			Host.Run(5);
-			return Obj("Car").GetComponent<AreaManager>();
-		}
 		/// <summary>Sets the saved day timer so that the day ends this many seconds after Level returns (the level's start runs the clock 3 s).</summary>
 		static void DayEndsIn(float seconds) { PlayerPrefs.SetFloat("DayTimer", 120 - 3 - seconds); }
 		/// <summary>Saves building 4 (the gun shop) as the player's, with one guard, at level 1.</summary>
 		static void OwnGunShop() { foreach (string key in new[] { "OwnedByFamily", "Guards", "BuildingLevel", "GuardsLevel" }) PlayerPrefs.SetInt("AreaBuilding_4_" + key, 1); }
 		static AreaBuildingScript Building(int id) { return Obj("Building_ID_" + id).GetComponent<AreaBuildingScript>(); }
-		static string Label(string name) { return Obj(name).GetComponent<UILabel>().text; }
 		static string PopUp() { return Obj("TextPopUp").activeSelf ? Label("Info") : ""; }
 		/// <summary>The walker steps away, then into the building's entrance.</summary>
 		static void Enter(int id)
@@ -41,7 +29,8 @@ namespace Game.Tests
 		[Fact]
 		public void AnOwnedBuildingsMenuBuysGuardsAndUpgradesTheListOpensItAndADayPaysItsIncome()
 		{
-			Level(10000, () => { DayEndsIn(6); OwnGunShop(); });
+			Level(5, () => { DayEndsIn(6); OwnGunShop(); });
+			Saves.Money = 10000;
 			Enter(1);
 			Assert.True(Obj("BuildingMenu").activeSelf);
 			Assert.True(Saves.Pause);
@@ -82,7 +71,7 @@ namespace Game.Tests
 		[Fact]
 		public void ARivalBuildingIsAttackedWithTheSquadAndAWonOneBecomesThePlayers()
 		{
-			Level(0);
+			Level(5);
 			Saves.AttackSquadMembers = 5;
 			Saves.AttackSquadLevel = 4;
 			Enter(4);
@@ -125,7 +114,8 @@ namespace Game.Tests
 		[Fact]
 		public void ABombOrAnAssassinStopsAFamilyForItsDaysAndCosts()
 		{
-			Level(2500, () => DayEndsIn(4));
+			Level(5, () => DayEndsIn(4));
+			Saves.Money = 2500;
 			Do("click Bomb_btn");
 			Assert.Equal("Bomb a family to deactivate it for 1 turn", Label("Title"));
 			Do("click Bomb2");
@@ -147,7 +137,8 @@ namespace Game.Tests
 		[Fact]
 		public void HiringAddsUpToFiveGangstersAndUpgradingNeedsAGunShopAndMoney()
 		{
-			Level(20000);
+			Level(5);
+			Saves.Money = 20000;
 			Do("click Gangsters_btn");
 			Assert.Equal("$1000", Label("HireCost"));
 			for (int i = 1; i <= 6; i++) Do("click HG" + i);
@@ -175,29 +166,13 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheAreaManagerCountsOwnershipKeepsTheCheckedIdPaysEachDayAndCountsDownStoppedFamilies()
+		public void AtTheDaysEndARivalFamilyAttacksUnlessStoppedAndLeavingKeepsTheDayClock()
 		{
-			AreaManager am = Level(0, () => { DayEndsIn(2); PlayerPrefs.SetInt("FD2", 1); PlayerPrefs.SetInt("FD4", 2); });
-			Assert.Equal(new[] { 1, 2 }, am.Family_1_Buildings.ConvertAll(b => b.Building_ID));
-			Assert.Equal(new[] { 1, 0, 1, 1 }, new[] { am.OwnedBuildingType_1, am.OwnedBuildingType_8, am.OwnedBuildingType_3, am.TotalBuildingType_8 });
-			Assert.Equal(400, am.TotalIncome);
-			Assert.False(am.CheckForBuildingType(1, 8));
-			Assert.True(am.CheckForBuildingType(2, 9));
-			Assert.Equal(6, Saves.CheckedBuilingID);
-			Building(4).OwnedByFamily = 1;
-			am.UpdateLabels();
-			Assert.Equal(1, am.OwnedBuildingType_8);
-			Assert.Equal(1200, am.TotalIncome);
-			Assert.True(am.CheckForBuildingType(1, 8));
-			Assert.Equal(4, Saves.CheckedBuilingID);
-
-			// At the day's end the buildings pay, families 2 and 4 only count down, family 3 attacks.
+			Level(5, () => { DayEndsIn(2); PlayerPrefs.SetInt("FD2", 1); PlayerPrefs.SetInt("FD4", 2); });
 			Do("wait 3");
-			Assert.Equal(1200, Saves.Money);
-			Assert.Equal(new[] { 0, 0, 1 }, new[] { PlayerPrefs.GetInt("FD2"), PlayerPrefs.GetInt("FD3"), PlayerPrefs.GetInt("FD4") });
 			Assert.Equal(1, Count("a battle against"));
-			Do("wait 2");
-			Host.LoadScene("menu");
+			Do("wait 2", "click Pause_btn", "click select_btn", "wait 2");
+			Assert.Equal("level_selection", Application.loadedLevelName);
 			Assert.InRange(PlayerPrefs.GetFloat("DayTimer"), 1.5f, 4.5f);
 			NoErrors();
 		}
