@@ -12,8 +12,6 @@ public abstract class AbstractTargetFollower : MonoBehaviour {
 
 	protected Transform target;
 
-	public Transform Target { get { return target; } }
-
 	public virtual void SetTarget(Transform newTarget) {
 		target = newTarget;
 	}

@@ -14,24 +14,15 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string loadedLevelName { get; internal set; } = "";
-		public static int loadedLevel { get { return Host.SceneIndex(loadedLevelName); } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return false; } }
-		public static int targetFrameRate = -1;
-		public static bool runInBackground;
-		public static string persistentDataPath { get { return Directory.GetCurrentDirectory(); } }
 		public static string bundleIdentifier = "com.example.game";
 
 		public static void LoadLevel(string name) { Host.RequestLoad(name, false); }
-		public static void LoadLevel(int index) { LoadLevel(Host.SceneName(index)); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Host.RequestLoad(name, false); }
-		public static AsyncOperation LoadLevelAsync(int index) { return LoadLevelAsync(Host.SceneName(index)); }
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return Host.RequestLoad(name, true); }
-		public static void LoadLevelAdditive(string name) { Host.RequestLoad(name, true); }
 		public static void OpenURL(string url) { Debug.Log("open URL " + url); }
 		public static void Quit() { Host.quitRequested = true; }
-		public static void CaptureScreenshot(string file) { }
 	}
 
 	public static class Time
@@ -39,10 +30,6 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; } = 0.02f;
 		public static float fixedDeltaTime = 0.02f;
 		public static float time { get; internal set; }
-		public static float timeSinceLevelLoad { get { return time - Host.levelLoadTime; } }
-		public static float realtimeSinceStartup { get { return time; } }
-		public static float unscaledDeltaTime { get { return deltaTime; } }
-		public static float timeScale = 1f;
 		public static int frameCount { get; internal set; }
 	}
 
@@ -61,8 +48,6 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteKey(string key) { values.Remove(key); }
-		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
 
 		/// <summary>Reads "i|f|s key=value" lines (values escaped); a missing file is an empty save.</summary>
 		public static void LoadFile(string path)
@@ -93,42 +78,21 @@ namespace UnityEngine
 
 		public static Object Load(string path) { Object o; return registry.TryGetValue(path, out o) ? o : null; }
 		public static Object Load(string path, Type type) { Object o = Load(path); return o != null && type.IsInstanceOfType(o) ? o : null; }
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 		public static T[] LoadAll<T>(string path) where T : Object
 		{
 			string prefix = path.Length == 0 ? "" : path.TrimEnd('/') + "/";
 			return registry.Where(p => p.Key.StartsWith(prefix, StringComparison.Ordinal) && p.Value is T).Select(p => (T)p.Value).ToArray();
 		}
-		public static Object[] LoadAll(string path) { return LoadAll<Object>(path); }
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Host.Print(message == null ? "Null" : message.ToString()); }
-		public static void Log(object message, Object context) { Log(message); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
-		public static void LogException(Exception e) { Log(e.ToString()); }
-		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void DrawRay(Vector3 a, Vector3 d) { }
-		public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
 	}
 
 	public static class SystemInfo
 	{
 		public static string deviceUniqueIdentifier { get { return "headless-device"; } }
-		public static string deviceModel { get { return "headless"; } }
-		public static int systemMemorySize { get { return 2048; } }
-	}
-
-	public static class QualitySettings
-	{
-		public static int currentLevel;
-		public static void SetQualityLevel(int level) { currentLevel = level; }
-		public static void SetQualityLevel(int level, bool applyExpensiveChanges) { currentLevel = level; }
-		public static int GetQualityLevel() { return currentLevel; }
 	}
 }
 

@@ -6,26 +6,16 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f, depth;
 		public bool orthographic;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public int cullingMask = -1;
-		public Color backgroundColor;
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-		public RenderTexture targetTexture;
 
 		public static Camera main
 		{
 			get { return Host.SceneObjects().Where(g => g.activeInHierarchy && g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); }
-		}
-		public static Camera current { get { return main; } }
-		public static Camera[] allCameras
-		{
-			get { return Host.SceneObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).Where(c => c != null && c.enabled).ToArray(); }
 		}
 		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
 		public float pixelWidth { get { return pixelRect.width; } }
@@ -59,7 +49,6 @@ namespace UnityEngine
 			Rect r = pixelRect;
 			return new Vector3((s.x - r.x) / r.width, (s.y - r.y) / r.height, s.z);
 		}
-		public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(ScreenToViewportPoint(s)); }
 		public Ray ViewportPointToRay(Vector3 v)
 		{
 			if (orthographic)
@@ -68,21 +57,12 @@ namespace UnityEngine
 			return new Ray(transform.position, p - transform.position);
 		}
 		public Ray ScreenPointToRay(Vector3 s) { return ViewportPointToRay(ScreenToViewportPoint(s)); }
-		public void Render() { }
-		public bool RenderToCubemap(Cubemap cubemap, int faceMask) { return true; }
 	}
 
 	public static class Screen
 	{
 		public static int width = 1280, height = 720;
-		public static float dpi = 96f;
-		public static bool fullScreen;
-		public static int sleepTimeout;
-		public static ScreenOrientation orientation;
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; }
 	}
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch
@@ -107,7 +87,6 @@ namespace UnityEngine
 		internal static Vector3 mouse, lastMouse;
 		internal static bool[] buttons = new bool[3], buttonsBefore = new bool[3];
 		internal static HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysBefore = new HashSet<KeyCode>();
-		internal static float touchStartTime;
 
 		public static Vector3 mousePosition { get { return mouse; } }
 		/// <summary>The text typed this frame.</summary>
@@ -115,17 +94,8 @@ namespace UnityEngine
 		public static bool GetMouseButton(int b) { return buttons[b]; }
 		public static bool GetMouseButtonDown(int b) { return buttons[b] && !buttonsBefore[b]; }
 		public static bool GetMouseButtonUp(int b) { return !buttons[b] && buttonsBefore[b]; }
-		public static bool GetKey(KeyCode k) { return keys.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return keys.Contains(k) && !keysBefore.Contains(k); }
-		public static bool GetKeyUp(KeyCode k) { return !keys.Contains(k) && keysBefore.Contains(k); }
-		public static bool GetKey(string name) { return GetKey(KeyOf(name)); }
 		public static bool GetKeyDown(string name) { return GetKeyDown(KeyOf(name)); }
-		public static bool GetKeyUp(string name) { return GetKeyUp(KeyOf(name)); }
-		public static float GetAxis(string axis) { return 0f; }
-		public static bool GetButton(string button) { return false; }
-		public static bool GetButtonDown(string button) { return false; }
-		public static bool multiTouchEnabled = true;
-		public static Vector3 acceleration { get { return Vector3.zero; } }
 
 		/// <summary>A key by Unity's names ("escape", "space", "a", "up") or by its KeyCode name.</summary>
 		public static KeyCode KeyOf(string name)
