@@ -68,7 +68,8 @@ namespace Example
 		}
 
 		/// <summary>ForkLift_1: FLarm2 (the mast, lifted 0.9..2.55) holding FLarm3 (the carriage, -0.8..0.8) holding
-		/// the fork trigger (on the ground when down) and in it the down-prevention ray (RayCaster1) and RayCaster2.</summary>
+		/// the fork trigger (on the ground when down), the fork plate a crate rests on (just under the ground when down, out of
+		/// reach of the ray) and in it the down-prevention ray (RayCaster1) and RayCaster2.</summary>
 		static GameObject ForkLift()
 		{
 			GameObject lift = Vehicle(null, "ForkLift_1", 0, 0, new Vector3(1.4f, 2, 2.2f), Vector3.zero);
@@ -78,6 +79,8 @@ namespace Example
 			BoxCollider box = fork.AddComponent<BoxCollider>();
 			box.size = new Vector3(1.2f, 0.2f, 1.2f);
 			box.isTrigger = true;
+			BoxCollider plate = Ui.Node(fork.transform, "ForkPlate", 0, -0.16f, 0).AddComponent<BoxCollider>();
+			plate.size = new Vector3(1.2f, 0.08f, 1.2f);
 			fork.AddComponent<ForkLiftItemOnFork>();
 			// The ray starts 1 cm above the ground when the forks are down: it sees the ground there (checked every third
 			// frame, it could miss the 2 cm above the ground while the forks come down 2 cm a frame).

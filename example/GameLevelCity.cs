@@ -1,5 +1,6 @@
 // The city parts of "GameLevel": traffic and pedestrians, the car dealer, the garage, the
 // forklift, indicators, the house ad and the scenery scripts.
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -43,22 +44,16 @@ namespace Example
 			set.TimesToPark[ForkLiftLevel - 1] = 1;
 		}
 
-		/// <summary>A loop of waypoints (tag Waypoint, each looking at its next) east of the warehouses, and three AI_Car on it.</summary>
+		/// <summary>The city's blocks (x0, z0, x1, z1) besides the first road and walkway: a road around each and a walkway 6 m inside
+		/// it. Together they leave points of both kinds 10-150 m away and out of the camera's view from anywhere in the city, which
+		/// MainCarScript's traffic and walker checks need (they bring cars and walkers out of sight onto such points).</summary>
+		static readonly float[,] Blocks = { { 120, 120, 160, 240 }, { 20, 100, 50, 240 }, { -150, -80, -120, 240 }, { -20, -120, 100, -90 } };
+
+		/// <summary>A road east of the warehouses with three AI_Car on it, and the blocks' roads.</summary>
 		static void CityTraffic(Transform city)
 		{
-			Vector3[] corners = { new Vector3(120, 0, 0), new Vector3(120, 0, 80), new Vector3(160, 0, 80), new Vector3(160, 0, 0) };
-			Waypoint[] loop = new Waypoint[12];
-			for (int i = 0; i < loop.Length; i++)
-			{
-				Vector3 from = corners[i / 3], to = corners[(i / 3 + 1) % 4];
-				// Waypoints stand 1.1 above the road: MainCarScript puts a car 1.1 below the one it picks.
-				loop[i] = CityMarker(city, "Waypoint_" + (i + 1), "Waypoint", Vector3.Lerp(from, to, (i % 3) / 3f) + Vector3.up * 1.1f).AddComponent<Waypoint>();
-			}
-			for (int i = 0; i < loop.Length; i++)
-			{
-				loop[i].next = loop[(i + 1) % loop.Length].transform;
-				loop[i].transform.LookAt(loop[i].next.position);
-			}
+			Waypoint[] loop = Road(city, 120, 0, 160, 80);
+			for (int b = 0; b < Blocks.GetLength(0); b++) Road(city, Blocks[b, 0], Blocks[b, 1], Blocks[b, 2], Blocks[b, 3]);
 			Texture2D[] paints = { Ui.Blank("Tex1"), Ui.Blank("Tex2"), Ui.Blank("Tex3"), Ui.Blank("Tex4"), Ui.Blank("Tex5") };
 			for (int i = 0; i < 3; i++)
 			{
@@ -76,6 +71,27 @@ namespace Example
 				for (int t = 0; t < 5; t++) typeof(RandomCarTexture).GetField("Tex" + (t + 1)).SetValue(paint, paints[t]);
 			}
 		}
+		/// <summary>A loop of waypoints (tag Waypoint, each looking at its next) around a block, north up its west side: at least three a
+		/// side, at most 60 m apart.</summary>
+		static Waypoint[] Road(Transform city, float x0, float z0, float x1, float z1)
+		{
+			Vector3[] corners = { new Vector3(x0, 0, z0), new Vector3(x0, 0, z1), new Vector3(x1, 0, z1), new Vector3(x1, 0, z0) };
+			List<Waypoint> loop = new List<Waypoint>();
+			for (int c = 0; c < 4; c++)
+			{
+				Vector3 from = corners[c], to = corners[(c + 1) % 4];
+				int n = Mathf.Max(3, Mathf.CeilToInt(Vector3.Distance(from, to) / 60));
+				// Waypoints stand 1.1 above the road: MainCarScript puts a car 1.1 below the one it picks.
+				for (int i = 0; i < n; i++)
+					loop.Add(CityMarker(city, "Waypoint_" + (loop.Count + 1), "Waypoint", Vector3.Lerp(from, to, (float)i / n) + Vector3.up * 1.1f).AddComponent<Waypoint>());
+			}
+			for (int i = 0; i < loop.Count; i++)
+			{
+				loop[i].next = loop[(i + 1) % loop.Count].transform;
+				loop[i].transform.LookAt(loop[i].next.position);
+			}
+			return loop.ToArray();
+		}
 		/// <summary>A waypoint-like marker: tagged, with the renderer whose bounds MainCarScript tests against the view.</summary>
 		static GameObject CityMarker(Transform parent, string name, string tag, Vector3 at)
 		{
@@ -85,21 +101,17 @@ namespace Example
 			return go;
 		}
 
-		/// <summary>A walkway loop east of the casino, walked anticlockwise: a PD_TL at each corner (where a walker's quarter
-		/// turn keeps it on the walkway) and a PD_GF along it; inside it a walkway with a PD_TB (turn back) at each end and
-		/// a PD_RF (turn right or go on) and a PD_TR on it, which send a walker off (MainCarScript brings walkers out of
-		/// sight back to the WaypointPedestrian spots on the loop); three walkers.</summary>
+		/// <summary>A walkway east of the casino, one inside the first road and one in each block; inside the first a walkway with a
+		/// PD_TB (turn back) at each end and a PD_RF (turn right or go on) and a PD_TR on it, which send a walker off (MainCarScript
+		/// brings walkers out of sight back to the WaypointPedestrian spots), and a PD_GF on the first; three walkers.</summary>
 		static void CityPedestrians(Transform city)
 		{
-			// A walker turns 45 degrees a second walking 5 m a second: a quarter turn takes it 6.4 m on and 6.4 m aside,
-			// and it meets a 2 m trigger 1.4 m before its centre.
-			string[] names = { "PD_TL", "PD_TL", "PD_TL", "PD_TL", "PD_GF", "PD_TB", "PD_TB", "PD_RF", "PD_TR" };
-			Vector3[] spots = { new Vector3(70, 0, 75.4f), new Vector3(54.6f, 0, 80.4f), new Vector3(49.6f, 0, 25), new Vector3(65, 0, 20),
-				new Vector3(70, 0, 50), new Vector3(60, 0, 30), new Vector3(60, 0, 70), new Vector3(60, 0, 45), new Vector3(60, 0, 58) };
+			Walkway(city, 49.6f, 20, 70, 80.4f);
+			Walkway(city, 126, 6, 154, 74);
+			for (int b = 0; b < Blocks.GetLength(0); b++) Walkway(city, Blocks[b, 0] + 6, Blocks[b, 1] + 6, Blocks[b, 2] - 6, Blocks[b, 3] - 6);
+			string[] names = { "PD_GF", "PD_TB", "PD_TB", "PD_RF", "PD_TR" };
+			Vector3[] spots = { new Vector3(70, 0, 50), new Vector3(60, 0, 30), new Vector3(60, 0, 70), new Vector3(60, 0, 45), new Vector3(60, 0, 58) };
 			for (int i = 0; i < names.Length; i++) Trigger(Ui.Node(city, names[i], spots[i].x, 1, spots[i].z), new Vector3(2, 2, 2));
-			float[] headings = { 0, 0, 270, 180, 180, 90 };
-			Vector3[] walk = { new Vector3(70, 1, 30), new Vector3(70, 1, 60), new Vector3(60, 1, 80.4f), new Vector3(49.6f, 1, 65), new Vector3(49.6f, 1, 35), new Vector3(55, 1, 20) };
-			for (int i = 0; i < walk.Length; i++) CityMarker(city, "WaypointPedestrian", "WaypointPedestrian", walk[i]).transform.eulerAngles = new Vector3(0, headings[i], 0);
 			for (int n = 1; n <= 3; n++)
 			{
 				GameObject walker = Ui.Node(city, "Pedestrian_" + n, 70, 0, 22 + 12 * n);
@@ -117,6 +129,24 @@ namespace Example
 				script.Box = Ui.Node(walker.transform, "Box", 0, 0.9f, 0);
 				script.Box.AddComponent<MeshRenderer>();
 				script.Paused = false;
+			}
+		}
+
+		/// <summary>A walkway loop walked anticlockwise with a PD_TL 5 m before each corner: a walker turns 45 degrees a second walking 5 m a
+		/// second, so a quarter turn takes it 6.4 m on and 6.4 m aside, and it meets a 2 m trigger 1.4 m before its centre. Along each side,
+		/// from the turn's end to 8 m before the next trigger is met, WaypointPedestrian spots at most 50 m apart heading along it: a
+		/// walker put there ignores triggers for its first second (5 m).</summary>
+		static void Walkway(Transform city, float x0, float z0, float x1, float z1)
+		{
+			Vector3[] corners = { new Vector3(x1, 1, z1 - 5), new Vector3(x0 + 5, 1, z1), new Vector3(x0, 1, z0 + 5), new Vector3(x1 - 5, 1, z0) };
+			Vector3[] from = { new Vector3(x1, 1, z0 + 6.4f), new Vector3(x1 - 6.4f, 1, z1), new Vector3(x0, 1, z1 - 6.4f), new Vector3(x0 + 6.4f, 1, z0) };
+			Vector3[] to = { new Vector3(x1, 1, z1 - 14.4f), new Vector3(x0 + 14.4f, 1, z1), new Vector3(x0, 1, z0 + 14.4f), new Vector3(x1 - 14.4f, 1, z0) };
+			for (int s = 0; s < 4; s++)
+			{
+				Trigger(Ui.Node(city, "PD_TL", corners[s].x, 1, corners[s].z), new Vector3(2, 2, 2));
+				int n = Mathf.Max(1, Mathf.CeilToInt(Vector3.Distance(from[s], to[s]) / 50));
+				for (int i = 0; i < n; i++)
+					CityMarker(city, "WaypointPedestrian", "WaypointPedestrian", Vector3.Lerp(from[s], to[s], (i + 0.5f) / n)).transform.eulerAngles = new Vector3(0, (4 - s) % 4 * 90, 0);
 			}
 		}
 
@@ -187,17 +217,21 @@ namespace Example
 			mcs.GarageHouseAds.SetActive(false);
 		}
 
-		/// <summary>The forklift level's yard at the start: the package (PlayerCrate) ahead of the forklift, the random
+		/// <summary>The forklift level's yard at the start: the package ahead of the forklift, a free body with its solid crate
+		/// (PlayerCrate_Col, resting on the ground or the forks) and the PlayerCrate trigger the fork and spots feel, the random
 		/// box holders, and the lift buttons wired to HUD_CameraScript.</summary>
 		static void CityForkLift(Transform city, Transform ui)
 		{
 			GameObject package = Ui.Node(city, "Package", 0, 0, 6);
-			package.AddComponent<Rigidbody>().isKinematic = true;
+			package.AddComponent<Rigidbody>();
 			package.AddComponent<ParkingObjectScript>();
-			BoxCollider crate = Ui.Node(package.transform, "PlayerCrate").AddComponent<BoxCollider>();
-			crate.size = new Vector3(1.2f, 1, 1.2f);
-			crate.center = new Vector3(0, 0.5f, 0);
-			crate.isTrigger = true;
+			foreach (string name in new[] { "PlayerCrate", "PlayerCrate_Col" })
+			{
+				BoxCollider crate = Ui.Node(package.transform, name).AddComponent<BoxCollider>();
+				crate.size = new Vector3(1.2f, 1, 1.2f);
+				crate.center = new Vector3(0, 0.5f, 0);
+				crate.isTrigger = name == "PlayerCrate";
+			}
 			GameObject holders = Ui.Node(city, "ForkLiftPackages", -6, 0, 0);
 			for (int n = 1; n <= 5; n++) Ui.Node(Ui.Node(holders.transform, "BoxHolder_" + n, 0, 0, 4 * n).transform, "WoodCrate", 0, 0.5f, 0);
 			holders.AddComponent<ForkLiftRandomPackage>();

@@ -116,9 +116,10 @@ namespace Example
 			// Not a mission spot: a pay-out drawn from those must be one the walker finishes missions 1 and 2 at.
 			Trigger(Ui.Node(null, "StartMission_4", -55, 0, 0), new Vector3(4, 2, 4));
 			Ui.Node(null, "PackageSpawnSpot", -55, 0.5f, 30).tag = "PackageSpawnSpot";
+			// East of the truck's way (the garage store spot and the dealers' entries), so no trigger stands between a gangster and a shot.
 			for (int i = 0; i < 12; i++)
 			{
-				GameObject house = Ui.Node(null, "Warehouse_" + (i + 1), 80, 0, 20 * i);
+				GameObject house = Ui.Node(null, "Warehouse_" + (i + 1), 90, 0, 20 * i);
 				house.tag = "StartGangsterMission";
 				for (int s = -1; s <= 1; s += 2) Ui.Node(house.transform, "PossibleGangsterSpawn", 4 * s, 1, 12).tag = "PossibleGangsterSpawn";
 			}

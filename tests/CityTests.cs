@@ -132,11 +132,11 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheForkLiftLiftsItsForksTheRayStopsThemOnTheGroundTheyFeelTheCrateAndItsParkedPackageFinishesTheLevel()
+		public void TheForkLiftLiftsItsForksTheRayStopsThemOnTheGroundTheyCarryTheCrateAndItsParkedPackageFinishesTheLevel()
 		{
 			MainCarScript mcs = Level(Example.GameLevelScene.ForkLiftLevel);
 			Assert.Equal("For", mcs.CarType);
-			Transform arm2 = Obj("FLarm2").transform, arm3 = Obj("FLarm3").transform;
+			Transform arm2 = Obj("FLarm2").transform, arm3 = Obj("FLarm3").transform, crate = Obj("Package").transform;
 			Do("hold LiftUp_btn 2");
 			Assert.Equal(0.8f, arm3.localPosition.y);
 			Assert.InRange(arm2.localPosition.y, 1.2f, 1.4f);
@@ -147,14 +147,22 @@ namespace Game.Tests
 			Assert.Equal(-0.8f, arm3.localPosition.y);
 			Assert.True(hud.ForkLiftPrevention);
 
+			// Under the crate, lift it half a metre, drive it onto the level's spot (its HIT2) and set it down there.
 			ParkingSpot lift = mcs.TempCar.GetComponent<ParkingSpot>();
 			Do("hold GasButton 1", "hold BrakeButton 0.5");
 			Assert.True(lift.ForkLiftCarryingPackage);
-			// The stand-in has no gravity to carry the crate on the forks: it is put on the level's spot.
-			Obj("Package").transform.position = new Vector3(0, 0, Example.GameLevelScene.SpotGap);
-			Do("wait 1");
-			Assert.False(lift.ForkLiftCarryingPackage);
+			Do("hold LiftUp_btn 0.5");
+			Assert.InRange(crate.position.y, 0.45f, 0.5f);
+			Do("hold GasButton 1.5", "hold BrakeButton 1");
+			Assert.InRange(crate.position.y, 0.45f, 0.5f);
+			Assert.InRange(crate.position.z, 15.5f, 16f);
+			Do("hold LiftDown_btn 1");
+			Assert.Equal(0, crate.position.y, 3);
 			Assert.True(lift.ObjectParked);
+			// Backing off the crate leaves it parked there, and it finishes the level.
+			Do("click GearBox", "hold GasButton 1", "hold BrakeButton 0.5");
+			Assert.False(lift.ForkLiftCarryingPackage);
+			Assert.InRange(crate.position.z, 15.5f, 16f);
 			Do("wait 3");
 			Assert.Equal(1, mcs.TimesParked);
 			Assert.True(Saves.level_comp);

@@ -128,11 +128,15 @@ namespace Game.Tests
 		public void TheGangsterMissionArmsTheWalkerWhoBuysASwitchesAndShootsEveryGangsterForPay()
 		{
 			MainCarScript mcs = Level();
-			Do("click EE_btn", "click Missions_btn", "click AcceptMission_4", "wait 0.1", "click Resume_btn_MF");
+			Do("click EE_btn", "click Missions_btn");
+			// This draw gives Warehouse_1, the one by the garage store spot; the walker shoots from straight south of a gangster.
+			UnityEngine.Random.InitState(14);
+			Do("click AcceptMission_4", "wait 0.1", "click Resume_btn_MF");
+			Assert.Equal("Warehouse_1", mcs.CurrentGangsterMission.name);
 			Assert.True(Obj("FireButton").activeSelf);
 			Assert.Equal(2, GameObject.FindGameObjectsWithTag("EnemyGangster").Length);
 			PlayerShooting shooting = Walker.GetComponent<PlayerShooting>();
-			Put(Walker, mcs.CurrentGangsterMission.transform.position + new Vector3(0, 1, 2));
+			Put(Walker, mcs.CurrentGangsterMission.transform.position + new Vector3(-4, 1, 0));
 			Do("click Weapon_3_Btn", "click BuyWeapon_btn");
 			Assert.Equal("You do not own this weapon, do you want to buy it for $10.000?", Label("Info"));
 			Assert.True(Obj("TextPopUp").activeSelf);

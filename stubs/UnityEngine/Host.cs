@@ -519,6 +519,7 @@ namespace UnityEngine
 					foreach (Rigidbody r in g.components.OfType<Rigidbody>()) r.Integrate(dt);
 			// Wheel colliders only feel the ground through their suspension ray: no trigger or collision messages.
 			List<Collider> all = ActiveColliders().Where(c => !(c is WheelCollider)).ToList();
+			Rest(all);
 			Dictionary<Collider, Bounds> boxes = all.ToDictionary(c => c, c => c.bounds);
 			HashSet<Collider> dynamic = new HashSet<Collider>(all.Where(IsDynamic));
 			Dictionary<Collider, GameObject> bodies = all.ToDictionary(c => c, BodyObject);
@@ -545,6 +546,47 @@ namespace UnityEngine
 				else Contact(pair, "OnCollisionExit", true);
 			}
 			touching = now;
+		}
+		/// <summary>How far a solid top may reach up into a free body's bottom and still carry it (a fork rises 2 cm a step), and
+		/// how far below it one still catches it (the host's UI lies far below the world).</summary>
+		const float StepHeight = 0.1f, MaxDrop = 10f;
+		/// <summary>The solid collider each free body rested on last step, and where that collider's box centre was then.</summary>
+		static Dictionary<Rigidbody, KeyValuePair<Collider, Vector3>> resting = new Dictionary<Rigidbody, KeyValuePair<Collider, Vector3>>();
+		/// <summary>Resting instead of a solver: a free body (not kinematic, with gravity, not frozen) first moves along as the solid
+		/// collider it rested on moved, then sits on the highest solid top under its centre that reaches at most StepHeight above
+		/// its bottom and at most MaxDrop below it. So it rises with a support that lifts it and drops back onto what is under it
+		/// when that support sinks or goes; with nothing under it, it stays where it is.</summary>
+		static void Rest(List<Collider> all)
+		{
+			List<Collider> solid = all.Where(c => !c.isTrigger && !(c is CharacterController)).ToList();
+			Dictionary<Rigidbody, KeyValuePair<Collider, Vector3>> next = new Dictionary<Rigidbody, KeyValuePair<Collider, Vector3>>();
+			foreach (IGrouping<Rigidbody, Collider> body in solid.Where(c => c.attachedRigidbody != null).GroupBy(c => c.attachedRigidbody))
+			{
+				Rigidbody r = body.Key;
+				if (r.isKinematic || !r.useGravity || r.constraints == RigidbodyConstraints.FreezeAll) continue;
+				KeyValuePair<Collider, Vector3> was;
+				if (resting.TryGetValue(r, out was) && !was.Key.destroyed)
+				{
+					Vector3 moved = was.Key.bounds.center - was.Value;
+					r.transform.position += new Vector3(moved.x, 0f, moved.z);
+				}
+				Bounds box = body.First().bounds;
+				foreach (Collider c in body) { box.Encapsulate(c.bounds.min); box.Encapsulate(c.bounds.max); }
+				Collider under = null;
+				float top = 0f;
+				foreach (Collider s in solid)
+				{
+					Bounds b = s.bounds;
+					if (s.attachedRigidbody == r || b.max.y > box.min.y + StepHeight || b.max.y < box.min.y - MaxDrop || (under != null && b.max.y <= top)) continue;
+					if (box.center.x < b.min.x || box.center.x > b.max.x || box.center.z < b.min.z || box.center.z > b.max.z) continue;
+					under = s;
+					top = b.max.y;
+				}
+				if (under == null) continue;
+				r.transform.position += Vector3.up * (top - box.min.y);
+				next[r] = new KeyValuePair<Collider, Vector3>(under, under.bounds.center);
+			}
+			resting = next;
 		}
 		static void Contact(Tuple<Collider, Collider> pair, string message, bool collision)
 		{

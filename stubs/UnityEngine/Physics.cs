@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics: colliders as world axis-aligned boxes, raycasts, a Rigidbody that
 // integrates its velocity (no gravity: the world is flat), a CharacterController that moves its
-// transform, and joints that hold data. The trigger/collision pass runs in Host.cs.
+// transform, and joints that hold data. The trigger/collision pass runs in Host.cs, and with it the
+// resting of free bodies on what is under them (carried along by it, dropping back when it goes).
 using System;
 using System.Collections.Generic;
 using System.Linq;
