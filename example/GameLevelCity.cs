@@ -101,9 +101,9 @@ namespace Example
 			return go;
 		}
 
-		/// <summary>A walkway east of the casino, one inside the first road and one in each block; inside the first a walkway with a
-		/// PD_TB (turn back) at each end and a PD_RF (turn right or go on) and a PD_TR on it, which send a walker off (MainCarScript
-		/// brings walkers out of sight back to the WaypointPedestrian spots), and a PD_GF on the first; three walkers.</summary>
+		/// <summary>Walkways: one east of the casino (a PD_GF on it), one inside the first road and one in each block; inside the first
+		/// a walkway with a PD_TB (turn back) at each end and a PD_RF (turn right or go on) and a PD_TR on it, which send a walker off
+		/// (MainCarScript brings walkers out of sight back to the WaypointPedestrian spots); three walkers.</summary>
 		static void CityPedestrians(Transform city)
 		{
 			Walkway(city, 49.6f, 20, 70, 80.4f);

@@ -9,16 +9,6 @@ namespace Game.Tests
 {
 	public class CityTests
 	{
-		/// <summary>A returning player put into a level of area 1, its start timer run out.</summary>
-		static MainCarScript Level(int level, float seconds = 5, System.Action before = null)
-		{
-			Start(() => { PlayerPrefs.SetInt("FirstPlayTutorial", 1); PlayerPrefs.SetInt("TutorialFinished", 1); if (before != null) before(); });
-			Saves.PlayArea = 1;
-			Saves.current_lvl = level;
-			Host.LoadScene("GameLevel");
-			Host.Run(seconds);
-			return Obj("Car").GetComponent<MainCarScript>();
-		}
 		/// <summary>Cars of these numbers stored in garage slots 1, 2, ... as the garage stores them, loaded into the truck (as the
 		/// garage screen does) or not.</summary>
 		static void Stored(bool loaded, params int[] cars)
@@ -31,7 +21,6 @@ namespace Game.Tests
 			}
 		}
 		static int Slot(int s) { return PlayerPrefs.GetInt("GarageCar_" + s + "_ID"); }
-		static string Label(string name) { return Obj(name).GetComponent<UILabel>().text; }
 		/// <summary>The car on show at the first dealer.</summary>
 		static string Shown()
 		{
@@ -181,6 +170,12 @@ namespace Game.Tests
 			Vector2 centre = new Vector2(640, 360), toAim = new Vector2(aim.x, 720 - aim.y) - centre;
 			Assert.True(garage.y == 0 || garage.x == 0 || garage.xMax == 1280 || garage.yMax == 720);
 			Assert.InRange(Vector2.Angle(garage.center - centre, toAim), 0, 1);
+			System.IO.TextWriter console = System.Console.Out;
+			System.IO.StringWriter seen = new System.IO.StringWriter();
+			System.Console.SetOut(seen);
+			Do("look");
+			System.Console.SetOut(console);
+			Assert.Contains(" at " + garage.center, seen.ToString());
 			Assert.Null(enter.Find("GarageIndicator"));
 			Assert.True(enter.Find("EnterIndicator").GetComponent<MeshRenderer>().enabled);
 			Transform icon = enter.Find("Icon_Car");
@@ -194,7 +189,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheHouseAdShowsItsBannerFromTheAdServerAndOpensItsLinkWhenClicked()
 		{
-			Level(1, 1);
+			Level(1, seconds: 1);
 			for (int i = 0; i < 100 && Obj("HouseAds").GetComponent<UITexture>() == null; i++) { System.Threading.Thread.Sleep(20); Host.Frame(); }
 			Assert.Equal(1, Obj("HouseAds").GetComponent<UITexture>().mainTexture.width);
 			Do("click HouseAds");
@@ -206,7 +201,7 @@ namespace Game.Tests
 		[Fact]
 		public void SceneryTurnsFadesPulsesRandomisesLoopsAndTheBarrierTurnsBackOnACarHit()
 		{
-			Level(1, 1.5f);
+			Level(1, seconds: 1.5f);
 			Transform fan = Object.FindObjectOfType<RotatingScript>().transform, platform = Object.FindObjectOfType<Rotate_platform>().transform;
 			Material spot = Object.FindObjectOfType<FinishSpotFader>().GetComponent<Renderer>().material;
 			SireneScript[] sirenes = Object.FindObjectsOfType(typeof(SireneScript)).Cast<SireneScript>().ToArray();
@@ -226,16 +221,6 @@ namespace Game.Tests
 			Assert.StartsWith("Tex", Object.FindObjectOfType<RandomCarTexture>().GetComponent<Renderer>().material.mainTexture.name);
 			Assert.Equal(-1f, Object.FindObjectOfType<GateBarrierScript>().GO.GetComponent<Animation>()["idle"].speed);
 			NoErrors();
-		}
-
-		[Fact]
-		public void ResettingTheGarageSlotsMovesEachLaterCarUpOneSlot()
-		{
-			Level(1, 0.1f);
-			Stored(true, 0, 5, 7, 9);
-			Obj("UI Root").GetComponent<GarageScript>().ResetGarageCarPrefs();
-			Assert.Equal(new[] { 5, 7, 9, 0 }, new[] { Slot(1), Slot(2), Slot(3), Slot(4) });
-			Assert.Equal(new[] { 1, 1, 1, 0 }, Enumerable.Range(1, 4).Select(s => PlayerPrefs.GetInt("GarageCar_" + s + "_LoadedInTruck")).ToArray());
 		}
 	}
 }

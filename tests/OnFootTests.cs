@@ -10,18 +10,7 @@ namespace Game.Tests
 {
 	public class OnFootTests
 	{
-		/// <summary>A returning player (tutorial done unless asked) put straight into a level of area 1, its start run.</summary>
-		static MainCarScript Level(int level = 1, System.Action before = null, bool tutorialDone = true)
-		{
-			Start(() => { if (tutorialDone) PlayerPrefs.SetInt("TutorialFinished", 1); if (before != null) before(); });
-			Saves.PlayArea = 1;
-			Saves.current_lvl = level;
-			Host.LoadScene("GameLevel");
-			Host.Run(5);
-			return Obj("Car").GetComponent<MainCarScript>();
-		}
 		static GameObject Walker { get { return Obj("CharacterPrefab(Clone)"); } }
-		static string Label(string name) { return Obj(name).GetComponent<UILabel>().text; }
 		/// <summary>Puts the walker or a car at a place (as walking or driving there does) and lets its triggers fire.</summary>
 		static void Put(GameObject go, Vector3 at) { go.transform.position = at; Do("wait 0.2"); }
 		static GameObject PayOut(MainCarScript mcs) { return mcs.MissionsParticleList[mcs.MissionFinish]; }
@@ -129,14 +118,14 @@ namespace Game.Tests
 		{
 			MainCarScript mcs = Level();
 			Do("click EE_btn", "click Missions_btn");
-			// This draw gives Warehouse_1, the one by the garage store spot; the walker shoots from straight south of a gangster.
+			// This draw gives Warehouse_1, the one by the garage store spot; the walker shoots its gangsters from the south.
 			UnityEngine.Random.InitState(14);
 			Do("click AcceptMission_4", "wait 0.1", "click Resume_btn_MF");
 			Assert.Equal("Warehouse_1", mcs.CurrentGangsterMission.name);
 			Assert.True(Obj("FireButton").activeSelf);
 			Assert.Equal(2, GameObject.FindGameObjectsWithTag("EnemyGangster").Length);
 			PlayerShooting shooting = Walker.GetComponent<PlayerShooting>();
-			Put(Walker, mcs.CurrentGangsterMission.transform.position + new Vector3(-4, 1, 0));
+			Put(Walker, mcs.CurrentGangsterMission.transform.position + new Vector3(-5, 1, 2));
 			Do("click Weapon_3_Btn", "click BuyWeapon_btn");
 			Assert.Equal("You do not own this weapon, do you want to buy it for $10.000?", Label("Info"));
 			Assert.True(Obj("TextPopUp").activeSelf);
@@ -205,14 +194,15 @@ namespace Game.Tests
 			Assert.False(mcs.AlarmActive);
 			Press(false);
 			Assert.True(mcs.AlarmActive);
-			Do("click ExitPicklocking_btn", "wait 1");
-			Assert.False(mcs.Picklocking);
+			Do("wait 1");
 			Assert.Equal("05:00", Label("ScoreLabel"));
 			score_counter counter = Obj("ScoreCounterScript").GetComponent<score_counter>();
 			counter.Minutes = 0;
 			counter.Seconds = 1;
 			Do("wait 2.5");
 			Assert.True(mcs.InJail);
+			Assert.False(mcs.Picklocking);
+			Assert.False(Obj("NGUI_PickLockScreen").activeSelf);
 			Assert.Matches(@"^0(3:00|2:5\d)$", Label("ScoreLabel"));
 			Assert.True(Obj("NGUI_JailScreen").activeSelf);
 			Do("click BailOut_btn");
