@@ -51,8 +51,6 @@ namespace UnityEngine
 			builders[name] = builder;
 			if (!sceneOrder.Contains(name)) sceneOrder.Add(name);
 		}
-		internal static string SceneName(int index) { return index >= 0 && index < sceneOrder.Count ? sceneOrder[index] : "#" + index; }
-		internal static int SceneIndex(string name) { return sceneOrder.IndexOf(name); }
 
 		/// <summary>Runs the code as scene setup: Awake and OnEnable wait until it has finished, as when a scene file loads.</summary>
 		public static void Build(Action setup)
@@ -305,16 +303,6 @@ namespace UnityEngine
 			coroutines.RemoveAll(c => c.done);
 			foreach (MonoBehaviour mb in behaviours) mb.coroutines.RemoveAll(c => c.done);
 		}
-		internal static IEnumerator Delayed(MonoBehaviour mb, string method, float delay, float repeat)
-		{
-			yield return new WaitForSeconds(delay);
-			do
-			{
-				Call(mb, method, null, false);
-				if (repeat >= 0f) yield return new WaitForSeconds(Math.Max(repeat, FrameTime));
-			} while (repeat >= 0f);
-		}
-
 		// ---- destroy and instantiate --------------------------------------------------------
 
 		internal static void QueueDestroy(Object obj, float delay) { pendingDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + delay)); }

@@ -15,9 +15,6 @@ namespace UnityEngine
 		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16,
 		FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
 	}
-	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
-	public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
-	[Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
 	public class Collider : Component
 	{
@@ -75,37 +72,19 @@ namespace UnityEngine
 		public int direction = 1;
 		internal override Bounds LocalBox() { return new Bounds(center, new Vector3(radius * 2f, height, radius * 2f)); }
 	}
-	public class MeshCollider : Collider
-	{
-		public bool convex;
-		public Mesh sharedMesh;
-		internal override Bounds LocalBox() { return sharedMesh != null ? sharedMesh.bounds : base.LocalBox(); }
-	}
 	public struct WheelFrictionCurve { public float extremumSlip, extremumValue, asymptoteSlip, asymptoteValue, stiffness; }
-	public struct WheelHit { public Vector3 point, normal, forwardDir, sidewaysDir; public float force, forwardSlip, sidewaysSlip; public Collider collider; }
 	public class WheelCollider : Collider
 	{
 		public Vector3 center;
 		public float radius = 0.5f, suspensionDistance = 0.3f, mass = 1f, motorTorque, brakeTorque, steerAngle, rpm;
 		public WheelFrictionCurve forwardFriction, sidewaysFriction;
 		public JointSpring suspensionSpring;
-		public bool isGrounded { get { return true; } }
-		public bool GetGroundHit(out WheelHit hit) { hit = new WheelHit { point = transform.position - transform.up * radius, normal = Vector3.up }; return true; }
 		internal override Bounds LocalBox() { return new Bounds(center, new Vector3(0.1f, radius * 2f, radius * 2f)); }
 	}
 	public class CharacterController : Collider
 	{
 		public Vector3 center;
 		public float radius = 0.5f, height = 2f, slopeLimit = 45f, stepOffset = 0.3f;
-		public Vector3 velocity { get; private set; }
-		public bool isGrounded { get { return true; } }
-		public CollisionFlags Move(Vector3 motion)
-		{
-			transform.position += motion;
-			velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
-			return CollisionFlags.Below;
-		}
-		public bool SimpleMove(Vector3 speed) { Move(new Vector3(speed.x, 0f, speed.z) * Time.deltaTime); return true; }
 		internal override Bounds LocalBox() { return new Bounds(center, new Vector3(radius * 2f, height, radius * 2f)); }
 	}
 
@@ -115,12 +94,6 @@ namespace UnityEngine
 		public float mass = 1f, drag, angularDrag = 0.05f, maxAngularVelocity = 7f;
 		public bool isKinematic, useGravity = true, freezeRotation, detectCollisions = true;
 		public RigidbodyConstraints constraints;
-		public RigidbodyInterpolation interpolation;
-		public CollisionDetectionMode collisionDetectionMode;
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
 			if (isKinematic) return;
@@ -133,15 +106,6 @@ namespace UnityEngine
 				default: velocity += force; break;
 			}
 		}
-		public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force), ForceMode.Force); }
-		public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.TransformDirection(force), mode); }
-		public void AddTorque(Vector3 torque) { if (!isKinematic) angularVelocity += torque / mass * Time.fixedDeltaTime; }
-		public void AddRelativeTorque(Vector3 torque) { AddTorque(transform.TransformDirection(torque)); }
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void MoveRotation(Quaternion q) { transform.rotation = q; }
-		public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; }
-		public void WakeUp() { }
-		public Vector3 GetPointVelocity(Vector3 p) { return velocity; }
 
 		/// <summary>One fixed step: velocity with drag moves the body; frozen axes stay.</summary>
 		internal void Integrate(float dt)
@@ -184,7 +148,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 		public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
 		public Vector3 relativeVelocity { get; internal set; }
 		public ContactPoint[] contacts { get; internal set; }
@@ -204,23 +167,15 @@ namespace UnityEngine
 				return body != null ? body.transform : collider.transform;
 			}
 		}
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 	}
 
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = -5;
-		public const int AllLayers = -1;
-		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
 		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray.origin, ray.direction, out hit, Mathf.Infinity, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray.origin, ray.direction, out hit, maxDistance, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) { return Raycast(ray.origin, ray.direction, out hit, maxDistance, layerMask); }
-		public static bool Raycast(Ray ray, float maxDistance) { RaycastHit h; return Raycast(ray.origin, ray.direction, out h, maxDistance, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(origin, direction, out h, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { RaycastHit h; return Raycast(origin, direction, out h, maxDistance, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { RaycastHit h; return Raycast(origin, direction, out h, maxDistance, layerMask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(origin, direction, out hit, Mathf.Infinity, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) { return Raycast(origin, direction, out hit, maxDistance, DefaultRaycastLayers); }
 		/// <summary>The nearest active, enabled collider on a layer of the mask within the distance.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)
@@ -246,12 +201,5 @@ namespace UnityEngine
 			}
 			return hits.OrderBy(h => h.distance).ToArray();
 		}
-		public static Collider[] OverlapSphere(Vector3 position, float radius)
-		{
-			Bounds b = new Bounds(position, Vector3.one * radius * 2f);
-			return Host.ActiveColliders().Where(c => c.bounds.Intersects(b)).ToArray();
-		}
-		public static void IgnoreCollision(Collider a, Collider b) { IgnoreCollision(a, b, true); }
-		public static void IgnoreCollision(Collider a, Collider b, bool ignore) { }
 	}
 }
