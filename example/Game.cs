@@ -45,10 +45,10 @@ namespace Example
 		}
 
 		/// <summary>Puts the value into every public field of that name and the value's type on the scripts of the
-		/// scene's objects and of the given ones, children too.</summary>
+		/// scene's root objects and of the given ones, children too.</summary>
 		public static void Wire(string field, object value, params GameObject[] more)
 		{
-			IEnumerable<GameObject> all = UnityEngine.Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Concat(more);
+			IEnumerable<GameObject> all = UnityEngine.Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Where(g => g.transform.parent == null).Concat(more);
 			foreach (GameObject root in all)
 				foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>(true))
 				{

@@ -17,7 +17,6 @@ namespace UnityEngine
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
-		static readonly List<string> sceneOrder = new List<string>();
 		static readonly Dictionary<Tuple<Type, string>, MethodInfo> methods = new Dictionary<Tuple<Type, string>, MethodInfo>();
 		static HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
 		static string pendingLoad, missingScene;
@@ -45,11 +44,10 @@ namespace UnityEngine
 
 		// ---- scenes -------------------------------------------------------------------------
 
-		/// <summary>Adds a scene builder; the order of registration gives the scene numbers.</summary>
+		/// <summary>Adds a scene builder under its name.</summary>
 		public static void RegisterScene(string name, Action builder)
 		{
 			builders[name] = builder;
-			if (!sceneOrder.Contains(name)) sceneOrder.Add(name);
 		}
 
 		/// <summary>Runs the code as scene setup: Awake and OnEnable wait until it has finished, as when a scene file loads.</summary>
@@ -638,7 +636,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			Unload();
-			objects.Clear(); behaviours.Clear(); coroutines.Clear(); pendingDestroy.Clear(); builders.Clear(); sceneOrder.Clear();
+			objects.Clear(); behaviours.Clear(); coroutines.Clear(); pendingDestroy.Clear(); builders.Clear();
 			touching.Clear(); Resources.registry.Clear(); PlayerPrefs.values.Clear(); Output.Clear(); Errors.Clear(); Drawn.Clear();
 			pendingLoad = null; building = 0; colliderCache = null; quitRequested = false;
 			Input.buttons = new bool[3]; Input.buttonsBefore = new bool[3]; Input.keys.Clear(); Input.keysBefore.Clear();
