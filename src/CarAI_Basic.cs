@@ -16,7 +16,7 @@ public class CarAI_Basic : MonoBehaviour {
 	// Its bounds tell MainCarScript whether the camera sees the car.
 	public GameObject BodyWithRenderer;
 	
-	public Transform TargetWP;
+	private Transform TargetWP;
 	private float Speed = 10;
 	private float TurnSpeed = 90;
 	// The waypoint counts as reached this close.

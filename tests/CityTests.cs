@@ -32,19 +32,30 @@ namespace Game.Tests
 		{
 			MainCarScript mcs = Level(1);
 			CarAI_Basic[] traffic = Object.FindObjectsOfType(typeof(CarAI_Basic)).Cast<CarAI_Basic>().ToArray();
+			Waypoint[] waypoints = Object.FindObjectsOfType(typeof(Waypoint)).Cast<Waypoint>().ToArray();
+			// The waypoints each car passes within reach (3 m), in order: each the one before's next, unless MainCarScript put
+			// the car out of view back on the road (a jump) in between.
+			Waypoint[] passed = new Waypoint[traffic.Length];
+			Vector3[] was = traffic.Select(ai => ai.transform.position).ToArray();
 			int onward = 0;
-			for (int f = 0; f < 150; f++)
-				foreach (CarAI_Basic ai in traffic)
+			for (int f = 0; f < 450; f++)
+			{
+				Host.Frame();
+				for (int c = 0; c < traffic.Length; c++)
 				{
-					Transform target = ai.TargetWP;
-					bool driving = ai.TakeWP && !ai.Crashed;
-					Host.Frame();
-					if (driving && ai.TargetWP != target)
+					Vector3 car = traffic[c].transform.position;
+					if (Vector3.Distance(car, was[c]) > 5) passed[c] = null;
+					was[c] = car;
+					Waypoint near = waypoints.FirstOrDefault(w => Vector2.Distance(new Vector2(w.transform.position.x, w.transform.position.z), new Vector2(car.x, car.z)) < 3);
+					if (near == null || near == passed[c]) continue;
+					if (passed[c] != null)
 					{
-						Assert.Equal(target.GetComponent<Waypoint>().next, ai.TargetWP);
+						Assert.Same(passed[c].next, near.transform);
 						onward++;
 					}
+					passed[c] = near;
 				}
+			}
 			Assert.True(onward >= 2);
 
 			// The car stands on the walkway looking north; a walker ahead of it walks on, turns back at PD_TB and runs into it.
@@ -105,16 +116,18 @@ namespace Game.Tests
 		[Fact]
 		public void TheTruckParkedInTheStoreSpotPutsTheCarOfItsTrailerInTheNextFreeGarageSlot()
 		{
-			MainCarScript mcs = Level(5, before: () => { Stored(false, 4); PlayerPrefs.SetInt("GarageSlots", 2); PlayerPrefs.SetInt("SpawnAtGarage", 1); });
-			// The car on the trailer as the walker leaves it there (on foot, another job): no Rigidbody, its scripts off.
-			GameObject car = (GameObject)Object.Instantiate(Resources.Load("Cars/Car_6"));
-			car.GetComponent<ParkingSpot>().enabled = false;
-			Object.DestroyImmediate(car.GetComponent<Rigidbody>());
-			car.transform.parent = Obj("Trailer_1").transform;
-			car.transform.localPosition = Vector3.zero;
-			mcs.TempCarInTrailer = car;
-			Do("click EE_btn", "hold GasButton 3");
-			Assert.Equal(new[] { 4, 6 }, new[] { Slot(1), Slot(2) });
+			MainCarScript mcs = Level(5, before: () => { Stored(false, 4); PlayerPrefs.SetInt("GarageSlots", 2); });
+			// The walker, put beside the level's free ride car, gets in; the car, put behind the trailer's ramp, drives up into
+			// the trailer and is left there; the walker walks to the truck's door and drives it to the store spot.
+			GameObject car = mcs.PlayerCar;
+			Obj("CharacterPrefab(Clone)").transform.position = car.transform.position + new Vector3(-1.5f, 1, 0);
+			Do("wait 0.2", "click EE_btn");
+			car.transform.position = new Vector3(74.3f, 0, -34);
+			Do("hold GasButton 1.3", "hold BrakeButton 2", "click EE_btn");
+			Assert.Same(car, mcs.TempCarInTrailer);
+			Do("drag Single Joystick 0 60 9", "click EE_btn", "hold GasButton 3");
+			Assert.Equal("Tru", mcs.CarType);
+			Assert.Equal(new[] { 4, 1 }, new[] { Slot(1), Slot(2) });
 			Assert.Null(mcs.TempCarInTrailer);
 			Assert.True(car == null);
 			NoErrors();

@@ -8,12 +8,12 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Acceleration, Impulse }
 	[Flags]
 	public enum RigidbodyConstraints
 	{
 		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16,
-		FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+		FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112, FreezeAll = 126
 	}
 
 	public class Collider : Component
@@ -69,30 +69,26 @@ namespace UnityEngine
 	{
 		public Vector3 center;
 		public float radius = 0.5f, height = 2f;
-		public int direction = 1;
 		internal override Bounds LocalBox() { return new Bounds(center, new Vector3(radius * 2f, height, radius * 2f)); }
 	}
-	public struct WheelFrictionCurve { public float extremumSlip, extremumValue, asymptoteSlip, asymptoteValue, stiffness; }
 	public class WheelCollider : Collider
 	{
 		public Vector3 center;
-		public float radius = 0.5f, suspensionDistance = 0.3f, mass = 1f, motorTorque, brakeTorque, steerAngle, rpm;
-		public WheelFrictionCurve forwardFriction, sidewaysFriction;
-		public JointSpring suspensionSpring;
+		public float radius = 0.5f;
 		internal override Bounds LocalBox() { return new Bounds(center, new Vector3(0.1f, radius * 2f, radius * 2f)); }
 	}
 	public class CharacterController : Collider
 	{
 		public Vector3 center;
-		public float radius = 0.5f, height = 2f, slopeLimit = 45f, stepOffset = 0.3f;
+		public float radius = 0.5f, height = 2f;
 		internal override Bounds LocalBox() { return new Bounds(center, new Vector3(radius * 2f, height, radius * 2f)); }
 	}
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity, centerOfMass;
-		public float mass = 1f, drag, angularDrag = 0.05f, maxAngularVelocity = 7f;
-		public bool isKinematic, useGravity = true, freezeRotation, detectCollisions = true;
+		public Vector3 velocity, angularVelocity;
+		public float mass = 1f, drag, angularDrag = 0.05f;
+		public bool isKinematic, useGravity = true, freezeRotation;
 		public RigidbodyConstraints constraints;
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
@@ -125,22 +121,18 @@ namespace UnityEngine
 		}
 	}
 
-	public struct JointSpring { public float spring, damper, targetPosition; }
-	public struct JointLimits { public float min, max, minBounce, maxBounce, bounciness; }
-	public struct JointMotor { public float targetVelocity, force; public bool freeSpin; }
+	public struct JointSpring { public float spring, damper; }
+	public struct JointLimits { public float min, max; }
 	public class Joint : Component
 	{
 		public Rigidbody connectedBody;
-		public Vector3 axis = Vector3.right, anchor, connectedAnchor;
-		public float breakForce = float.PositiveInfinity, breakTorque = float.PositiveInfinity;
+		public Vector3 axis = Vector3.right;
 	}
 	public class HingeJoint : Joint
 	{
 		public JointSpring spring;
 		public JointLimits limits;
-		public JointMotor motor;
-		public bool useSpring, useLimits, useMotor;
-		public float angle;
+		public bool useSpring, useLimits;
 	}
 
 	public struct ContactPoint { public Vector3 point, normal; public Collider thisCollider, otherCollider; }

@@ -22,7 +22,7 @@ namespace UnityEngine
 		public void SetTexture(string prop, Texture t) { if (prop == "_MainTex") mainTexture = t; else textures[prop] = t; }
 	}
 
-	public enum TextureFormat { ARGB32 = 5, RGB24 = 3, RGBA32 = 4, RGB565 = 7 }
+	public enum TextureFormat { RGB24 = 3, RGB565 = 7 }
 	public class Texture : Object
 	{
 		public int width = 1, height = 1;
@@ -43,11 +43,6 @@ namespace UnityEngine
 	public class Cubemap : Texture
 	{
 		public Cubemap(int size, TextureFormat format, bool mipmap) { width = height = size; }
-	}
-	public class Mesh : Object
-	{
-		public Bounds bounds = new Bounds(Vector3.zero, Vector3.one);
-		public Vector3[] vertices = new Vector3[0];
 	}
 
 	public class Renderer : Component
@@ -99,7 +94,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum EventType { MouseDown = 0, MouseUp = 1, MouseDrag = 3, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8 }
+	public enum EventType { Repaint = 7 }
 	public class Event
 	{
 		public EventType type = EventType.Repaint;
@@ -143,7 +138,7 @@ namespace UnityEngine
 		public static float volume = 1f;
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Loop = 2, ClampForever = 8 }
 	public class AnimationState
 	{
 		public string name;
