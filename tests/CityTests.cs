@@ -120,9 +120,9 @@ namespace Game.Tests
 			// The walker, put beside the level's free ride car, gets in; the car, put behind the trailer's ramp, drives up into
 			// the trailer and is left there; the walker walks to the truck's door and drives it to the store spot.
 			GameObject car = mcs.PlayerCar;
-			Obj("CharacterPrefab(Clone)").transform.position = car.transform.position + new Vector3(-1.5f, 1, 0);
-			Do("wait 0.2", "click EE_btn");
-			car.transform.position = new Vector3(74.3f, 0, -34);
+			Put(Obj("CharacterPrefab(Clone)"), car.transform.position + new Vector3(-1.5f, 1, 0));
+			Do("click EE_btn");
+			Put(car, new Vector3(74.3f, 0, -34));
 			Do("hold GasButton 1.3", "hold BrakeButton 2", "click EE_btn");
 			Assert.Same(car, mcs.TempCarInTrailer);
 			Do("drag Single Joystick 0 60 9", "click EE_btn", "hold GasButton 3");

@@ -11,8 +11,6 @@ namespace Game.Tests
 	public class OnFootTests
 	{
 		static GameObject Walker { get { return Obj("CharacterPrefab(Clone)"); } }
-		/// <summary>Puts the walker or a car at a place (as walking or driving there does) and lets its triggers fire.</summary>
-		static void Put(GameObject go, Vector3 at) { go.transform.position = at; Do("wait 0.2"); }
 		static GameObject PayOut(MainCarScript mcs) { return mcs.MissionsParticleList[mcs.MissionFinish]; }
 		static bool Lit(string name) { return Obj(name).GetComponent<UITexture>().mainTexture.name == "Active"; }
 		/// <summary>Waits for the picklock to light a button, then presses it (or the other one).</summary>

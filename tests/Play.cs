@@ -31,6 +31,8 @@ namespace Game.Tests
 			Host.Run(seconds);
 			return Obj("Car").GetComponent<MainCarScript>();
 		}
+		/// <summary>Puts the walker or a car at a place (as walking or driving there does) and lets its triggers fire.</summary>
+		public static void Put(GameObject go, Vector3 at) { go.transform.position = at; Do("wait 0.2"); }
 		public static string Label(string name) { return Obj(name).GetComponent<UILabel>().text; }
 		public static void Do(params string[] commands)
 		{
