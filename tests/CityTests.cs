@@ -57,6 +57,13 @@ namespace Game.Tests
 				}
 			}
 			Assert.True(onward >= 2);
+			// Two traffic cars that meet drive on: two kinematic bodies send each other no collision messages.
+			Vector3[] from = { traffic[1].transform.position, traffic[1].transform.position + Vector3.forward };
+			traffic[2].transform.position = from[1];
+			Host.Run(0.5f);
+			Assert.False(traffic[1].Crashed || traffic[2].Crashed);
+			Assert.NotEqual(from[0], traffic[1].transform.position);
+			Assert.NotEqual(from[1], traffic[2].transform.position);
 
 			// The car stands on the walkway looking north; a walker ahead of it walks on, turns back at PD_TB and runs into it.
 			mcs.TempCar.transform.position = new Vector3(60, 0, 60);
@@ -81,6 +88,7 @@ namespace Game.Tests
 			Vector3 at = hit.transform.position;
 			Host.Run(1);
 			Assert.Equal(at, hit.transform.position);
+			Assert.True(mcs.TempCar.GetComponent<ParkingSpot>().Crashed);
 			NoErrors();
 		}
 

@@ -496,6 +496,7 @@ namespace UnityEngine
 		// ---- physics ------------------------------------------------------------------------
 
 		static bool IsDynamic(Collider c) { return c.attachedRigidbody != null || c.gameObject.GetComponentInParent<CharacterController>() != null; }
+		static bool Kinematic(Collider c) { return c.attachedRigidbody != null && c.attachedRigidbody.isKinematic; }
 		static GameObject BodyObject(Collider c) { Rigidbody r = c.attachedRigidbody; return r != null ? r.gameObject : c.gameObject; }
 
 		static void PhysicsStep(float dt)
@@ -517,6 +518,8 @@ namespace UnityEngine
 					if (bodies[a] == bodies[b] || !boxes[a].Intersects(boxes[b])) continue;
 					now.Add(Tuple.Create(a, b));
 				}
+			// As in the engine, two kinematic bodies touching send triggers but no collision messages.
+			now.RemoveWhere(p => !p.Item1.isTrigger && !p.Item2.isTrigger && Kinematic(p.Item1) && Kinematic(p.Item2));
 			foreach (var pair in now)
 			{
 				bool trigger = pair.Item1.isTrigger || pair.Item2.isTrigger;
