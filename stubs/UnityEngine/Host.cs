@@ -516,10 +516,10 @@ namespace UnityEngine
 				{
 					if (a == b || (dynamic.Contains(b) && a.GetInstanceID() > b.GetInstanceID())) continue;
 					if (bodies[a] == bodies[b] || !boxes[a].Intersects(boxes[b])) continue;
+					// As in the engine, two kinematic bodies touching send triggers but no collision messages.
+					if (!a.isTrigger && !b.isTrigger && Kinematic(a) && Kinematic(b)) continue;
 					now.Add(Tuple.Create(a, b));
 				}
-			// As in the engine, two kinematic bodies touching send triggers but no collision messages.
-			now.RemoveWhere(p => !p.Item1.isTrigger && !p.Item2.isTrigger && Kinematic(p.Item1) && Kinematic(p.Item2));
 			foreach (var pair in now)
 			{
 				bool trigger = pair.Item1.isTrigger || pair.Item2.isTrigger;
