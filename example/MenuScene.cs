@@ -14,7 +14,6 @@ namespace Example
 			settings.HasGarage = true;
 			settings.UseGoogleServices = true;
 			GoogleScript google = Ui.Node(null, "GoogleGamesManager").AddComponent<GoogleScript>();
-			google.UseGoogleServices = true;
 			google.AchievementUnlocked = Ui.Clip("AchievementUnlocked");
 			// The leaderboard and achievement ids: each field's own name.
 			object ids = typeof(GoogleScript).GetField("GoogleServiceSettings", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(google);

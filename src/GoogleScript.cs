@@ -133,6 +133,7 @@ public class GoogleScript : MonoBehaviour {
 		}
 		
 		DontDestroyOnLoad(transform.gameObject); 
+		UseGoogleServices = GameObject.Find("MENU_SETTINGS").GetComponent<MenuSettings>().UseGoogleServices;
 		if(UseGoogleServices){
 			PlayGameServices.enableDebugLog( true );
 			PlayGameServices.init( "YOUR_CLIENT_ID.apps.googleusercontent.com", true, true, true );

@@ -118,6 +118,7 @@ namespace Game.Tests
 		public void SignInIsAskedButNeverGiven()
 		{
 			Start();
+			Assert.True(Printed("PlayGameServices: init asked"));
 			Assert.True(Obj("FirstLogin").activeSelf);
 			Do("click LoginYes");
 			Assert.False(Obj("FirstLogin").activeSelf);

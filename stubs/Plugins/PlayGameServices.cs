@@ -8,6 +8,7 @@ public static class PlayGameServices {
 	}
 
 	public static void init(string clientId, bool requestAppState, bool fetchMetadata, bool pauseWhileShowing) {
+		Debug.Log("PlayGameServices: init asked");
 	}
 
 	public static bool isSignedIn() {
