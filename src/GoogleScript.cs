@@ -332,7 +332,7 @@ public class GoogleScript : MonoBehaviour {
 
 		if(UseGoogleServices){
 			
-			if(PlayerPrefs.GetInt("LoginGooglePlus") == 1){
+			if(PlayerPrefs.GetInt("LoginGooglePlus") == 1 && PlayGameServices.isSignedIn()){
 				Debug.Log("Check Achievements!");
 				
 				if(PlayerPrefs.GetInt("FirstPlay") == 1){

@@ -124,7 +124,8 @@ namespace Game.Tests
 			Assert.False(Obj("FirstLogin").activeSelf);
 			Assert.Equal(1, PlayerPrefs.GetInt("LoginGooglePlus"));
 			Assert.Equal(1, Count("sign-in asked, not signed in"));
-			Assert.True(Printed("unlock achievement FirstPlay"));
+			Assert.False(Printed("unlock achievement FirstPlay"));
+			Assert.Equal(1, PlayerPrefs.GetInt("FirstPlay"));
 			Do("click ach_btn", "click Menu_Highscore_Button");
 			Assert.Equal(3, Count("sign-in asked, not signed in"));
 		}
