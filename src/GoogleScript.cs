@@ -98,7 +98,7 @@ public class GoogleScript : MonoBehaviour {
 	
 	private AudioSource  SetUpEngineAudioSource ( AudioClip clip , float vol = 0.5f )
 	{
-		AudioSource source = Camera.main.gameObject.AddComponent <AudioSource> ();
+		AudioSource source = gameObject.AddComponent <AudioSource> ();
 		source.clip = clip;
 		source.volume = vol;
 		source.loop = false;
@@ -415,19 +415,19 @@ public class GoogleScript : MonoBehaviour {
 					}
 					
 					//unlock 50,100,150,200,all stars achievement
-					if(saves.TotalStarsCollected == 50){
+					if(saves.TotalStarsCollected >= 50){
 						UnlockAchievementNow(5);
 					}
-					if(saves.TotalStarsCollected == 100){
+					if(saves.TotalStarsCollected >= 100){
 						UnlockAchievementNow(6);
 					}
-					if(saves.TotalStarsCollected == 150){
+					if(saves.TotalStarsCollected >= 150){
 						UnlockAchievementNow(7);
 					}
-					if(saves.TotalStarsCollected == 200){
+					if(saves.TotalStarsCollected >= 200){
 						UnlockAchievementNow(8);
 					}
-					if(saves.TotalStarsCollected == 300){
+					if(saves.TotalStarsCollected >= 300){
 						UnlockAchievementNow(9);
 					}
 					
