@@ -35,7 +35,7 @@ public class dailybonus : MonoBehaviour
 		SetThisActive = false;
 		for(int a = 1; a <= 7; a++)
 		{
-			if(PlayerPrefs.GetInt("FirstDay") + a == System.DateTime.Now.DayOfYear)
+			if(System.DateTime.Now.AddDays(-a).DayOfYear == PlayerPrefs.GetInt("FirstDay"))
 			if(PlayerPrefs.GetInt("DailyReward") == a - 1)
 			{
 				PlayerPrefs.SetInt("DailyReward",PlayerPrefs.GetInt("DailyReward") + 1);

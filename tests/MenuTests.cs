@@ -74,7 +74,7 @@ namespace Game.Tests
 			Start(() =>
 			{
 				PlayerPrefs.SetInt("SAVEHERE", 5);
-				PlayerPrefs.SetInt("FirstDay", DateTime.Now.DayOfYear - 3);
+				PlayerPrefs.SetInt("FirstDay", DateTime.Now.AddDays(-3).DayOfYear);
 				PlayerPrefs.SetInt("DailyReward", 2);
 			});
 			Assert.Equal(1000, Saves.Money);
