@@ -192,6 +192,7 @@ public class LoadingScreen : MonoBehaviour {
 				if(UpperScreen.transform.localPosition.y < UpperScreenStoppingPosition)
 				{
 					UpperScreen.transform.localPosition = new Vector3(0,UpperScreenStoppingPosition,-1);
+					Closing = false;
 					
 					LoadSceneFunction();	
 				}
@@ -225,6 +226,7 @@ public class LoadingScreen : MonoBehaviour {
 			
 				if(UpperScreen.GetComponent<UITexture>().alpha >= 1)
 				{
+					Closing = false;
 					LoadSceneFunction();	
 				}
 			}

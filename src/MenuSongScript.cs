@@ -22,6 +22,7 @@ public class MenuSongScript : MonoBehaviour {
 		if(GameObject.Find("MenuSong").GetComponent<MenuSongScript>().ran != ran)
 		{
 			Destroy(this.gameObject);
+			return;
 		}
 		MenuSongSoundSource = this.gameObject.AddComponent<AudioSource>();
 		MenuSongSoundSource.clip = MenuSong;
