@@ -239,8 +239,7 @@ public class AreaBuildingScript : MonoBehaviour {
             GameObject.Find("MoneyLabel").GetComponent<UILabel>().text = TurnIntToString(saves.Money);
             ReplaceIndicators();
         }
-
-        if (saves.Money < GuardCost)
+        else if (saves.Money < GuardCost)
             GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().OpenTextPopUp("You do not have enough money!", "GoToShop");
     }
 

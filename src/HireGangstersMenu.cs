@@ -163,7 +163,7 @@ public class HireGangstersMenu : MonoBehaviour {
 			UpgradeLabels();
 			GameObject.Find ("MoneyLabel").GetComponent<UILabel>().text = TurnIntToString(saves.Money);
 		}
-		if (saves.Money < GangsterPrice){
+		else if (saves.Money < GangsterPrice){
 			GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().OpenTextPopUp("You do not have enough money!","GoToShop");
 		}
 	

@@ -138,9 +138,13 @@ namespace Game.Tests
 		public void HiringAddsUpToFiveGangstersAndUpgradingNeedsAGunShopAndMoney()
 		{
 			Level(5);
-			Saves.Money = 20000;
+			Saves.Money = 1500;
 			Do("click Gangsters_btn");
 			Assert.Equal("$1000", Label("HireCost"));
+			Do("click HG1");
+			Assert.Equal("", PopUp());
+			Saves.AttackSquadMembers = 0;
+			Saves.Money = 20000;
 			for (int i = 1; i <= 6; i++) Do("click HG" + i);
 			Assert.Equal("5/5", Label("GangsterAmmount"));
 			Assert.Equal("5/5", Label("GangsterLabel"));
