@@ -178,6 +178,14 @@ public class WheelOfFortune : MonoBehaviour {
 	private bool Finished;
 	private float BackTim;
 	
+	private bool Clicked;
+	
+	void Update() {
+		if (Input.GetMouseButtonDown(0)) {
+			Clicked = true;
+		}
+	}
+	
 	void FixedUpdate() {
 		if (Finished) {
 			BackTim += Time.deltaTime;
@@ -213,12 +221,13 @@ public class WheelOfFortune : MonoBehaviour {
 		RaycastHit hit;
 		Ray ray = MyCam.ScreenPointToRay(Input.mousePosition);
 
-			if (Input.GetMouseButtonDown(0)) {
+			if (Clicked) {
+				Clicked = false;
 				if (Physics.Raycast(ray, out hit)) {
 	
 					if (hit.transform.name == "SpinNow_Btn") {
 						CheckForSpin();
-						if (AllowSpin) {
+						if (AllowSpin && !Spinning) {
 							PlayerPrefs.SetInt("CasinoSpin",PlayerPrefs.GetInt("CasinoSpin")-1);
 							SpinsLeftTXT.GetComponent<UILabel>().text = string.Empty+PlayerPrefs.GetInt("CasinoSpin");	
 							StartSpin();

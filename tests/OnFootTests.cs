@@ -223,7 +223,7 @@ namespace Game.Tests
 			Assert.True(Obj("NGUI_CasinoScreen").activeSelf);
 			Assert.True(Saves.Pause);
 			Assert.Equal("2", Label("SpinsLeft"));
-			Do("click SpinNow_Btn", "wait 25");
+			Do("click SpinNow_Btn", "wait 1", "click SpinNow_Btn", "wait 25");
 			Assert.Equal("1", Label("SpinsLeft"));
 			int[] prizes = { 3000, 3000, 1500, 750, 4500, 2000, 8000, 1500, 750, 4000 };
 			int lit = 0;
