@@ -21,13 +21,10 @@ public class SliderBuilding : MonoBehaviour {
 	void Start () {
 	  AM = GameObject.Find("Car").GetComponent<AreaManager>();
 		HC = GameObject.Find("UI Root").GetComponent<HUD_CameraScript>();
-		if(gameObject.name.Length >= 3)
+		if(gameObject.name.Length < 3 || !int.TryParse(gameObject.name.Substring(gameObject.name.Length - 3, 3), out ID_int))
 		{
-			int.TryParse(gameObject.name.Substring(gameObject.name.Length - 3, 3), out ID_int);
-		}
-		else if(!int.TryParse(gameObject.name.Substring(gameObject.name.Length - 2, 2), out ID_int))
-		{
-			int.TryParse(gameObject.name.Substring(gameObject.name.Length - 1, 1), out ID_int);
+			if(gameObject.name.Length < 2 || !int.TryParse(gameObject.name.Substring(gameObject.name.Length - 2, 2), out ID_int))
+				int.TryParse(gameObject.name.Substring(gameObject.name.Length - 1, 1), out ID_int);
 		}
 		ID.text = (ID_int + 1).ToString();
 		CheckName();
