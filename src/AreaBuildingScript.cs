@@ -522,7 +522,7 @@ public class AreaBuildingScript : MonoBehaviour {
     {
         int RandomedNumber = Random.Range(0, 100);
 
-        if (RandomedNumber <= rand)
+        if (RandomedNumber < rand)
             return true;
         else
             return false;

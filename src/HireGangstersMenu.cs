@@ -193,6 +193,9 @@ public class HireGangstersMenu : MonoBehaviour {
 		if(saves.AttackSquadLevel == 3){
 			UpgradeCost.text = "$"+GangsterUpgrade_3;
 		}
+		if(saves.AttackSquadLevel == 4){
+			UpgradeCost.text = "Max";
+		}
 	}
 
 	public void UpgradeGangsters_1IG()
