@@ -218,7 +218,7 @@ namespace Example
 		}
 
 		/// <summary>The forklift level's yard at the start: the package ahead of the forklift, a free body with its solid crate
-		/// (PlayerCrate_Col, resting on the ground or the forks) and the PlayerCrate trigger the fork and spots feel, the random
+		/// (PlayerCrate_Col, long enough to lie over both markers of a spot, resting on the ground or the forks) and the PlayerCrate trigger the fork and spots feel, the random
 		/// box holders, and the lift buttons wired to HUD_CameraScript.</summary>
 		static void CityForkLift(Transform city, Transform ui)
 		{
@@ -228,7 +228,7 @@ namespace Example
 			foreach (string name in new[] { "PlayerCrate", "PlayerCrate_Col" })
 			{
 				BoxCollider crate = Ui.Node(package.transform, name).AddComponent<BoxCollider>();
-				crate.size = new Vector3(1.2f, 1, 1.2f);
+				crate.size = new Vector3(1.2f, 1, 2.4f);
 				crate.center = new Vector3(0, 0.5f, 0);
 				crate.isTrigger = name == "PlayerCrate";
 			}

@@ -17,7 +17,7 @@ public class ParkingObjectScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (hit1 || hit2)
+        if (hit1 && hit2)
             MCS.TempCar.GetComponent<ParkingSpot>().ObjectParked = true;
 	}
 

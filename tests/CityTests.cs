@@ -157,7 +157,7 @@ namespace Game.Tests
 			Assert.Equal(-0.8f, arm3.localPosition.y);
 			Assert.True(hud.ForkLiftPrevention);
 
-			// Under the crate, lift it half a metre, drive it onto the level's spot (its HIT2) and set it down there.
+			// Under the crate, lift it half a metre, drive it onto the level's spot (its HIT2 only) and set it down there.
 			ParkingSpot lift = mcs.TempCar.GetComponent<ParkingSpot>();
 			Do("hold GasButton 1", "hold BrakeButton 0.5");
 			Assert.True(lift.ForkLiftCarryingPackage);
@@ -168,11 +168,16 @@ namespace Game.Tests
 			Assert.InRange(crate.position.z, 15.5f, 16f);
 			Do("hold LiftDown_btn 1");
 			Assert.Equal(0, crate.position.y, 3);
+			Assert.False(lift.ObjectParked);
+			// Lifted on to the spot's middle, over both its markers, it is parked.
+			Do("hold LiftUp_btn 0.5", "hold GasButton 0.7", "hold BrakeButton 1");
+			Assert.InRange(crate.position.z, 17.5f, 18.5f);
+			Do("hold LiftDown_btn 1");
 			Assert.True(lift.ObjectParked);
 			// Backing off the crate leaves it parked there, and it finishes the level.
 			Do("click GearBox", "hold GasButton 1", "hold BrakeButton 0.5");
 			Assert.False(lift.ForkLiftCarryingPackage);
-			Assert.InRange(crate.position.z, 15.5f, 16f);
+			Assert.InRange(crate.position.z, 17.5f, 18.5f);
 			Do("wait 3");
 			Assert.Equal(1, mcs.TimesParked);
 			Assert.True(Saves.level_comp);
