@@ -123,11 +123,11 @@ public class FlashBackScript : MonoBehaviour {
                         }
                         FlashBackPositionList.Add(transform.position);
                         FlashBackRotationList.Add(transform.localEulerAngles);
-                    }
                         FlashBackScoreList[FlashBackScoreList.Count - 1] = saves.current_score;
                         if (!NoArrayLimit)
                             FlashBackScoreList.RemoveAt(0);
                         FlashBackScoreList.Add(saves.current_score);
+                    }
                     }
             }
             if (ActivateFlashBack) {
@@ -161,7 +161,7 @@ public class FlashBackScript : MonoBehaviour {
             else {
                 Switch1 = true;
             }
-            if (FrameSkip == 0 || UpdateWithoutSkip)
+            if (!UpdateWithoutSkip)
                 FrameSkip++;
         }
         else {

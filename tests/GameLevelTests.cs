@@ -173,7 +173,11 @@ namespace Game.Tests
 			MainCarScript mcs = Level();
 			Saves.Bought_FlashBack = 1;
 			Transform car = mcs.TempCar.transform;
-			Do("hold GasButton 6", "wait 6.5", "click FlashBack_btn");
+			Do("hold GasButton 2");
+			// The way is recorded every quarter second, not only in every fourth frame.
+			Assert.True(mcs.TempCar.GetComponent<FlashBackScript>().FlashBackPositionList.FindAll(p => p.z > 0.1f).Count >= 6);
+			// Past the first coin it stands in the first spot for a while, then drives on into the wall.
+			Do("hold BrakeButton 1", "wait 3", "hold GasButton 6", "wait 6.5", "click FlashBack_btn");
 			Assert.Equal("You have 1 flashback left.", Label("Label2"));
 			Do("click AYS_Yes", "wait 0.5");
 			Assert.False(Obj("NGUI_LevelFailedScreen").activeSelf);
@@ -182,6 +186,10 @@ namespace Game.Tests
 			float z = car.position.z;
 			Do("drag NGUISlider -100 0 1", "wait 0.2");
 			Assert.True(car.position.z < z - 20);
+			// Wound back to before the coin, the score is the one the car had there.
+			Do("drag NGUISlider -150 0 1", "wait 0.2");
+			Assert.True(car.position.z < 5);
+			Assert.Equal(0, Saves.current_score);
 			Do("click SelectFlashBack", "wait 0.5");
 			Assert.False(Saves.Pause);
 			Assert.False(Camera.main.GetComponent<GrayscaleEffect>().enabled);
