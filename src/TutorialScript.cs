@@ -297,6 +297,7 @@ public class TutorialScript : MonoBehaviour {
 	}
 	
 	public void NextTutorial() {
+		TutorialTimer = 0;
 		CloseAllScreens();
 		NextTutorialScreen(AtScreen+1);
 	}

@@ -289,6 +289,12 @@ namespace Game.Tests
 			Do("click Resume_btn", "wait 6");
 			Assert.False(Obj("UI Root").GetComponent<TutorialScript>().TutorialIsActive);
 			Assert.False(Obj("TutorialArea").activeSelf);
+			// The screens tutorial (as the level starts it with that flag): next shows its screen for six seconds again.
+			tutorial = Obj("UI Root").GetComponent<TutorialScript>();
+			tutorial.ScreensTutorial = true;
+			tutorial.StartTutorial();
+			Do("wait 4", "click NextButton", "wait 4");
+			Assert.Equal(2, tutorial.AtScreen);
 			NoErrors();
 		}
 	}
