@@ -384,7 +384,7 @@ public class level_complete : MonoBehaviour
 									}
 								}
 								SC_Count = 5;
-								if(saves.FirstTimePlaying && !MS.ContinueAfterFristLevel)
+								if(saves.FirstTimePlaying && (MS == null || !MS.ContinueAfterFristLevel))
 								{
 									if(MS!=null && MS.HasGarage)
 									{
@@ -434,7 +434,7 @@ public class level_complete : MonoBehaviour
 								TempGoogleManager.GetComponent<GoogleScript>().CheckAchievements();
 							}
 							SC_Count = 5;
-							if(saves.FirstTimePlaying && !MS.ContinueAfterFristLevel)
+							if(saves.FirstTimePlaying && (MS == null || !MS.ContinueAfterFristLevel))
 							{
 								if(MS!=null && MS.HasGarage)
 								{
@@ -541,7 +541,7 @@ public class level_complete : MonoBehaviour
 		if(saves.level_comp)
 	  	{
 			PlayerPrefs.SetInt("PopOpen",1);
-			if(saves.current_lvl == 50 && !MS.RandomLevels)
+			if(saves.current_lvl == 50 && (MS == null || !MS.RandomLevels))
 			{
 				GameCompleteScreen.SetActive(true);
 		  		GameObject TempManager = GameObject.Find("GoogleGamesManager");
