@@ -20,7 +20,7 @@ public class ForkLiftRandomPackage : MonoBehaviour {
         Package_4.SetActive(false);
         Package_5.SetActive(false);
 
-        int Num = UnityEngine.Random.Range(0, 6);
+        int Num = UnityEngine.Random.Range(1, 6);
         if (Num == 1) {
             Package_1.SetActive(true);
         }

@@ -532,8 +532,8 @@ public class ParkingSpot : MonoBehaviour
 			GameObject GS = GameObject.Find("ScoreCounterScript") as GameObject;
 
 			saves.current_score = saves.current_score + 100;
-			GS.GetComponent<score_counter>().tim1 = saves.current_score + 100;
-			GS.GetComponent<score_counter>().current_score = saves.current_score + 100;
+			GS.GetComponent<score_counter>().tim1 = saves.current_score;
+			GS.GetComponent<score_counter>().current_score = saves.current_score;
 
 			saves.AddStar(1);
 			GameObject Google = GameObject.Find("GoogleGamesManager") as GameObject;

@@ -177,7 +177,7 @@ public class score_counter : MonoBehaviour {
 				if(Minutes <= 0 && Seconds <= 0)
 				{NGUIlabel.GetComponent<UILabel>().text = string.Empty;}
 				// Pads both parts to two digits, so 5 minutes and 7 seconds show as 05:07.
-				if(Minutes >= 10)
+				else if(Minutes >= 10)
 				{
 					if(Seconds >= 10)
 					{NGUIlabel.GetComponent<UILabel>().text = string.Empty + Minutes + ":" + Seconds;}
