@@ -218,8 +218,8 @@ namespace Example
 		}
 
 		/// <summary>The forklift level's yard at the start: the package ahead of the forklift, a free body with its solid crate
-		/// (PlayerCrate_Col, long enough to lie over both markers of a spot, resting on the ground or the forks) and the PlayerCrate trigger the fork and spots feel, the random
-		/// box holders, and the lift buttons wired to HUD_CameraScript.</summary>
+		/// (PlayerCrate_Col, long enough to lie over both markers of a spot, resting on the ground or the forks) and the
+		/// PlayerCrate trigger the fork and spots feel, the random box holders, and the lift buttons wired to HUD_CameraScript.</summary>
 		static void CityForkLift(Transform city, Transform ui)
 		{
 			GameObject package = Ui.Node(city, "Package", 0, 0, 6);
