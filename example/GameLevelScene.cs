@@ -154,7 +154,8 @@ namespace Example
 			wheel.GetComponent<BoxCollider>().size = new Vector3(220, 60, 1);
 			hud.NGUIwheel = Ui.Widget<UISprite>(wheel.transform, "steeringwheelbg", 0, 0, 220, 220).gameObject;
 			Press(wheel, hud, "OnPressSteeringWheel", "OnReleaseSteeringWheel");
-			wheel.GetComponent<UIEventTrigger>().onPress.Add(new EventDelegate(hud, "reset"));
+			// A grab first clears the wheel, then OnPressSteeringWheel takes the angle it grabs at.
+			wheel.GetComponent<UIEventTrigger>().onPress.Insert(0, new EventDelegate(hud, "reset"));
 			Press(Background(Ui.Button(ui, "GasButton", 560, -220, 120, 200), "gasbg"), hud, "OnGasPress", "OnGasRelease");
 			Press(Background(Ui.Button(ui, "BrakeButton", 420, -240, 120, 160), "brakebg"), hud, "OnBrakePress", "OnBrakeRelease");
 			hud.GearBoxO = Background(Click(ui, "GearBox", 280, -260, hud, "OnClickGear", 100, 120), "GearBoxbg").transform.Find("GearBoxbg").gameObject;

@@ -464,9 +464,9 @@ public class HUD_CameraScript : MonoBehaviour {
 			if(!RoughlyEqual(Cam.transform.localEulerAngles.y,PosBack.y,1.5f)){ Cam.transform.localEulerAngles = new Vector3(Cam.transform.localEulerAngles.x,Mathf.LerpAngle(Cam.transform.localEulerAngles.y,PosBack.y,CamSpeed/3),Cam.transform.localEulerAngles.z); Cam.transform.localEulerAngles = new Vector3(Cam.transform.localEulerAngles.x,Mathf.LerpAngle(Cam.transform.localEulerAngles.y,PosBack.y,CamSpeed/3),Cam.transform.localEulerAngles.z);}
 			if(!RoughlyEqual(Cam.transform.localEulerAngles.z,PosBack.z,1.5f)){ Cam.transform.localEulerAngles = new Vector3(Cam.transform.localEulerAngles.x,Cam.transform.localEulerAngles.y,Mathf.LerpAngle(Cam.transform.localEulerAngles.z,PosBack.z,CamSpeed/3)); }
 			
-			if ((Cam.transform.localEulerAngles.x < (PosBack.x + 3.0f)) && (Cam.transform.localEulerAngles.x > (PosBack.x - 3.0f))) {
-				if ((Cam.transform.localEulerAngles.y > (PosBack.y - 3.0f)) && (Cam.transform.localEulerAngles.y > (PosBack.y - 3.0f))) {
-					if ((Cam.transform.localEulerAngles.z > (PosBack.z - 3.0f)) && (Cam.transform.localEulerAngles.z > (PosBack.z - 3.0f))) {
+			if (Mathf.Abs(Mathf.DeltaAngle(Cam.transform.localEulerAngles.x, PosBack.x)) < 3.0f) {
+				if (Mathf.Abs(Mathf.DeltaAngle(Cam.transform.localEulerAngles.y, PosBack.y)) < 3.0f) {
+					if (Mathf.Abs(Mathf.DeltaAngle(Cam.transform.localEulerAngles.z, PosBack.z)) < 3.0f) {
 						GotoStartBack = false;
 						GotoBack = true;
 						TCO.enabled = true;
@@ -767,7 +767,8 @@ public class HUD_CameraScript : MonoBehaviour {
 	
 	/// <summary>
 	/// The wheel claims the finger of a touch that is in its Began phase this frame; if several
-	/// began, the last one wins. With no such touch the id stays -1, so Update never moves Tend.
+	/// began, the last one wins, and the angle it grabs at is the start of the next turn. With no
+	/// such touch the id stays -1, so Update never moves Tend.
 	/// </summary>
 	public void OnPressSteeringWheel() {
 		IsSteering = true;
@@ -776,6 +777,8 @@ public class HUD_CameraScript : MonoBehaviour {
 			if(touch.phase == TouchPhase.Began)
 			{
 				SteeringWheelTouchID = touch.fingerId;
+				Tend = touch.position;
+				wheelOldAngle = Vector2.Angle(Vector2.up, new Vector3(Tend.x - wheelCenter.x, Tend.y - wheelCenter.y ,0));
 			}
 		}
 
@@ -1142,7 +1145,7 @@ public class HUD_CameraScript : MonoBehaviour {
 	/// </summary>
 	public void ChangeCameraFieldOfView() {
 		
-		float rot_x = Cam.transform.eulerAngles.x;
+		float rot_x = Mathf.DeltaAngle(0f, Cam.transform.eulerAngles.x);
 		
 		if(rot_x > 60f) {
 			Camera.main.GetComponent<Camera>().fieldOfView = 120; 

@@ -50,6 +50,11 @@ namespace Game.Tests
 			float heading = car.eulerAngles.y;
 			Do("drag SteeringWheel 100 -160 1");
 			Assert.True(Mathf.DeltaAngle(heading, car.eulerAngles.y) > 5);
+			// A grab at the rim's side, held still, turns the wheel not at all.
+			Host.PointerDown(Host.ScreenPointOf(Obj("SteeringWheel")) + new Vector2(100, 0));
+			Host.Run(0.3f);
+			Assert.Equal(0f, Obj("steeringwheelbg").transform.localEulerAngles.z);
+			Host.PointerUp();
 			Do(Brake);
 			Assert.Equal(0f, car.GetComponent<Rigidbody>().velocity.magnitude);
 			Do("click GearBox");
