@@ -20,7 +20,7 @@ public class PlayerShooting : MonoBehaviour {
 	
 	/// <summary>
 	/// Round-robin cursor into EnemyTargetsList; it keeps its value between ChangeTarget calls, so
-	/// cycling resumes where it last stopped.
+	/// cycling resumes where it last stopped, and SearchTargets starts it again at 0.
 	/// </summary>
 	public int ChangedTargetInt;
 	public int WeaponDamage = 1;
@@ -50,7 +50,8 @@ public class PlayerShooting : MonoBehaviour {
 	private int layerMask = 1 << 13;
 	
 	/// <summary>
-	/// Set only by CheckDistanceToTarget; Fire does nothing while it is false.
+	/// Set by CheckDistanceToTarget and cleared when ChangeTarget picks a new target; Fire does
+	/// nothing while it is false.
 	/// </summary>
 	bool CanHit;	
 	
@@ -121,6 +122,7 @@ public class PlayerShooting : MonoBehaviour {
 	public void SearchTargets(){
 		SetWeapon();
 		EnemyTargetsList = GameObject.FindGameObjectsWithTag("EnemyGangster");
+		ChangedTargetInt = 0;
 	}
 	
 	public void DeactivateWeapons(){
@@ -230,6 +232,7 @@ public class PlayerShooting : MonoBehaviour {
 			if(EnemyTargetsList[ChangedTargetInt] != null && CurrentTarget != EnemyTargetsList[ChangedTargetInt]){
 				if(Vector3.Distance(transform.position, EnemyTargetsList[ChangedTargetInt].transform.position) < TargetRange && EnemyTargetsList[ChangedTargetInt].GetComponent<EnemyGangsterScript>().IsAlive()){
 					CurrentTarget = EnemyTargetsList[ChangedTargetInt];
+					CanHit = false;
 					GameObject.Find("Main Camera").GetComponent<SmoothFollowCS>().target = transform;
 					GameObject.Find("Main Camera").GetComponent<SmoothFollowCS>().targetToLookAt = CurrentTarget.transform;		
 					FoundTarget = true;
