@@ -1064,6 +1064,7 @@ public class MainCarScript : MonoBehaviour {
 									}
 								}
 							}
+							if(InRangeList.Count == 0){ break; }
 							
 							if(GeometryUtility.TestPlanesAABB(planes, InRangeList[ran].renderer.bounds))
 							{
@@ -1079,6 +1080,7 @@ public class MainCarScript : MonoBehaviour {
 									}
 								}
 							}
+							if(InRangeList.Count == 0){ break; }
 							
 							ai.GetComponent<PedestrianScript>().enabled = true;
 							ai.GetComponent<PedestrianScript>().Turning = false;
@@ -1217,6 +1219,7 @@ public class MainCarScript : MonoBehaviour {
 									}
 								}
 							}
+							if(InRangeList.Count == 0){ break; }
 							
 							if(GeometryUtility.TestPlanesAABB(planes, InRangeList[ran].renderer.bounds))
 							{
@@ -1232,6 +1235,7 @@ public class MainCarScript : MonoBehaviour {
 									}
 								}
 							}
+							if(InRangeList.Count == 0){ break; }
 							
 							ai.GetComponent<CarAI_Basic>().enabled = true;
 							ai.GetComponent<CarAI_Basic>().Crashed = false;

@@ -65,6 +65,15 @@ namespace Game.Tests
 			Assert.NotEqual(from[0], traffic[1].transform.position);
 			Assert.NotEqual(from[1], traffic[2].transform.position);
 
+			// South of the south block looking north, the walkway spots in range are all in view and too near (70-90 m): the first
+			// walker brought out of view onto one uses them up, and the others stay where they are.
+			mcs.TempCar.transform.position = new Vector3(40, 0, -166);
+			Host.Run(2.5f);
+			for (int n = 1; n <= 3; n++) Obj("Pedestrian_" + n).transform.position = new Vector3(30 + 10 * n, 0, -190);
+			Host.Run(2.1f);
+			Assert.Equal(1, Enumerable.Range(1, 3).Count(n => Obj("Pedestrian_" + n).transform.position.z > -150));
+			NoErrors();
+
 			// The car stands on the walkway looking north; a walker ahead of it walks on, turns back at PD_TB and runs into it.
 			mcs.TempCar.transform.position = new Vector3(60, 0, 60);
 			Host.Run(1);
