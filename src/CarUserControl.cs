@@ -643,7 +643,7 @@ public class CarUserControl : MonoBehaviour {
 		Material[] mats3 = Door2.GetComponent<MeshRenderer>().materials;
 
 
-		if (int.TryParse(gameObject.name.Substring(4,2), out CarID)){
+		if (gameObject.name.Length > 5 && int.TryParse(gameObject.name.Substring(4,2), out CarID)){
 			CarID = CarID;
 		}
 		else if (int.TryParse(gameObject.name.Substring(4,1), out CarID)){
@@ -669,12 +669,12 @@ public class CarUserControl : MonoBehaviour {
 		
 			if(CarID == 3 || CarID == 4){
 				mats2[BodyShaderNum] = Resources.Load("Materials/Body_" + SelectedPaint) as Material;
-				mats2[2] = Resources.Load("Materials/Glass_" + SelectedGlass) as Material;
+				mats2[CarID == 3 ? 2 : 1] = Resources.Load("Materials/Glass_" + SelectedGlass) as Material;
 				mats2[BodyShaderNum].SetTexture("_DecalMap", null);
 				mats2[BodyShaderNum].SetTexture("_DecalMap", APzero);
 				
 				mats3[BodyShaderNum] = Resources.Load("Materials/Body_" + SelectedPaint) as Material;
-				mats3[2] = Resources.Load("Materials/Glass_" + SelectedGlass) as Material;
+				mats3[CarID == 3 ? 2 : 1] = Resources.Load("Materials/Glass_" + SelectedGlass) as Material;
 				mats3[BodyShaderNum].SetTexture("_DecalMap", null);
 				mats3[BodyShaderNum].SetTexture("_DecalMap", APzero);
 			}else{

@@ -91,9 +91,15 @@ namespace Game.Tests
 			Put(own, PayOut(mcs).transform.position);
 			Do("wait 1");
 			Assert.Equal(2500, Saves.Money);
-			Do("click Resume_btn_MFfin", "click CloseAdsAway_btn", "click EE_btn", "click Missions_btn", "click AcceptMission_2", "wait 0.1");
+			Do("click Resume_btn_MFfin", "click CloseAdsAway_btn", "click EE_btn", "click Missions_btn");
+			// This draw gives car 4, whose doors keep their glass in slot 1 as everywhere else.
+			UnityEngine.Random.InitState(7);
+			Do("click AcceptMission_2", "wait 0.1");
 			Assert.Equal("New mission! Go towards the car indicator to find the car!", Label("InfoLabel"));
 			GameObject stolen = mcs.MissionCar;
+			CarUserControl user = stolen.GetComponent<CarUserControl>();
+			Assert.Equal("Car_4(Clone)", stolen.name);
+			Assert.Equal("Glass_" + user.SelectedGlass, user.Door1.GetComponent<MeshRenderer>().materials[1].name);
 			Do("click Resume_btn_MF");
 			Put(Walker, stolen.transform.position + new Vector3(-1.6f, 1, 0));
 			Do("click EE_btn", "click Resume_btn_MF");
