@@ -354,7 +354,7 @@ public class MainCarScript : MonoBehaviour {
 			GameObject[] VehicleArray = GameObject.FindGameObjectsWithTag("Player");
 			TempCharacter = GameObject.Find("CharacterPrefab(Clone)");
 			GameObject ClosestVehicle = GetClosestObject(VehicleArray);
-			if(ClosestVehicle != null || Overide > 0)
+			if(ClosestVehicle != null)
 			{
 				if(ClosestVehicle.GetComponent<CarUserControl>().CarLocked)
 				{
@@ -601,7 +601,7 @@ public class MainCarScript : MonoBehaviour {
 				}
 			}
 		}
-		if(TempCar == MissionCar)
+		if(SET && TempCar == MissionCar)
 		{
 			DrivingMissionCar = true;
 			saves.ShowAdvertisement();

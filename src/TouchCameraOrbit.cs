@@ -60,8 +60,8 @@ public class TouchCameraOrbit : MonoBehaviour {
 										delta.x = -MaxSMoveSpeed;
 									}
 				        		h = horozontalSpeed * delta.x;
-				        		transform.Rotate(-v, 0, 0, Space.Self);
 					        	v = verticalSpeed * delta.y;
+				        		transform.Rotate(-v, 0, 0, Space.Self);
 				        		transform.Rotate(0, h, 0, Space.World);
             				}
 										}
@@ -108,8 +108,8 @@ public class TouchCameraOrbit : MonoBehaviour {
 								delta.x = -MaxSMoveSpeed;
 							}
         		h = horozontalSpeed * delta.x;
-        		transform.Rotate(-v, 0, 0, Space.Self);
 			        v = verticalSpeed * delta.y;
+        		transform.Rotate(-v, 0, 0, Space.Self);
         		transform.Rotate(0, h, 0, Space.World);
             }
 					

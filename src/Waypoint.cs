@@ -41,9 +41,9 @@ public class Waypoint : MonoBehaviour {
 		// Take care of next transform
 		for(int i=0;i<ParentGO.transform.childCount;i++){
 			TempID = 0;
-			if (int.TryParse(ParentGO.transform.GetChild(i).name.Substring(transform.name.Length-2), out TempID)) {
+			if (int.TryParse(ParentGO.transform.GetChild(i).name.Substring(ParentGO.transform.GetChild(i).name.Length-2), out TempID)) {
 	    	} else {
-				TempID = int.Parse(ParentGO.transform.GetChild(i).name.Substring(transform.name.Length-1));
+				TempID = int.Parse(ParentGO.transform.GetChild(i).name.Substring(ParentGO.transform.GetChild(i).name.Length-1));
 			}
 			
 			if (TempID == WaypointID+1) {
