@@ -148,11 +148,10 @@ namespace Game.Tests
 			for (int m = 0; m < 2; m++)
 			{
 				Do("wait " + 3 * m, "click Missions_btn", "click AcceptMission_4", "wait 0.1", "click Resume_btn_MF");
-				System.IO.File.AppendAllText("/tmp/issue21-c.txt", " M" + m + ": " + shooting.ChangedTargetInt + " " + shooting.EnemyTargetsList.Length + " " + mcs.CurrentGangsterMission.name);
 				Put(Walker, mcs.CurrentGangsterMission.transform.position + new Vector3(-5, 1, 2));
 				for (int i = 0; i < 20 && mcs.MissionTaken; i++)
 					Do(shooting.CurrentTarget == null ? "click SwitchTargetButton" : "click FireButton", "wait 0.6");
-				System.IO.File.AppendAllText("/tmp/issue21-c.txt", " " + shooting.ChangedTargetInt + " " + mcs.MissionTaken + " " + Saves.Money);
+				Assert.Equal(7000 + 5000 * (m + 1), Saves.Money);
 			}
 			NoErrors();
 		}
