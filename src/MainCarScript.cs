@@ -118,12 +118,19 @@ public class MainCarScript : MonoBehaviour {
 	public string CurrentMissionText = "";
 	private float TrafficCheckTimer = 3.0f;
 	private float PedestrianCheckTimer = 1.5f;
+	private bool SwitchPressed;
 	
+	private void Update(){
+		if(Input.GetKeyDown(KeyCode.Space)){
+			SwitchPressed = true;
+		}
+	}
 	
 	private void FixedUpdate(){
 		
-		if(Input.GetKeyDown(KeyCode.Space))
+		if(SwitchPressed)
 		{
+			SwitchPressed = false;
 			Debug.Log("SWITCHING CAR MODE");
 			if(!OnFoot){
 				ExitVehicle();
