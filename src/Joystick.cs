@@ -158,7 +158,7 @@ public class Joystick : MonoBehaviour
 				}
 				if (containsTouch)
 				{
-					if (lastFingerId == -1 || lastFingerId != fingerId)
+					if (lastFingerId == -1)
 					{
 						lastFingerId = fingerId;
 						// accumulate taps if it is within the time window
