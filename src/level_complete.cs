@@ -491,7 +491,7 @@ public class level_complete : MonoBehaviour
 	}
 	public void SkipLevel()
 	{
-		if(saves.Bought_SkipLevel >=1)
+		if(saves.Bought_SkipLevel >=1 && saves.current_lvl < FinalLevel)
 		{
 			saves.Bought_SkipLevel--;
 			saves.save_on_android();
