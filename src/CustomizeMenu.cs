@@ -274,10 +274,7 @@ public class CustomizeMenu : MonoBehaviour
                     }
                     else
                     {
-                        if (!(bool)(saves.GetType().GetField("Bought_Car_" + SelectedCar).GetValue(saves)))
-                        {
-                            saves.SelectedCar = OriginalSelectedCar;
-                        }
+                        saves.SelectedCar = OriginalSelectedCar;
                         TempCar.GetComponent<CarUserControl>().BackToOriginal();
                         PlayerPrefs.SetInt("LoadSceneNumber", 6);
                         GameObject temp = GameObject.Find("NGUI_LoadingUP");
