@@ -116,7 +116,8 @@ namespace Example
 				{
 					GameObject spot = Ui.Node(null, "parking_spot_" + l + "_" + n, 0, 0, n * SpotGap);
 					spot.tag = "ParkingSpot";
-					Trigger(spot, new Vector3(3, 2, 8));
+					// Tall enough that the forklift's ray under its forks starts inside it and so meets the ground, not its top.
+					Trigger(spot, new Vector3(3, 8, 8));
 					Trigger(Ui.Node(spot.transform, "HIT1", 0, 0, 1.5f), new Vector3(3, 2, 2));
 					Trigger(Ui.Node(spot.transform, "HIT2", 0, 0, -1.5f), new Vector3(3, 2, 2));
 				}

@@ -183,6 +183,13 @@ namespace Game.Tests
 			Assert.InRange(crate.position.z, 17.5f, 18.5f);
 			Do("hold LiftDown_btn 1");
 			Assert.True(lift.ObjectParked);
+			// Lifted a metre, the crate comes down to the ground again on whichever frame the ray under the forks samples.
+			foreach (string up in new[] { "1", "1.02", "1.04" })
+			{
+				Do("hold LiftUp_btn " + up, "hold LiftDown_btn 2");
+				Assert.Equal(0, crate.position.y, 3);
+			}
+			Assert.True(lift.ObjectParked);
 			// Backing off the crate leaves it parked there, and it finishes the level.
 			Do("click GearBox", "hold GasButton 1", "hold BrakeButton 0.5");
 			Assert.False(lift.ForkLiftCarryingPackage);
