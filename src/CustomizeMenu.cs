@@ -631,56 +631,56 @@ public class CustomizeMenu : MonoBehaviour
                 }
                 if (hit.transform.name == "Icon_1" || hit.transform.name == "Icon_2" || hit.transform.name == "Icon_3" || hit.transform.name == "Icon_4" || hit.transform.name == "Icon_5" || hit.transform.name == "Icon_6")
                 {
-                    int PlayLevelsTemp2 = 0;
+                    int ItemNum = 0;
                     if (hit.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length > 1)
                     {
-                        if (int.TryParse(hit.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Substring(hit.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length - 2), out PlayLevelsTemp2))
+                        if (int.TryParse(hit.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Substring(hit.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length - 2), out ItemNum))
                         {
-                            PlayLevelsTemp2 = PlayLevelsTemp2;
+                            ItemNum = ItemNum;
                         }
                         else
                         {
-                            PlayLevelsTemp2 = int.Parse(hit.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Substring(hit.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length - 1));
+                            ItemNum = int.Parse(hit.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Substring(hit.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length - 1));
                         }
                     }
                     else
                     {
-                        PlayLevelsTemp2 = int.Parse(hit.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Substring(hit.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length - 1));
+                        ItemNum = int.Parse(hit.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Substring(hit.transform.Find("Background").GetComponent<UITexture>().mainTexture.name.Length - 1));
                     }
                     if (PaintMenu.activeSelf && PaintMenuActive)
                     {
                         PaintSoundSource.PlayOneShot(PaintSound);
-                        ChangePaint(PlayLevelsTemp2);
+                        ChangePaint(ItemNum);
                     }
                     else if (PaintMenu.activeSelf && DecalMenuActive)
                     {
                         PaintSoundSource.PlayOneShot(PaintSound);
-                        ChangeDecal(PlayLevelsTemp2);
+                        ChangeDecal(ItemNum);
                     }
                     else if (CarMenu.activeSelf)
                     {
                         EditSoundSource.PlayOneShot(EditSound);
-                        StartChangingCar(PlayLevelsTemp2);
+                        StartChangingCar(ItemNum);
                     }
                     else if (WheelMenu.activeSelf && WheelMenuActive)
                     {
                         EditSoundSource.PlayOneShot(EditSound);
-                        ChangeWheel(PlayLevelsTemp2);
+                        ChangeWheel(ItemNum);
                     }
                     else if (WheelMenu.activeSelf && WheelColorMenuActive)
                     {
                         PaintSoundSource.PlayOneShot(PaintSound);
-                        ChangeWheelColor(PlayLevelsTemp2);
+                        ChangeWheelColor(ItemNum);
                     }
                     else if (GlassMenu.activeSelf && GlassMenuActive)
                     {
                         EditSoundSource.PlayOneShot(EditSound);
-                        ChangeGlass(PlayLevelsTemp2);
+                        ChangeGlass(ItemNum);
                     }
                     else if (GlassMenu.activeSelf && NeonMenuActive)
                     {
                         EditSoundSource.PlayOneShot(EditSound);
-                        ChangeNeon(PlayLevelsTemp2);
+                        ChangeNeon(ItemNum);
                     }
                 }
 
