@@ -64,10 +64,7 @@ public class RotatableGuiItem : MonoBehaviour
 
 		foreach (Touch touch in Input.touches) {
 
-			float touchr = Input.touchCount;
-
-			
-				steertouch = touchr;
+			steertouch = Input.touchCount;
 			
 			Vector2 inputPos = new Vector2 (touch.position.x, touch.position.y);
 			inputPos.y = Screen.height - inputPos.y;
