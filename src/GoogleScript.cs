@@ -84,7 +84,7 @@ public class GoogleScript : MonoBehaviour {
 	public bool TryLoginNow;
 	public bool TryLogoutNow;
 	
-	private Camera MyCam3;
+	private Camera UICam;
 	
 	private GameObject GameSettings;
 	
@@ -114,7 +114,7 @@ public class GoogleScript : MonoBehaviour {
 		
 		AchievementUnlockedSource = SetUpEngineAudioSource(AchievementUnlocked,0.5f);
 		GameSettings = GameObject.Find("GAME_SETTINGS");
-		MyCam3 = GameObject.Find("UICamera").camera;
+		UICam = GameObject.Find("UICamera").camera;
 		
 		if(UseGoogleServices){
 			SetAllCodes();
@@ -122,8 +122,8 @@ public class GoogleScript : MonoBehaviour {
 				PlayGameServices.signOut();
 			}
 		}else{
-			GameObject DG_NA_PanelShowOnce = GameObject.Find("FirstLogin");
-			DG_NA_PanelShowOnce.SetActive(false);
+			GameObject FirstLogin = GameObject.Find("FirstLogin");
+			FirstLogin.SetActive(false);
 		}
 	}
 	
@@ -221,11 +221,11 @@ public class GoogleScript : MonoBehaviour {
 			}
 		}
 		
-		if(MyCam3 == null){
-			MyCam3 = GameObject.Find("UICamera").camera;
+		if(UICam == null){
+			UICam = GameObject.Find("UICamera").camera;
 		}
 		
-		Ray ray = MyCam3.ScreenPointToRay (Input.mousePosition);
+		Ray ray = UICam.ScreenPointToRay (Input.mousePosition);
 		RaycastHit hit;
 		
 		if (Input.GetMouseButtonDown(0)){
@@ -270,8 +270,8 @@ public class GoogleScript : MonoBehaviour {
 				
 				if (hit.transform.name == "LoginYes"){
 					if(UseGoogleServices){
-						GameObject DG_NA_PanelShowOnce = GameObject.Find("FirstLogin");
-						DG_NA_PanelShowOnce.SetActive(false);
+						GameObject FirstLogin = GameObject.Find("FirstLogin");
+						FirstLogin.SetActive(false);
 						PlayerPrefs.SetInt("LoginGooglePlus",1);
 						PlayGameServices.authenticate();
 						CheckAchievements();
@@ -280,8 +280,8 @@ public class GoogleScript : MonoBehaviour {
 				
 				if (hit.transform.name == "LoginNo"){
 					if(UseGoogleServices){
-						GameObject DG_NA_PanelShowOnce = GameObject.Find("FirstLogin");
-						DG_NA_PanelShowOnce.SetActive(false);
+						GameObject FirstLogin = GameObject.Find("FirstLogin");
+						FirstLogin.SetActive(false);
 					}
 				}
 			}

@@ -39,15 +39,15 @@ public class LoadingScreen : MonoBehaviour {
 	
 	//Sound Method
 	AudioSource SetUpEngineAudioSource(AudioClip clip, float vol=0.5f) {
-        AudioSource NAME = Camera.main.gameObject.AddComponent<AudioSource>();
-        NAME.clip = clip;
-        NAME.volume = 0;
-        NAME.loop = false;
-        NAME.Play();
-        NAME.playOnAwake = false;
-        NAME.minDistance = 5;
-        NAME.dopplerLevel = 0; // This disables the doppler effect.
-        return NAME;
+        AudioSource source = Camera.main.gameObject.AddComponent<AudioSource>();
+        source.clip = clip;
+        source.volume = 0;
+        source.loop = false;
+        source.Play();
+        source.playOnAwake = false;
+        source.minDistance = 5;
+        source.dopplerLevel = 0; // This disables the doppler effect.
+        return source;
     }
 	
 	void Start () {

@@ -33,22 +33,22 @@ public class dailybonus : MonoBehaviour
 	{
 		BuySoundSource = SetUpEngineAudioSource(BuySound);
 		SetThisActive = false;
-		for(int a = 1; a <= 7; a++)
+		for(int day = 1; day <= 7; day++)
 		{
-			if(System.DateTime.Now.AddDays(-a).DayOfYear == PlayerPrefs.GetInt("FirstDay"))
-			if(PlayerPrefs.GetInt("DailyReward") == a - 1)
+			if(System.DateTime.Now.AddDays(-day).DayOfYear == PlayerPrefs.GetInt("FirstDay"))
+			if(PlayerPrefs.GetInt("DailyReward") == day - 1)
 			{
 				PlayerPrefs.SetInt("DailyReward",PlayerPrefs.GetInt("DailyReward") + 1);
-				transform.Find("background").GetComponent<UITexture>().mainTexture = (Texture2D)GetType().GetField("Check_"+a).GetValue(this);
+				transform.Find("background").GetComponent<UITexture>().mainTexture = (Texture2D)GetType().GetField("Check_"+day).GetValue(this);
 				SetThisActive = true;
 				BuySoundSource.PlayOneShot(BuySound);
-				if(a == 1){saves.AddMoney(200);}
-				if(a == 2){saves.AddMoney(600);}
-				if(a == 3){saves.AddMoney(1000);}
-				if(a == 4){saves.AddMoney(1600);}
-				if(a == 5){saves.AddMoney(2000);}
-				if(a == 6){saves.AddMoney(3000);}
-				if(a == 7){saves.AddMoney(4000);}
+				if(day == 1){saves.AddMoney(200);}
+				if(day == 2){saves.AddMoney(600);}
+				if(day == 3){saves.AddMoney(1000);}
+				if(day == 4){saves.AddMoney(1600);}
+				if(day == 5){saves.AddMoney(2000);}
+				if(day == 6){saves.AddMoney(3000);}
+				if(day == 7){saves.AddMoney(4000);}
 				GameObject MoneyTextLabel = GameObject.Find("MoneyLabel");
 				if(MoneyTextLabel != null)
 				{

@@ -28,17 +28,17 @@ public class menu_script : MonoBehaviour {
 	/// Each call adds another AudioSource to the main camera. A looping source starts at once; a
 	/// one-shot source stays silent until it is played.
 	/// </summary>
-	private AudioSource SetUpEngineAudioSource(AudioClip clip, float vol = 0.5f, bool lp = false)
+	private AudioSource SetUpEngineAudioSource(AudioClip clip, float vol = 0.5f, bool loop = false)
 	{
-	    AudioSource a = Camera.main.gameObject.AddComponent<AudioSource>();
-	    a.clip = clip;
-	    a.volume = vol;
-	    a.loop = lp;
-	    if (lp) a.Play();
-	    a.minDistance = 5f;
-	    a.playOnAwake = false;
-	    a.dopplerLevel = 0;
-		return a;
+	    AudioSource source = Camera.main.gameObject.AddComponent<AudioSource>();
+	    source.clip = clip;
+	    source.volume = vol;
+	    source.loop = loop;
+	    if (loop) source.Play();
+	    source.minDistance = 5f;
+	    source.playOnAwake = false;
+	    source.dopplerLevel = 0;
+		return source;
 	}
 	
 	
