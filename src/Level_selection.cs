@@ -88,7 +88,7 @@ public class Level_selection : MonoBehaviour{
 			if(hit.transform.name == "Window_1")
 			{
 				ClickSoundSource.PlayOneShot(ClickSound);
-				BackgroundPicture.GetComponent<UITexture>().mainTexture = (Texture)Picture_1;
+				BackgroundPicture.GetComponent<UITexture>().mainTexture = Picture_1;
 				AreaNum = 1;
 				saves.PlayArea = 1;
 				detect_level();
@@ -96,7 +96,7 @@ public class Level_selection : MonoBehaviour{
 			if(hit.transform.name == "Window_2")
 			{
 				ClickSoundSource.PlayOneShot(ClickSound);
-				BackgroundPicture.GetComponent<UITexture>().mainTexture = (Texture)Picture_2;
+				BackgroundPicture.GetComponent<UITexture>().mainTexture = Picture_2;
 				AreaNum = 2;
 				saves.PlayArea = 2;
 				detect_level();
@@ -104,7 +104,7 @@ public class Level_selection : MonoBehaviour{
 			if(hit.transform.name == "Window_3")
 			{
 				ClickSoundSource.PlayOneShot(ClickSound);
-				BackgroundPicture.GetComponent<UITexture>().mainTexture = (Texture)Picture_3;
+				BackgroundPicture.GetComponent<UITexture>().mainTexture = Picture_3;
 				AreaNum = 3;
 				saves.PlayArea = 3;
 				detect_level();
@@ -113,7 +113,7 @@ public class Level_selection : MonoBehaviour{
 			if(hit.transform.name == "Window_4")
 			{
 				ClickSoundSource.PlayOneShot(ClickSound);
-				BackgroundPicture.GetComponent<UITexture>().mainTexture = (Texture)Picture_4;
+				BackgroundPicture.GetComponent<UITexture>().mainTexture = Picture_4;
 				AreaNum = 4;
 				saves.PlayArea = 4;
 				detect_level();

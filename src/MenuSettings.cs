@@ -59,7 +59,7 @@ public class MenuSettings : MonoBehaviour
 
         // Keeping this object across scene loads keeps the flags and the started SDKs available to
         // every scene.
-        DontDestroyOnLoad(gameObject.transform.gameObject);
+        DontDestroyOnLoad(gameObject);
 
         SetAllVariables();
 

@@ -70,9 +70,9 @@ public class houseadnew : MonoBehaviour
 		// URL and index 2 the image URL. With fewer fields the indexing throws and no banner is
 		// shown.
 		string[] arr = www.text.Split (new string[] {"-vg-"}, System.StringSplitOptions.None);
-				bannerurl = arr[1].ToString ();
+				bannerurl = arr[1];
 		
-				www = new WWW (arr [2].ToString ());
+				www = new WWW (arr [2]);
 				// LoadImageIntoTexture resizes this texture to the downloaded image, so 300x250 is
 				// only a starting size.
 				bannerimg= new Texture2D(300,250,TextureFormat.RGB565,false);
