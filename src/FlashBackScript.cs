@@ -109,8 +109,6 @@ public class FlashBackScript : MonoBehaviour {
         }
         if(FrameSkip == 0) {
             if(!saves.Pause && !ActivateFlashBack && !PositionSet && UpdateWithoutSkip) {
-                Vector3 CurVel = gameObject.rigidbody.velocity;
-                Vector3 RelativeVelocity = gameObject.transform.InverseTransformDirection(CurVel);
                 tim += Time.deltaTime;
                 if (tim >= IntervalSteps) {
                     tim = 0.0f;

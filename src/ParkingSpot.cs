@@ -529,14 +529,14 @@ public class ParkingSpot : MonoBehaviour
 		if((other.name == "PickUpCoin") || (other.name == "Coin"))
 		{
 			CoinsCollected++;
-			GameObject GS = GameObject.Find("ScoreCounterScript") as GameObject;
+			GameObject GS = GameObject.Find("ScoreCounterScript");
 
 			saves.current_score = saves.current_score + 100;
 			GS.GetComponent<score_counter>().tim1 = saves.current_score;
 			GS.GetComponent<score_counter>().current_score = saves.current_score;
 
 			saves.AddStar(1);
-			GameObject Google = GameObject.Find("GoogleGamesManager") as GameObject;
+			GameObject Google = GameObject.Find("GoogleGamesManager");
 			if(Google != null)
 			{
 				Google.GetComponent<GoogleScript>().CheckAchievements();
@@ -547,7 +547,7 @@ public class ParkingSpot : MonoBehaviour
 			}
 			HCS.StarSoundSource.PlayOneShot(HCS.StarSound);
 
-			GameObject CollectedStars = GameObject.Find("CollectedStarsLabel") as GameObject;
+			GameObject CollectedStars = GameObject.Find("CollectedStarsLabel");
 			CollectedStars.GetComponent<UILabel>().text = saves.StarsCollected.ToString() + "/" + CoinArray.Length;
 
 			Destroy(other.gameObject);
@@ -703,7 +703,7 @@ public class ParkingSpot : MonoBehaviour
 	{
 		Debug.Log ("Crashed");
 		saves.TotalCarCrash++;
-			GameObject Google = GameObject.Find("GoogleGamesManager") as GameObject;
+			GameObject Google = GameObject.Find("GoogleGamesManager");
 		if(Google != null)
 		{
 		Google.GetComponent<GoogleScript>().CheckAchievements();

@@ -160,8 +160,6 @@ public class PauseMenuScript : MonoBehaviour
 				
 				if(Hit.transform.name == "select_btn")
 				{
-					GameObject NGUI = GameObject.Find("UI Root");
-
 					PlayerPrefs.SetInt("LoadSceneNumber", 2);
 					GameObject LoadingScreen = GameObject.Find("NGUI_LoadingUP");
 					LoadingScreen.GetComponent<LoadingScreen>().OpenClose(2);
@@ -174,8 +172,6 @@ public class PauseMenuScript : MonoBehaviour
 				
 				if(Hit.transform.name == "customize_btn")
 				{
-					GameObject NGUI = GameObject.Find("UI Root");
-
 					PlayerPrefs.SetInt("LoadSceneNumber", 1);
 					GameObject LoadingScreen = GameObject.Find("NGUI_LoadingUP");
 					LoadingScreen.GetComponent<LoadingScreen>().OpenClose(2);
@@ -184,8 +180,6 @@ public class PauseMenuScript : MonoBehaviour
 				if(Hit.transform.name == "replay_btn")
 				{
 					PlayerPrefs.SetString("PreviousScene", Application.loadedLevelName);
-
-					GameObject NGUI = GameObject.Find("UI Root");
 
 					PlayerPrefs.SetInt("LoadSceneNumber", 4);
 					GameObject LoadingScreen = GameObject.Find("NGUI_LoadingUP");

@@ -161,10 +161,9 @@ public class score_counter : MonoBehaviour {
 					tim1 += 2f * Time.deltaTime;
 				}
 				
-				float tempf = tim1;
 				// The score is rounded up and clamped at 0, so 3.2 becomes 4. In clock mode tim1
 				// never moves, so the score keeps its start value.
-				current_score = Mathf.CeilToInt(tempf);
+				current_score = Mathf.CeilToInt(tim1);
 				if(current_score <= 0){current_score = 0;}
 				
 				saves.current_score = current_score;
