@@ -17,7 +17,7 @@ public class FlashBackScript : MonoBehaviour {
     private float tim;
     private int ResetFlashBackDrive;
     private bool ResetBoolFlashBackDrive;
-    private bool Switch1;
+    private bool FlashBackStarting;
     private MainCarScript MCS;
     private bool PositionSet;
     private GameObject NGUISlider;
@@ -129,10 +129,10 @@ public class FlashBackScript : MonoBehaviour {
                     }
             }
             if (ActivateFlashBack) {
-                if (Switch1) {
+                if (FlashBackStarting) {
                     NGUISlider = GameObject.Find("NGUISlider");
                     NGUISlider.GetComponent<UISlider>().value = 1.0f;
-                    Switch1 = false;
+                    FlashBackStarting = false;
                     FlashBackScoreAmmount = FlashBackScoreList.Count - 1;
                     FlashBackAmmount = FlashBackPositionList.Count - 1;
                 }
@@ -145,7 +145,7 @@ public class FlashBackScript : MonoBehaviour {
                 if(FlashBackScoreAmmount >= 0 && FlashBackScoreAmmount < FlashBackScoreList.Count - 1) {
                     GameObject ScoreCounter = GameObject.Find("ScoreCounterScript");
                     saves.current_score = FlashBackScoreList[FlashBackScoreAmmount];
-                    ScoreCounter.GetComponent<score_counter>().tim1 = FlashBackScoreList[FlashBackScoreAmmount];
+                    ScoreCounter.GetComponent<score_counter>().RunningScore = FlashBackScoreList[FlashBackScoreAmmount];
                     ScoreCounter.GetComponent<score_counter>().current_score = FlashBackScoreList[FlashBackScoreAmmount];
                 }
                 
@@ -157,7 +157,7 @@ public class FlashBackScript : MonoBehaviour {
                 }
             }
             else {
-                Switch1 = true;
+                FlashBackStarting = true;
             }
             if (!UpdateWithoutSkip)
                 FrameSkip++;

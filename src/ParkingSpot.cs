@@ -56,7 +56,7 @@ public class ParkingSpot : MonoBehaviour
 	private bool CrashTimerBool = false;
 	private float CrashTimer;
 
-	private GameObject CountG;
+	private GameObject CountdownLabel;
 
 	[HideInInspector]
 	public bool InsideTrailer = false;
@@ -99,7 +99,7 @@ public class ParkingSpot : MonoBehaviour
 			}
 		}
 
-		CountG = GameObject.Find("TimeLabel");
+		CountdownLabel = GameObject.Find("TimeLabel");
 		GameSettings = GameObject.Find("GAME_SETTINGS");
 		MS = GameObject.Find("MENU_SETTINGS").GetComponent<MenuSettings>();
 		MCS = GameObject.Find("Car").GetComponent<MainCarScript>();
@@ -130,7 +130,7 @@ public class ParkingSpot : MonoBehaviour
 			HealthBar.gameObject.SetActive(false);
 			HealthBarText.gameObject.SetActive(false);
 		}
-		CountG.GetComponent<UILabel>().text = string.Empty;
+		CountdownLabel.GetComponent<UILabel>().text = string.Empty;
 	}
 
 	void Update()
@@ -529,11 +529,11 @@ public class ParkingSpot : MonoBehaviour
 		if((other.name == "PickUpCoin") || (other.name == "Coin"))
 		{
 			CoinsCollected++;
-			GameObject GS = GameObject.Find("ScoreCounterScript");
+			GameObject ScoreCounter = GameObject.Find("ScoreCounterScript");
 
 			saves.current_score = saves.current_score + 100;
-			GS.GetComponent<score_counter>().tim1 = saves.current_score;
-			GS.GetComponent<score_counter>().current_score = saves.current_score;
+			ScoreCounter.GetComponent<score_counter>().RunningScore = saves.current_score;
+			ScoreCounter.GetComponent<score_counter>().current_score = saves.current_score;
 
 			saves.AddStar(1);
 			GameObject Google = GameObject.Find("GoogleGamesManager");
@@ -736,25 +736,25 @@ public class ParkingSpot : MonoBehaviour
 	{
 		targetTime -= Time.deltaTime;
 
-		if(CountG == null)
+		if(CountdownLabel == null)
 		{
-			CountG = GameObject.Find("TimeLabel");
+			CountdownLabel = GameObject.Find("TimeLabel");
 		}
 		if(targetTime > 2)
 		{
-			CountG.GetComponent<UILabel>().text = "3";	
+			CountdownLabel.GetComponent<UILabel>().text = "3";	
 		}
 		else if((targetTime > 1) && (targetTime <= 2))
 		{
-			CountG.GetComponent<UILabel>().text = "2";	
+			CountdownLabel.GetComponent<UILabel>().text = "2";	
 		}
 		else if((targetTime <= 1) && (targetTime > 0))
 		{
-			CountG.GetComponent<UILabel>().text = "1";	
+			CountdownLabel.GetComponent<UILabel>().text = "1";	
 		}
 		else
 		{
-			CountG.GetComponent<UILabel>().text = string.Empty;
+			CountdownLabel.GetComponent<UILabel>().text = string.Empty;
 			
 			if(AddParkedSwitch == false)
 			{

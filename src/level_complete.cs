@@ -366,10 +366,10 @@ public class level_complete : MonoBehaviour
 						{
 							if(saves.level_comp)
 							{
-								float sc = 1 +(float)saves.StarsCollected/10;
+								float StarMultiplier = 1 +(float)saves.StarsCollected/10;
 						  		if(saves.StarsCollected > 0)
 						  		{
-							  		Tot = Tot*sc;
+							  		Tot = Tot*StarMultiplier;
 						  		}
 								SC_Total.GetComponent<UILabel>().text = ""+Mathf.CeilToInt(Tot);
 								saves.current_score = Mathf.CeilToInt(Tot);
@@ -415,10 +415,10 @@ public class level_complete : MonoBehaviour
 						}
 						else if(SC_Count == 4)
 						{
-							float sc = 1 +(float)saves.StarsCollected/10;
+							float StarMultiplier = 1 +(float)saves.StarsCollected/10;
 						  	if(saves.StarsCollected > 0)
 						  	{
-							  Tot = Tot*sc;
+							  Tot = Tot*StarMultiplier;
 						  	}
 							if(saves.level_failed)
 							{

@@ -2,7 +2,7 @@
  * Runs the in-level clock and score counter shown on ScoreLabel. SetupTimer shows the label and
  * starts counting, while StopTimer and TimeIsUp halt it, and TimeIsUp also sends the car to jail
  * or releases it. While the timer runs, Update either counts a minutes-and-seconds clock down or
- * moves tim1 up or down, and writes the result into Save_score.current_score and the label.
+ * moves RunningScore up or down, and writes the result into Save_score.current_score and the label.
  */
 using UnityEngine;
 
@@ -11,7 +11,7 @@ public class score_counter : MonoBehaviour {
 	public GameObject NGUIlabel;
 	public int current_score;
 	[HideInInspector]
-    public float tim1;
+    public float RunningScore;
 	public bool CountDown = true;
 	
 	public bool  AsTime;
@@ -31,7 +31,7 @@ public class score_counter : MonoBehaviour {
 		GameSettings = GameObject.Find("GAME_SETTINGS");
 		
         car = GameObject.Find("Car").GetComponent<MainCarScript>().TempCar;
-        tim1 = current_score;
+        RunningScore = current_score;
 		if(GameSettings != null){DTSM = GameSettings.GetComponent<GameSettings>().DamageToScoreMultiplier;}
 		
 		GameObject.Find("ScoreLabel").GetComponent<UILabel>().enabled = false;
@@ -100,7 +100,7 @@ public class score_counter : MonoBehaviour {
 	
 	bool UpdateTimer;
 	int frameSkip;
-	float tempfloattime;
+	float SecondTimer;
 	void Update () {
 		
 		if (UpdateTimer)
@@ -127,11 +127,11 @@ public class score_counter : MonoBehaviour {
 					// A second is taken off once more than one second of frame time has built up,
 					// and the leftover fraction is dropped. When Seconds drops below zero a minute
 					// is borrowed; at 0:00 TimeIsUp is called.
-					tempfloattime += Time.deltaTime;
+					SecondTimer += Time.deltaTime;
 					
-					if(tempfloattime > 1)
+					if(SecondTimer > 1)
 					{
-						tempfloattime = 0f;
+						SecondTimer = 0f;
 						Seconds--;
 						
 						if(Seconds < 0)
@@ -154,16 +154,16 @@ public class score_counter : MonoBehaviour {
 				else if(CountDown)
 				{
 					// Without the clock, the score moves by 2 per second.
-					tim1 -= 2f * Time.deltaTime;
+					RunningScore -= 2f * Time.deltaTime;
 				}
 				else
 				{
-					tim1 += 2f * Time.deltaTime;
+					RunningScore += 2f * Time.deltaTime;
 				}
 				
-				// The score is rounded up and clamped at 0, so 3.2 becomes 4. In clock mode tim1
-				// never moves, so the score keeps its start value.
-				current_score = Mathf.CeilToInt(tim1);
+				// The score is rounded up and clamped at 0, so 3.2 becomes 4. In clock mode
+				// RunningScore never moves, so the score keeps its start value.
+				current_score = Mathf.CeilToInt(RunningScore);
 				if(current_score <= 0){current_score = 0;}
 				
 				saves.current_score = current_score;
