@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class FinishSpotFader : MonoBehaviour {
 
-    bool Switch;
+    bool FadingOut;
     public float MinFade = 0.1f;
     public float MaxFade = 0.2f;
 
@@ -19,25 +19,25 @@ public class FinishSpotFader : MonoBehaviour {
 	void Update ()
     {
         // Steps happen per frame, not per second, so going from 0.1 to 0.2 takes about 50 frames.
-        Color DaColor = renderer.material.color;
+        Color FadeColor = renderer.material.color;
 
-        if (Switch)
+        if (FadingOut)
         {
-            DaColor.a -= 0.002f;
-            if (DaColor.a < MinFade)
+            FadeColor.a -= 0.002f;
+            if (FadeColor.a < MinFade)
             {
-                Switch = false;
+                FadingOut = false;
             }
         }
         else
         {
-            DaColor.a += 0.002f;
-            if (DaColor.a > MaxFade)
+            FadeColor.a += 0.002f;
+            if (FadeColor.a > MaxFade)
             {
-                Switch = true;
+                FadingOut = true;
             }
         }
         
-        renderer.material.color = DaColor;
+        renderer.material.color = FadeColor;
 	}
 }

@@ -2,27 +2,27 @@ using UnityEngine;
 
 public class ForkLiftDownPrevention : MonoBehaviour {
     private bool HitSomething;
-    private GameObject hu;
-    private int tim;
-    private Transform RC2;
+    private GameObject UIROOT;
+    private int FrameSkip;
+    private Transform RayCaster2;
 
 	void Start () {
-        hu = GameObject.Find("UI Root");
-        RC2 = GameObject.Find("RayCaster2").transform;
+        UIROOT = GameObject.Find("UI Root");
+        RayCaster2 = GameObject.Find("RayCaster2").transform;
 	}
 	
 	void Update () {
-        tim++;
-        if (tim > 2) {
-            tim = 0;
+        FrameSkip++;
+        if (FrameSkip > 2) {
+            FrameSkip = 0;
             RaycastHit hit;
             if (Physics.Raycast(transform.position, -(Vector3.up), out hit, 0.02f)) {
                 if (hit.transform.gameObject.name != "HIT1" && hit.transform.gameObject.name != "HIT2" && hit.transform.gameObject.name != "PickUpCoin") {
-                    hu.GetComponent<HUD_CameraScript>().ForkLiftPrevention = true;
+                    UIROOT.GetComponent<HUD_CameraScript>().ForkLiftPrevention = true;
                 }
             }
             else {
-                hu.GetComponent<HUD_CameraScript>().ForkLiftPrevention = false;
+                UIROOT.GetComponent<HUD_CameraScript>().ForkLiftPrevention = false;
             }
         }
 	}
