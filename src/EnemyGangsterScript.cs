@@ -68,9 +68,9 @@ public class EnemyGangsterScript : MonoBehaviour
         // Randomizes each gangster's rhythm. Sideways phases last 0.25 to 1.0 s, shots come every
         // 1.35 to 4.0 s, and distance checks happen every 25 to 39 frames, since the integer Range
         // excludes its maximum. The weapon is 1, 2 or 3.
-        MovingSidewaysTime = MovingSidewaysTime += Random.Range(-0.25f, 0.5f);
-        ShootingDelay = ShootingDelay += Random.Range(-0.15f, 2.5f);
-        FrameSkipTotal = FrameSkipTotal += Random.Range(-5, 10);
+        MovingSidewaysTime += Random.Range(-0.25f, 0.5f);
+        ShootingDelay += Random.Range(-0.15f, 2.5f);
+        FrameSkipTotal += Random.Range(-5, 10);
         SelectedWeapon = Random.Range(1, 4);
         SetWeapon();
 
@@ -102,8 +102,8 @@ public class EnemyGangsterScript : MonoBehaviour
         TurnOffAllAnimations();
         print("Set Weapons");
         DeactivateWeapons();
-        GameObject GetSelectedWeapon = (GameObject)GetType().GetField("Weapon_" + SelectedWeapon).GetValue(this);
-        GetSelectedWeapon.SetActive(true);
+        GameObject WeaponObject = (GameObject)GetType().GetField("Weapon_" + SelectedWeapon).GetValue(this);
+        WeaponObject.SetActive(true);
 
         if (SelectedWeapon == 1)
         {
