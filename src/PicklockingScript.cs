@@ -41,12 +41,10 @@ public class PicklockingScript : MonoBehaviour
 	{
 		if(int.TryParse(TempCar.name.Substring(4, 2), out CarID))
 		{
-			CarID = CarID;
 		}
 		else
 		{
 			int.TryParse(TempCar.name.Substring(4, 1), out CarID);
-			CarID = CarID;
 		}
 		
 		if(CarID <= 5)
