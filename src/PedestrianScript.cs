@@ -32,7 +32,7 @@ public class PedestrianScript : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		GetComponent<Animation>().animation.wrapMode = WrapMode.Loop;
+		GetComponent<Animation>().wrapMode = WrapMode.Loop;
 	}
 	
 	// Update is called once per frame
@@ -54,8 +54,8 @@ public class PedestrianScript : MonoBehaviour
 				
 				
 				
-				float move = 1 * -Speed * Time.deltaTime;
-				float turn = dirNum * TurnSpeed * Time.deltaTime * 1;
+				float move = -Speed * Time.deltaTime;
+				float turn = dirNum * TurnSpeed * Time.deltaTime;
 				
 				tmp = transform.rotation.eulerAngles;
 				
