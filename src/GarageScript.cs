@@ -338,8 +338,7 @@ public class GarageScript : MonoBehaviour {
 	public void LoadFreeRideCar(int Slot){
 		TempFreeRideCar = (GameObject)Instantiate(Resources.Load("Cars/Car_" + PlayerPrefs.GetInt("GarageCar_" + Slot + "_ID").ToString(), typeof(GameObject)));
 		TempFreeRideCar.transform.position = GameObject.Find("FreeRideCarSpawnPosition").transform.position;
-		Vector3 tempAngles = GameObject.Find("FreeRideCarSpawnPosition").transform.eulerAngles;
-		TempFreeRideCar.transform.eulerAngles = tempAngles;
+		TempFreeRideCar.transform.eulerAngles = GameObject.Find("FreeRideCarSpawnPosition").transform.eulerAngles;
 		TempFreeRideCar.GetComponent<CarUserControl>().SelectedPaint = PlayerPrefs.GetInt("GarageCar_" + Slot + "_SelectedPaint");
 		TempFreeRideCar.GetComponent<CarUserControl>().SelectedDecals = PlayerPrefs.GetInt("GarageCar_" + Slot + "_SelectedDecals");
 		TempFreeRideCar.GetComponent<CarUserControl>().SelectedWheels = PlayerPrefs.GetInt("GarageCar_" + Slot + "_SelectedWheels");
@@ -359,8 +358,7 @@ public class GarageScript : MonoBehaviour {
 		}
 		TempSpawnedCar = (GameObject)Instantiate(Resources.Load("Cars/Car_" + PlayerPrefs.GetInt("GarageCar_" + Slot + "_ID").ToString(), typeof(GameObject)));
 		TempSpawnedCar.transform.position = GarageCarSpawnPosition;
-		Vector3 tempAngles = GarageCarSpawnRotation;
-		TempSpawnedCar.transform.eulerAngles = tempAngles;
+		TempSpawnedCar.transform.eulerAngles = GarageCarSpawnRotation;
 		TempSpawnedCar.transform.position = new Vector3(TempSpawnedCar.transform.position.x, TempSpawnedCar.transform.position.y, 901);
 		//Colliders
 		TempSpawnedCar.transform.Find("Colliders").gameObject.SetActive(false);
