@@ -175,7 +175,7 @@ public class DealerScript : MonoBehaviour
     public bool CheckForCars()
     {
         SlotNumberList.Clear();
-        bool TemPCarExist = false;
+        bool CarFound = false;
 
         GS.CarsInTrailer = 0;
 
@@ -183,14 +183,14 @@ public class DealerScript : MonoBehaviour
         {
             if (PlayerPrefs.HasKey("GarageCar_" + i + "_LoadedInTruck") && PlayerPrefs.GetInt("GarageCar_" + i + "_ID") > 0 && PlayerPrefs.GetInt("GarageCar_" + i + "_LoadedInTruck") > 0)
             {
-                TemPCarExist = true;
+                CarFound = true;
                 GS.CarsInTrailer++;
                 SlotNumberList.Add(i);
                 Debug.Log("in: " + i);
             }
         }
 
-        return TemPCarExist;
+        return CarFound;
     }
 
     /// <summary>
