@@ -31,9 +31,9 @@ public class PlayerMoveTEST : MonoBehaviour
 	
 	public void RotateTowardsTarget(Transform Target)
 	{
-        Vector3 X = Character.transform.eulerAngles;  // get the eulerAngles
+        Vector3 StartAngles = Character.transform.eulerAngles;  // get the eulerAngles
         Character.transform.LookAt(Target); // set the LookAt
-        Character.transform.eulerAngles = new Vector3(X.x, Character.transform.eulerAngles.y, X.z); // restore the starting x and z eulerAngles after using LookAt
+        Character.transform.eulerAngles = new Vector3(StartAngles.x, Character.transform.eulerAngles.y, StartAngles.z); // restore the starting x and z eulerAngles after using LookAt
 	}
 	
 	void TurnOffAllAnimations()
