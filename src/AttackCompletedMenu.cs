@@ -6,41 +6,30 @@
  */
 using UnityEngine;
 
-// Token: 0x0200003E RID: 62
 public class AttackCompletedMenu : MonoBehaviour
 {
-	// Token: 0x04000403 RID: 1027
 	public Save_score saves;
 
-	// Token: 0x04000404 RID: 1028
 	public AreaManager AM;
 
-	// Token: 0x04000405 RID: 1029
 	public UILabel TitleLabel;
 
-	// Token: 0x04000406 RID: 1030
 	public UILabel InfoLabel;
 
-	// Token: 0x04000407 RID: 1031
 	public UILabel GangstersLost;
 
-	// Token: 0x04000408 RID: 1032
 	public UILabel gangstersKilled;
 
-	// Token: 0x04000409 RID: 1033
 	private AreaBuildingScript TempBuilding;
 
-	// Token: 0x0400040A RID: 1034
 	private bool AttackWon;
 
-	// Token: 0x060001BC RID: 444 RVA: 0x000135F3 File Offset: 0x000117F3
 	private void Start()
 	{
 		// The menu is hidden from the start; only OpenMenu shows it.
 		base.gameObject.SetActive(false);
 	}
 
-	// Token: 0x060001BD RID: 445 RVA: 0x00013604 File Offset: 0x00011804
 	public void SetupMenu(int GangstersKilled, int GangstersLostt)
 	{
 		// SetupMenu reads TempBuilding and AttackWon, so OpenMenu must set both before calling it.
@@ -98,13 +87,11 @@ public class AttackCompletedMenu : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060001BE RID: 446 RVA: 0x000137A9 File Offset: 0x000119A9
 	public void Retreat()
 	{
 		this.CloseMenu();
 	}
 
-	// Token: 0x060001BF RID: 447 RVA: 0x000137B4 File Offset: 0x000119B4
 	public void OpenMenu(int GangstersKilled, int GangstersLost, bool won)
 	{
 		this.saves.Pause = true;
@@ -118,7 +105,6 @@ public class AttackCompletedMenu : MonoBehaviour
 		this.SetupMenu(GangstersKilled, GangstersLost);
 	}
 
-	// Token: 0x060001C0 RID: 448 RVA: 0x00013815 File Offset: 0x00011A15
 	public void CloseMenu()
 	{
 		this.saves.Pause = false;
@@ -126,7 +112,6 @@ public class AttackCompletedMenu : MonoBehaviour
 		base.gameObject.SetActive(false);
 	}
 
-	// Token: 0x060001C1 RID: 449 RVA: 0x00013840 File Offset: 0x00011A40
 	public void OpenBuildingMenu()
 	{
 		// CloseMenu runs first and clears Pause and PopOpen; the menu opened next sets them again

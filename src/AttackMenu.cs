@@ -7,47 +7,34 @@
 using System.Collections;
 using UnityEngine;
 
-// Token: 0x02000023 RID: 35
 public class AttackMenu : MonoBehaviour
 {
-	// Token: 0x0400023A RID: 570
 	public Save_score saves;
 
-	// Token: 0x0400023B RID: 571
 	public AreaManager AM;
 
-	// Token: 0x0400023C RID: 572
 	public UILabel TitleLabel;
 
-	// Token: 0x0400023D RID: 573
 	public UILabel InfoLabel;
 
-	// Token: 0x0400023E RID: 574
 	public UILabel GangsterAmmount;
 
-	// Token: 0x0400023F RID: 575
 	public UILabel GangsterLevel;
 
-	// Token: 0x04000240 RID: 576
 	public UILabel ProducingMoneyLabel;
 
-	// Token: 0x04000241 RID: 577
 	public GameObject WaitAMomentMenu;
 
-	// Token: 0x04000242 RID: 578
 	private AreaBuildingScript TempBuilding;
 
-	// Token: 0x04000243 RID: 579
 	private bool bl;
 
-	// Token: 0x060000F3 RID: 243 RVA: 0x00008F28 File Offset: 0x00007128
 	private void Start()
 	{
 		// The menu is hidden from the start; only OpenMenu shows it.
 		base.gameObject.SetActive(false);
 	}
 
-	// Token: 0x060000F4 RID: 244 RVA: 0x00008F38 File Offset: 0x00007138
 	public void SetupMenu()
 	{
 		// Only the title depends on BuildingType; values outside 1 to 10 keep the previous title.
@@ -93,7 +80,6 @@ public class AttackMenu : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060000F5 RID: 245 RVA: 0x0000906F File Offset: 0x0000726F
 	public void Attack()
 	{
 		// bl stays set for the whole five-second wait, so repeated taps start only one
@@ -117,7 +103,6 @@ public class AttackMenu : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060000F6 RID: 246 RVA: 0x0000910A File Offset: 0x0000730A
 	public void Retreat()
 	{
 		// Retreat does nothing during the wait. Closing deactivates this GameObject, and Unity
@@ -129,7 +114,6 @@ public class AttackMenu : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060000F7 RID: 247 RVA: 0x00009120 File Offset: 0x00007320
 	public void OpenMenu()
 	{
 		this.saves.Pause = true;
@@ -141,7 +125,6 @@ public class AttackMenu : MonoBehaviour
 		this.SetupMenu();
 	}
 
-	// Token: 0x060000F8 RID: 248 RVA: 0x00009181 File Offset: 0x00007381
 	public void CloseMenu()
 	{
 		this.saves.Pause = false;
@@ -149,7 +132,6 @@ public class AttackMenu : MonoBehaviour
 		base.gameObject.SetActive(false);
 	}
 
-	// Token: 0x060000F9 RID: 249 RVA: 0x000091AC File Offset: 0x000073AC
 	private IEnumerator AttackTimer()
 	{
 		// WaitForSeconds counts scaled game time. Only after it ends is the wait screen hidden and

@@ -7,29 +7,22 @@
  */
 using UnityEngine;
 
-// Token: 0x02000045 RID: 69
 public class BombMenu : MonoBehaviour
 {
-	// Token: 0x040004C3 RID: 1219
 	public Save_score saves;
 
-	// Token: 0x040004C4 RID: 1220
 	public AreaManager AM;
 
-	// Token: 0x040004C5 RID: 1221
 	public UILabel Title;
 
-	// Token: 0x040004C6 RID: 1222
 	public bool IsBomb = true;
 
-	// Token: 0x060002A7 RID: 679 RVA: 0x0001A8E6 File Offset: 0x00018AE6
 	private void Start()
 	{
 		// The menu is hidden from the start; only OpenMenu shows it.
 		base.gameObject.SetActive(false);
 	}
 
-	// Token: 0x060002A8 RID: 680 RVA: 0x0001A8F4 File Offset: 0x00018AF4
 	public void SetupMenu()
 	{
 		// The title is the only thing IsBomb changes here; prices and counter steps are chosen
@@ -44,7 +37,6 @@ public class BombMenu : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060002A9 RID: 681 RVA: 0x0001A928 File Offset: 0x00018B28
 	public void Bomb2()
 	{
 		// The counter must be 0 to get past this check, so the writes below always leave it at
@@ -84,7 +76,6 @@ public class BombMenu : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060002AA RID: 682 RVA: 0x0001AA94 File Offset: 0x00018C94
 	public void Bomb3()
 	{
 		// Same flow and prices as Bomb2, using the FD3 counter.
@@ -117,7 +108,6 @@ public class BombMenu : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060002AB RID: 683 RVA: 0x0001AC00 File Offset: 0x00018E00
 	public void Bomb4()
 	{
 		// Same flow and prices as Bomb2, using the FD4 counter.
@@ -150,7 +140,6 @@ public class BombMenu : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060002AC RID: 684 RVA: 0x0001AD6C File Offset: 0x00018F6C
 	public void OpenMenu()
 	{
 		// Pause and PopOpen are set while the menu is open and cleared again in CloseMenu.
@@ -160,7 +149,6 @@ public class BombMenu : MonoBehaviour
 		this.SetupMenu();
 	}
 
-	// Token: 0x060002AD RID: 685 RVA: 0x0001AD94 File Offset: 0x00018F94
 	public void CloseMenu()
 	{
 		this.saves.Pause = false;

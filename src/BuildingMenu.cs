@@ -7,56 +7,40 @@
  */
 using UnityEngine;
 
-// Token: 0x02000057 RID: 87
 public class BuildingMenu : MonoBehaviour
 {
-	// Token: 0x0400052F RID: 1327
 	public Save_score saves;
 
-	// Token: 0x04000530 RID: 1328
 	public AreaManager AM;
 
-	// Token: 0x04000531 RID: 1329
 	public UILabel TitleLabel;
 
-	// Token: 0x04000532 RID: 1330
 	public UILabel InfoLabel;
 
-	// Token: 0x04000533 RID: 1331
 	public UILabel GangsterAmmount;
 
-	// Token: 0x04000534 RID: 1332
 	public UILabel GangsterLevel;
 
-	// Token: 0x04000535 RID: 1333
 	public UILabel ProducingMoneyLabel;
 
-	// Token: 0x04000536 RID: 1334
 	public UILabel BuildingLevel;
 
-	// Token: 0x04000537 RID: 1335
 	public UILabel HireCost;
 
-	// Token: 0x04000538 RID: 1336
 	public UILabel UpgradeGunCost;
 
-	// Token: 0x04000539 RID: 1337
 	public UILabel UpgradeBuildingCost;
 
-	// Token: 0x0400053A RID: 1338
 	public UILabel BuildingGangsterAmmount;
 
-	// Token: 0x0400053B RID: 1339
 	private AreaBuildingScript TempBuilding;
 
-	// Token: 0x0600037F RID: 895 RVA: 0x00021DC0 File Offset: 0x0001FFC0
 	private void Start()
 	{
 		// The menu is hidden from the start; only OpenMenu shows it.
 		base.gameObject.SetActive(false);
 	}
 
-	// Token: 0x06000380 RID: 896 RVA: 0x00021DD0 File Offset: 0x0001FFD0
 	public void SetupMenu()
 	{
 		// CheckProduction runs before any building field is read, so whatever it changes is what
@@ -128,7 +112,6 @@ public class BuildingMenu : MonoBehaviour
 		this.UpgradeBuildingCost.text = "$" + this.TempBuilding.UpgradeCost;
 	}
 
-	// Token: 0x06000381 RID: 897 RVA: 0x00022150 File Offset: 0x00020350
 	public void UpgradeBuildingIG()
 	{
 		// These handlers only forward to the building; the labels change only when SetupMenu runs
@@ -136,31 +119,26 @@ public class BuildingMenu : MonoBehaviour
 		this.TempBuilding.UpgradeBuildingIG();
 	}
 
-	// Token: 0x06000382 RID: 898 RVA: 0x0002215D File Offset: 0x0002035D
 	public void UpgradeBuildingSS()
 	{
 		this.TempBuilding.UpgradeBuildingSS();
 	}
 
-	// Token: 0x06000383 RID: 899 RVA: 0x0002216A File Offset: 0x0002036A
 	public void BuyGuard()
 	{
 		this.TempBuilding.BuyGuard();
 	}
 
-	// Token: 0x06000384 RID: 900 RVA: 0x00022177 File Offset: 0x00020377
 	public void UpgradeGuardIG()
 	{
 		this.TempBuilding.UpgradeGuardsIG();
 	}
 
-	// Token: 0x06000385 RID: 901 RVA: 0x00022184 File Offset: 0x00020384
 	public void UpgradeGuardSS()
 	{
 		this.TempBuilding.UpgradeGuardsSS();
 	}
 
-	// Token: 0x06000386 RID: 902 RVA: 0x00022191 File Offset: 0x00020391
 	public void OpenMenu()
 	{
 		this.saves.Pause = true;
@@ -172,7 +150,6 @@ public class BuildingMenu : MonoBehaviour
 		this.SetupMenu();
 	}
 
-	// Token: 0x06000387 RID: 903 RVA: 0x000221CD File Offset: 0x000203CD
 	public void CloseMenu()
 	{
 		// Clears the pause and PopOpen set by OpenMenu before hiding the menu.
