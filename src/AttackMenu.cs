@@ -1,8 +1,8 @@
 /*
  * Offers an attack on the building chosen by saves.CurrentBuildingID. OpenMenu pauses the game and
  * titles the menu by building type. Attack shows a wait screen for five seconds and then calls the
- * building's PlayerAttack. The bl flag keeps a second Attack, or a Retreat, from getting in while
- * that wait runs.
+ * building's PlayerAttack. The AttackPending flag keeps a second Attack, or a Retreat, from getting
+ * in while that wait runs.
  */
 using System.Collections;
 using UnityEngine;
@@ -27,7 +27,7 @@ public class AttackMenu : MonoBehaviour
 
 	private AreaBuildingScript TempBuilding;
 
-	private bool bl;
+	private bool AttackPending;
 
 	private void Start()
 	{
@@ -82,15 +82,15 @@ public class AttackMenu : MonoBehaviour
 
 	public void Attack()
 	{
-		// bl stays set for the whole five-second wait, so repeated taps start only one
+		// AttackPending stays set for the whole five-second wait, so repeated taps start only one
 		// AttackTimer.
-		if (!this.bl)
+		if (!this.AttackPending)
 		{
 			// With no attack squad members, the player is told to hire gangsters and nothing else
 			// happens.
 			if (this.saves.AttackSquadMembers > 0)
 			{
-				this.bl = true;
+				this.AttackPending = true;
 				GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().POPSoundSource.PlayOneShot(GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().SearchSound);
 				this.WaitAMomentMenu.SetActive(true);
 				base.StartCoroutine(this.AttackTimer());
@@ -108,7 +108,7 @@ public class AttackMenu : MonoBehaviour
 		// Retreat does nothing during the wait. Closing deactivates this GameObject, and Unity
 		// stops the coroutines of a deactivated object, so AttackTimer would then never reach
 		// PlayerAttack.
-		if (!this.bl)
+		if (!this.AttackPending)
 		{
 			this.CloseMenu();
 		}
@@ -135,11 +135,10 @@ public class AttackMenu : MonoBehaviour
 	private IEnumerator AttackTimer()
 	{
 		// WaitForSeconds counts scaled game time. Only after it ends is the wait screen hidden and
-		// bl cleared, and then PlayerAttack runs.
+		// AttackPending cleared, and then PlayerAttack runs.
 		yield return new WaitForSeconds(5f);
 		this.WaitAMomentMenu.SetActive(false);
-		this.bl = false;
+		this.AttackPending = false;
 		this.TempBuilding.PlayerAttack();
-		yield break;
 	}
 }
