@@ -306,10 +306,10 @@ public class AreaBuildingScript : MonoBehaviour {
 
     public void Battle(int AttackingFamily, int AttackingGuards, int AttackingGuardLevel, bool PlayerAttacking = false)
     {
-        int TempWinnerGuards = Guards;
-        int TempLooserGuards = AttackingGuards;
+        int DefendersLeft = Guards;
+        int AttackersLeft = AttackingGuards;
 
-        if (TempWinnerGuards > 0)
+        if (DefendersLeft > 0)
         {
             for (int i = 0; i < AttackingGuards; i++)
             {
@@ -317,16 +317,16 @@ public class AreaBuildingScript : MonoBehaviour {
                 {
                     if (GuardBattle(60))
                     {
-                        TempLooserGuards -= 1;
+                        AttackersLeft -= 1;
 
-                        if (TempLooserGuards <= 0)
+                        if (AttackersLeft <= 0)
                             break;
                     }
                     else
                     {
-                        TempWinnerGuards -= 1;
+                        DefendersLeft -= 1;
 
-                        if (TempWinnerGuards <= 0)
+                        if (DefendersLeft <= 0)
                             break;
                     }
                 }
@@ -335,16 +335,16 @@ public class AreaBuildingScript : MonoBehaviour {
                 {
                     if (GuardBattle(40))
                     {
-                        TempLooserGuards -= 1;
+                        AttackersLeft -= 1;
 
-                        if (TempLooserGuards <= 0)
+                        if (AttackersLeft <= 0)
                             break;
                     }
                     else
                     {
-                        TempWinnerGuards -= 1;
+                        DefendersLeft -= 1;
 
-                        if (TempWinnerGuards <= 0)
+                        if (DefendersLeft <= 0)
                             break;
                     }
                 }
@@ -353,16 +353,16 @@ public class AreaBuildingScript : MonoBehaviour {
                 {
                     if (GuardBattle(20))
                     {
-                        TempLooserGuards -= 1;
+                        AttackersLeft -= 1;
 
-                        if (TempLooserGuards <= 0)
+                        if (AttackersLeft <= 0)
                             break;
                     }
                     else
                     {
-                        TempWinnerGuards -= 1;
+                        DefendersLeft -= 1;
 
-                        if (TempWinnerGuards <= 0)
+                        if (DefendersLeft <= 0)
                             break;
                     }
                 }
@@ -371,16 +371,16 @@ public class AreaBuildingScript : MonoBehaviour {
                 {
                     if (GuardBattle(10))
                     {
-                        TempLooserGuards -= 1;
+                        AttackersLeft -= 1;
 
-                        if (TempLooserGuards <= 0)
+                        if (AttackersLeft <= 0)
                             break;
                     }
                     else
                     {
-                        TempWinnerGuards -= 1;
+                        DefendersLeft -= 1;
 
-                        if (TempWinnerGuards <= 0)
+                        if (DefendersLeft <= 0)
                             break;
                     }
                 }
@@ -390,16 +390,16 @@ public class AreaBuildingScript : MonoBehaviour {
                 {
                     if (GuardBattle(70))
                     {
-                        TempLooserGuards -= 1;
+                        AttackersLeft -= 1;
 
-                        if (TempLooserGuards <= 0)
+                        if (AttackersLeft <= 0)
                             break;
                     }
                     else
                     {
-                        TempWinnerGuards -= 1;
+                        DefendersLeft -= 1;
 
-                        if (TempWinnerGuards <= 0)
+                        if (DefendersLeft <= 0)
                             break;
                     }
                 }
@@ -408,45 +408,45 @@ public class AreaBuildingScript : MonoBehaviour {
                 {
                     if (GuardBattle(90))
                     {
-                        TempLooserGuards -= 1;
+                        AttackersLeft -= 1;
 
-                        if (TempLooserGuards <= 0)
+                        if (AttackersLeft <= 0)
                             break;
                     }
                     else
                     {
-                        TempWinnerGuards -= 1;
+                        DefendersLeft -= 1;
 
-                        if (TempWinnerGuards <= 0)
+                        if (DefendersLeft <= 0)
                             break;
                     }
                 }
 
                 if (GuardsLevel - 3 == AttackingGuardLevel)
                 {
-                    TempLooserGuards -= 1;
+                    AttackersLeft -= 1;
 
-                    if (TempLooserGuards <= 0)
+                    if (AttackersLeft <= 0)
                         break;
                 }
             }
         }
 
-        if (TempWinnerGuards > 0)
+        if (DefendersLeft > 0)
         {
             Debug.Log("Building: " + Building_ID + " has won a battle against: " + AttackingGuards + " guards at level: " + AttackingGuardLevel);
-            Debug.Log("Guards remaining: " + TempWinnerGuards);
+            Debug.Log("Guards remaining: " + DefendersLeft);
 
             if (PlayerAttacking)
             {
                 GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().AttackMenu.GetComponent<AttackMenu>().CloseMenu();
-                GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().AttackCompletedMenu.GetComponent<AttackCompletedMenu>().OpenMenu(Guards - TempWinnerGuards, AttackingGuards, false);
+                GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().AttackCompletedMenu.GetComponent<AttackCompletedMenu>().OpenMenu(Guards - DefendersLeft, AttackingGuards, false);
 
                 saves.AttackSquadMembers = 0;
                 saves.save_on_android();
             }
 
-            Guards = TempWinnerGuards;
+            Guards = DefendersLeft;
         }
         else
         {
@@ -456,9 +456,9 @@ public class AreaBuildingScript : MonoBehaviour {
             if (PlayerAttacking)
             {
                 GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().AttackMenu.GetComponent<AttackMenu>().CloseMenu();
-                GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().AttackCompletedMenu.GetComponent<AttackCompletedMenu>().OpenMenu(Guards, AttackingGuards - TempLooserGuards, true);
+                GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().AttackCompletedMenu.GetComponent<AttackCompletedMenu>().OpenMenu(Guards, AttackingGuards - AttackersLeft, true);
 
-                saves.AttackSquadMembers = TempLooserGuards;
+                saves.AttackSquadMembers = AttackersLeft;
                 saves.save_on_android();
 
                 Guards = 1;
@@ -518,11 +518,9 @@ public class AreaBuildingScript : MonoBehaviour {
         Battle(1, saves.AttackSquadMembers, saves.AttackSquadLevel, true);
     }
 
-    bool GuardBattle(int rand)
+    bool GuardBattle(int Percent)
     {
-        int RandomedNumber = Random.Range(0, 100);
-
-        if (RandomedNumber < rand)
+        if (Random.Range(0, 100) < Percent)
             return true;
         else
             return false;
