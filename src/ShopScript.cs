@@ -17,7 +17,7 @@ public class ShopScript : MonoBehaviour
 	public GameObject Item6Ammount;
 	public GameObject Item7Ammount;
 	public GameObject Item8Ammount;
-	private GameObject moneyLabel;
+	private GameObject MoneyLabel;
 	
 	//AUDIO
 	public AudioClip ClickSound;
@@ -74,8 +74,8 @@ public class ShopScript : MonoBehaviour
     {
 		AudioSource = SetUpAudioSource (ClickSound, 0.5f);
 		AudioSource = SetUpAudioSource (BuySound, 0.5f);
-		moneyLabel = GameObject.Find("MoneyLabel");
-		moneyLabel.GetComponent<UILabel>().text = TurnIntToString(saves.Money);		
+		MoneyLabel = GameObject.Find("MoneyLabel");
+		MoneyLabel.GetComponent<UILabel>().text = TurnIntToString(saves.Money);		
 		NGUI_Shop.SetActive(false);
 		this.enabled = false;
 	}	
@@ -107,8 +107,8 @@ public class ShopScript : MonoBehaviour
 	//CLOSE SHOP//
 	public void CloseShop()
 	{
-		moneyLabel = GameObject.Find("MoneyLabel");
-		moneyLabel.GetComponent<UILabel>().text = TurnIntToString(saves.Money);	
+		MoneyLabel = GameObject.Find("MoneyLabel");
+		MoneyLabel.GetComponent<UILabel>().text = TurnIntToString(saves.Money);	
 		saves.Pause = false;
 		PlayerPrefs.SetInt("PopOpen", 0);	
 		if(GameObject.Find("Car").GetComponent<MainCarScript>().OnFoot == false)
@@ -159,8 +159,8 @@ public class ShopScript : MonoBehaviour
 					AudioSource.PlayOneShot (BuySound);
 					PlayerPrefs.SetInt("salecoins",100000);
 					Unibiller.initiatePurchase("pack_1","");
-					moneyLabel = GameObject.Find("MoneyLabel");
-					moneyLabel.GetComponent<UILabel>().text = TurnIntToString(saves.Money);	
+					MoneyLabel = GameObject.Find("MoneyLabel");
+					MoneyLabel.GetComponent<UILabel>().text = TurnIntToString(saves.Money);	
 					UpdateMoneyLabels();
 				}
 				
@@ -169,8 +169,8 @@ public class ShopScript : MonoBehaviour
 					AudioSource.PlayOneShot (BuySound);
 					PlayerPrefs.SetInt("salecoins", 500000);
 					Unibiller.initiatePurchase("pack_2","");
-					moneyLabel = GameObject.Find("MoneyLabel");
-					moneyLabel.GetComponent<UILabel>().text = TurnIntToString(saves.Money);	
+					MoneyLabel = GameObject.Find("MoneyLabel");
+					MoneyLabel.GetComponent<UILabel>().text = TurnIntToString(saves.Money);	
 					UpdateMoneyLabels();
 				}
 				
@@ -179,8 +179,8 @@ public class ShopScript : MonoBehaviour
 					AudioSource.PlayOneShot (BuySound);
 					PlayerPrefs.SetInt("salecoins", 2000000);
 					Unibiller.initiatePurchase("pack_3","");
-					moneyLabel = GameObject.Find("MoneyLabel");
-					moneyLabel.GetComponent<UILabel>().text = TurnIntToString(saves.Money);	
+					MoneyLabel = GameObject.Find("MoneyLabel");
+					MoneyLabel.GetComponent<UILabel>().text = TurnIntToString(saves.Money);	
 					UpdateMoneyLabels();
 				}
 				
@@ -189,8 +189,8 @@ public class ShopScript : MonoBehaviour
 					AudioSource.PlayOneShot (BuySound);
 					PlayerPrefs.SetInt("salecoins", 5000000);
 					Unibiller.initiatePurchase("pack_4","");
-					moneyLabel = GameObject.Find("MoneyLabel");
-					moneyLabel.GetComponent<UILabel>().text = TurnIntToString(saves.Money);	
+					MoneyLabel = GameObject.Find("MoneyLabel");
+					MoneyLabel.GetComponent<UILabel>().text = TurnIntToString(saves.Money);	
 					UpdateMoneyLabels();
 				}
 				//NEW PURCHASES
