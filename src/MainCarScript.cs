@@ -190,7 +190,6 @@ public class MainCarScript : MonoBehaviour {
 
 		UnityEngine.PlayerPrefs.SetInt("ActivateFlashBack",0);
 		
-		UnityEngine.GameObject CarMaterials = UnityEngine.GameObject.Find("CAR_MATERIALS");
 		GameSettings = UnityEngine.GameObject.Find("GAME_SETTINGS");
 
 		LevelObjects = UnityEngine.GameObject.Find("LevelObjects");
@@ -344,7 +343,7 @@ public class MainCarScript : MonoBehaviour {
 		}
 	}
 	public void ExitVehicle(){
-		if(TempCar.GetComponent<Rigidbody>().rigidbody.velocity.magnitude < 2.0f)
+		if(TempCar.GetComponent<Rigidbody>().velocity.magnitude < 2.0f)
 		{
 			
 			if(Vector3.Distance(TempCar.transform.position, MissionsParticleList[MissionFinish].transform.position) <= 10.0f && CurrentMissionType == 2){
@@ -933,8 +932,6 @@ public class MainCarScript : MonoBehaviour {
 		UnityEngine.GameObject.Find("ScoreCounterScript").GetComponent<score_counter>().enabled = false;
 		UnityEngine.PlayerPrefs.SetString("PreviousScene", UnityEngine.Application.loadedLevelName);
 		
-		GameObject scripts = UnityEngine.GameObject.Find("UI Root");
-		
 		UnityEngine.PlayerPrefs.SetInt("LoadSceneNumber",4);
 		GameObject.Find("NGUI_LoadingUP").GetComponent<LoadingScreen>().OpenClose(2);
 	}
@@ -970,8 +967,6 @@ public class MainCarScript : MonoBehaviour {
 	private GameObject GetClosestObject(GameObject[] Objects) 
 	{
 		
-		float minDist = Mathf.Infinity;
-
 		GameObject tMin = null;
 		foreach (GameObject t in Objects) 
 		{
@@ -984,7 +979,6 @@ public class MainCarScript : MonoBehaviour {
 					if (dist < 2)
 					{
 					    tMin = t;
-						minDist = dist;
 						break;
 					}
 					
@@ -1004,8 +998,6 @@ public class MainCarScript : MonoBehaviour {
 		if(WaypointListPedestrian.Length > 0)
 		{
 			foreach(GameObject wp in WaypointListPedestrian){
-			
-				Vector3 diff = Vector3.zero;
 			
 				float curDistance= 0.0f;
 		
@@ -1131,9 +1123,6 @@ public class MainCarScript : MonoBehaviour {
 		if(WaypointList != null && WaypointList.Length > 0)
 		{
 			foreach(GameObject wp in WaypointList){
-			
-				Vector3 diff = Vector3.zero;
-				Vector3 diff2 = Vector3.zero;
 			
 				float curDistance= 0.0f;
 		
@@ -1432,7 +1421,7 @@ public class MainCarScript : MonoBehaviour {
 	public void EnableMissionFinish(){
 		if(!MissionFinishSet){
 			
-			int ran = UnityEngine.Random.Range(0,(int)MissionsParticleList.Count());
+			int ran = UnityEngine.Random.Range(0,MissionsParticleList.Count());
 			if(CurrentMissionType == 3 && MissionsParticleList[ran].name == "StartMission_3"){
 				MissionFinishSet = true;
 				FinishMissionNow(ran);
@@ -1465,8 +1454,7 @@ public class MainCarScript : MonoBehaviour {
 		int PackageToSpawn = UnityEngine.Random.Range(1,5);
 		MissionPackage = (GameObject) Instantiate(Resources.Load("Packages/Package_"+PackageToSpawn, typeof(GameObject)));
 		MissionPackage.transform.position = PackageSpawnList[SpawnPackage].transform.position;
-		Vector3 Me = PackageSpawnList[SpawnPackage].transform.eulerAngles;
-		MissionPackage.transform.eulerAngles = Me;
+		MissionPackage.transform.eulerAngles = PackageSpawnList[SpawnPackage].transform.eulerAngles;
 	}
 	
 	public void StartGangsterMission(){
@@ -1538,10 +1526,8 @@ public class MainCarScript : MonoBehaviour {
 		
 		TempCharacter.transform.position = new Vector3(GameObject.Find("PlayerSpawnPosition").transform.position.x,1,GameObject.Find("PlayerSpawnPosition").transform.position.z);
 		
-		Vector3 tempr = Vector3.zero;
 		PlayerCar.transform.position = GameObject.Find("FreeRideCarSpawnPosition").transform.position;
-		tempr = GameObject.Find("FreeRideCarSpawnPosition").transform.eulerAngles;
-		PlayerCar.transform.eulerAngles = tempr;
+		PlayerCar.transform.eulerAngles = GameObject.Find("FreeRideCarSpawnPosition").transform.eulerAngles;
 		Debug.Log("Failed mission: Gangster");
 	}
 	
