@@ -1390,16 +1390,16 @@ public class MainCarScript : MonoBehaviour {
 	
 	
 	private bool HasACar(){
-		bool Bool = false;
+		bool Found = false;
 		for(int i = 1;i <= 40; i++)
 		{
 			if((bool)saves.GetType().GetField("Bought_Car_"+i).GetValue(saves))
 			{
-				Bool = true;
+				Found = true;
 				break;
 			}
 		}
-		return Bool;
+		return Found;
 	}
 	
 	public void DisableAllMissions(){
@@ -1450,11 +1450,11 @@ public class MainCarScript : MonoBehaviour {
 		
 		Debug.Log(PackageSpawnList.Count());
 		
-		int SpawnPackage = UnityEngine.Random.Range(0,PackageSpawnList.Count());
+		int SpawnSpot = UnityEngine.Random.Range(0,PackageSpawnList.Count());
 		int PackageToSpawn = UnityEngine.Random.Range(1,5);
 		MissionPackage = (GameObject) Instantiate(Resources.Load("Packages/Package_"+PackageToSpawn, typeof(GameObject)));
-		MissionPackage.transform.position = PackageSpawnList[SpawnPackage].transform.position;
-		MissionPackage.transform.eulerAngles = PackageSpawnList[SpawnPackage].transform.eulerAngles;
+		MissionPackage.transform.position = PackageSpawnList[SpawnSpot].transform.position;
+		MissionPackage.transform.eulerAngles = PackageSpawnList[SpawnSpot].transform.eulerAngles;
 	}
 	
 	public void StartGangsterMission(){
@@ -1467,13 +1467,13 @@ public class MainCarScript : MonoBehaviour {
 			WarehouseG.SetActive(true);
 		
 			GameObject[] TempSpawnPosition = GameObject.FindGameObjectsWithTag("PossibleGangsterSpawn");
-		int BestProject = UnityEngine.Random.Range(2,5);
+		int GangsterType = UnityEngine.Random.Range(2,5);
 		CurrentGangsterMission = GMs[Ran];
 		
 		for(int i = 0; i < TempSpawnPosition.Length; i++){
 			Debug.Log(TempSpawnPosition[i].transform.parent.name);
 			if(TempSpawnPosition[i].transform.parent.name == WarehouseG.name){
-				GameObject temp = (GameObject) Instantiate(Resources.Load("Gangsters/Gangster_"+BestProject+"_"+UnityEngine.Random.Range(1,3), typeof(GameObject)));
+				GameObject temp = (GameObject) Instantiate(Resources.Load("Gangsters/Gangster_"+GangsterType+"_"+UnityEngine.Random.Range(1,3), typeof(GameObject)));
 				temp.transform.position = TempSpawnPosition[i].transform.position;
 				temp.transform.eulerAngles = TempSpawnPosition[i].transform.eulerAngles;
 			}
