@@ -186,7 +186,7 @@ public class CarUserControl : MonoBehaviour {
 	bool ForkLift_Down;
 
 	[HideInInspector] public bool IsGarageCar;
-	private Texture2D[] TPCD;
+	private Texture2D[] LoadedDecals;
 	public int CarType = 1;
 	public bool CanEnter = true;
 	public int BodyShaderNum = 1;
@@ -290,11 +290,11 @@ public class CarUserControl : MonoBehaviour {
 	public void FindDecals(int TCarID){
 
 		Debug.Log("DECAL ID FOR SEARCHING: " + TCarID);
-		TPCD = Resources.LoadAll<Texture2D>("Decals/Car_" + TCarID);
+		LoadedDecals = Resources.LoadAll<Texture2D>("Decals/Car_" + TCarID);
 		TempCarDecals = new Texture2D[13];
-		TempCarDecals[0] = TPCD[0];
-		for(int i = 0; i < TPCD.Length; i++){
-			TempCarDecals[int.Parse(TPCD[i].name.Substring(TPCD[i].name.Length - 2))] = TPCD[i];
+		TempCarDecals[0] = LoadedDecals[0];
+		for(int i = 0; i < LoadedDecals.Length; i++){
+			TempCarDecals[int.Parse(LoadedDecals[i].name.Substring(LoadedDecals[i].name.Length - 2))] = LoadedDecals[i];
 		}
 	}
 	
@@ -699,7 +699,7 @@ public class CarUserControl : MonoBehaviour {
 		Door2.GetComponent<MeshRenderer>().materials = mats3;
 		
 		yield return null;
-		TPCD = null;
+		LoadedDecals = null;
 	}
 	
 	public void LightSwitch(){
