@@ -179,24 +179,24 @@ public class MainCarScript : MonoBehaviour {
 		saves.FlashBackUsed = false;
 		saves.StarsCollected = 0;
 		
-		MS = UnityEngine.GameObject.Find("MENU_SETTINGS").GetComponent<MenuSettings>();
+		MS = GameObject.Find("MENU_SETTINGS").GetComponent<MenuSettings>();
 		
-		HCS = UnityEngine.GameObject.Find("UI Root").GetComponent<HUD_CameraScript>();
+		HCS = GameObject.Find("UI Root").GetComponent<HUD_CameraScript>();
 		
 		PCFW = transform.Find("Car Camera Rig1").GetComponent<ProtectCameraFromWallClip>();
 		
 		//TUT
-		TUT = UnityEngine.GameObject.Find("UI Root").GetComponent<TutorialScript>();
+		TUT = GameObject.Find("UI Root").GetComponent<TutorialScript>();
 
 		UnityEngine.PlayerPrefs.SetInt("ActivateFlashBack",0);
 		
-		GameSettings = UnityEngine.GameObject.Find("GAME_SETTINGS");
+		GameSettings = GameObject.Find("GAME_SETTINGS");
 
-		LevelObjects = UnityEngine.GameObject.Find("LevelObjects");
-		ParkingSpotArray = UnityEngine.GameObject.FindGameObjectsWithTag("ParkingSpot");
+		LevelObjects = GameObject.Find("LevelObjects");
+		ParkingSpotArray = GameObject.FindGameObjectsWithTag("ParkingSpot");
 		
 		
-		WaypointListPedestrian = UnityEngine.GameObject.FindGameObjectsWithTag("WaypointPedestrian");
+		WaypointListPedestrian = GameObject.FindGameObjectsWithTag("WaypointPedestrian");
 		
 		
 		GameHasTraffic = GameSettings.GetComponent<GameSettings>().Traffic;
@@ -207,11 +207,11 @@ public class MainCarScript : MonoBehaviour {
 			NewRandomLevel();
 		}
 		
-		UnityEngine.GameObject.Find("MenuSong").GetComponent<MenuSongScript>().SwitchToGameMusic();
+		GameObject.Find("MenuSong").GetComponent<MenuSongScript>().SwitchToGameMusic();
 		
 		if(UnityEngine.PlayerPrefs.GetInt("TutorialFinished") == 0){
 			Debug.Log("Starting Tutorial!");
-			UnityEngine.GameObject.Find("UI Root").GetComponent<TutorialScript>().StartTutorial();
+			GameObject.Find("UI Root").GetComponent<TutorialScript>().StartTutorial();
 		}
 		
 		StartCoroutine(StartGame());
@@ -223,11 +223,11 @@ public class MainCarScript : MonoBehaviour {
 		
 		saves.Pause = true;
 		
-		UnityEngine.GameObject Money = UnityEngine.GameObject.Find("MoneyLabel");
+		GameObject Money = GameObject.Find("MoneyLabel");
 		Money.GetComponent<UILabel>().text = TurnIntToString(saves.Money);
 		
 		
-		UnityEngine.GameObject Level = UnityEngine.GameObject.Find("LevelLabel");
+		GameObject Level = GameObject.Find("LevelLabel");
 		if(saves.current_lvl < 10){
 			Level.GetComponent<UILabel>().text = "0"+saves.current_lvl.ToString();
 		}else{
@@ -240,11 +240,11 @@ public class MainCarScript : MonoBehaviour {
 		
 		
 		saves.save_on_android();
-		WaypointList = UnityEngine.GameObject.FindGameObjectsWithTag("Waypoint");
+		WaypointList = GameObject.FindGameObjectsWithTag("Waypoint");
 		CameraFunction("Start");
 		
 		
-		if(!MS.ChooseLevelInGame && UnityEngine.GameObject.Find("Arrow").GetComponent<DirectionalArrow>()){
+		if(!MS.ChooseLevelInGame && GameObject.Find("Arrow").GetComponent<DirectionalArrow>()){
 			
 			
 		}
@@ -325,7 +325,7 @@ public class MainCarScript : MonoBehaviour {
 		CarControlsFunction(false);
 		WalkingControlsFunction(true);
 		OnFoot = true;
-		UnityEngine.GameObject.Find("MiniMap").GetComponent<UIMiniMap>().target = TempCharacter.transform;
+		GameObject.Find("MiniMap").GetComponent<UIMiniMap>().target = TempCharacter.transform;
 		HCS.WorldMap.GetComponent<UIWorldMap>().target = TempCharacter.transform;
 		GameObject CarCameraRig_Parent = GameObject.Find("Car Camera Rig1").transform.Find("Pivot").gameObject;
 		GameObject CarCameraRig_Pivot = GameObject.Find("Car Camera Rig1").transform.Find("Pivot").transform.Find("Pivot").gameObject;
@@ -411,13 +411,13 @@ public class MainCarScript : MonoBehaviour {
 				}
 				else if(TempCar == null && StartAsCharacter){
 					if(UnityEngine.PlayerPrefs.GetInt("JailSpawn") == 1){
-						TempCharacter.transform.position = new Vector3(UnityEngine.GameObject.Find("JailPlayerSpawnPosition").transform.position.x,1,UnityEngine.GameObject.Find("JailPlayerSpawnPosition").transform.position.z);
+						TempCharacter.transform.position = new Vector3(GameObject.Find("JailPlayerSpawnPosition").transform.position.x,1,GameObject.Find("JailPlayerSpawnPosition").transform.position.z);
 					}else if(UnityEngine.PlayerPrefs.GetInt("SpawnAtGarage") == 1){
-						TempCharacter.transform.position = new Vector3(UnityEngine.GameObject.Find("GarageSpawnPosition").transform.position.x,1,UnityEngine.GameObject.Find("GarageSpawnPosition").transform.position.z);
+						TempCharacter.transform.position = new Vector3(GameObject.Find("GarageSpawnPosition").transform.position.x,1,GameObject.Find("GarageSpawnPosition").transform.position.z);
 					}else if(UnityEngine.PlayerPrefs.GetInt("TutorialFinished") == 0){
-						TempCharacter.transform.position = new Vector3(UnityEngine.GameObject.Find("TutorialPlayerSpawnPosition").transform.position.x,1,UnityEngine.GameObject.Find("TutorialPlayerSpawnPosition").transform.position.z);
+						TempCharacter.transform.position = new Vector3(GameObject.Find("TutorialPlayerSpawnPosition").transform.position.x,1,GameObject.Find("TutorialPlayerSpawnPosition").transform.position.z);
 					}else{
-						TempCharacter.transform.position = new Vector3(UnityEngine.GameObject.Find("PlayerSpawnPosition").transform.position.x,1,UnityEngine.GameObject.Find("PlayerSpawnPosition").transform.position.z);
+						TempCharacter.transform.position = new Vector3(GameObject.Find("PlayerSpawnPosition").transform.position.x,1,GameObject.Find("PlayerSpawnPosition").transform.position.z);
 					}	
 				}
 				TempCharacter.transform.rotation = Quaternion.Euler(0,0,0);
@@ -768,10 +768,10 @@ public class MainCarScript : MonoBehaviour {
 	}
 	public void CheckStartingVehicle(){
 		if(GameSettings == null){
-			GameSettings = UnityEngine.GameObject.Find("GAME_SETTINGS");
+			GameSettings = GameObject.Find("GAME_SETTINGS");
 		}
 		
-		MS = UnityEngine.GameObject.Find("MENU_SETTINGS").GetComponent<MenuSettings>();
+		MS = GameObject.Find("MENU_SETTINGS").GetComponent<MenuSettings>();
 		
 		if(!MS.RandomLevels){
 			if(GameSettings.GetComponent<GameSettings>().StartAsVehicle[(saves.current_lvl-1) ].v[TimesParked] == 1){
@@ -927,9 +927,9 @@ public class MainCarScript : MonoBehaviour {
 	}
 	public void FinishedJail(){
 		InJail = false;
-		UnityEngine.GameObject.Find("ScoreCounterScript").GetComponent<score_counter>().StopTimer();
-		UnityEngine.GameObject.Find("ScoreCounterScript").GetComponent<score_counter>().AmmountOfSecondsForCountDown = 300;
-		UnityEngine.GameObject.Find("ScoreCounterScript").GetComponent<score_counter>().enabled = false;
+		GameObject.Find("ScoreCounterScript").GetComponent<score_counter>().StopTimer();
+		GameObject.Find("ScoreCounterScript").GetComponent<score_counter>().AmmountOfSecondsForCountDown = 300;
+		GameObject.Find("ScoreCounterScript").GetComponent<score_counter>().enabled = false;
 		UnityEngine.PlayerPrefs.SetString("PreviousScene", UnityEngine.Application.loadedLevelName);
 		
 		UnityEngine.PlayerPrefs.SetInt("LoadSceneNumber",4);
@@ -942,9 +942,9 @@ public class MainCarScript : MonoBehaviour {
 		InJail = true;
 		Picklocking = false;
 		JailScreen.SetActive(true);
-		UnityEngine.GameObject.Find("ScoreCounterScript").GetComponent<score_counter>().enabled = true;
-		UnityEngine.GameObject.Find("ScoreCounterScript").GetComponent<score_counter>().AmmountOfSecondsForCountDown = 180;
-		UnityEngine.GameObject.Find("ScoreCounterScript").GetComponent<score_counter>().SetupTimer();
+		GameObject.Find("ScoreCounterScript").GetComponent<score_counter>().enabled = true;
+		GameObject.Find("ScoreCounterScript").GetComponent<score_counter>().AmmountOfSecondsForCountDown = 180;
+		GameObject.Find("ScoreCounterScript").GetComponent<score_counter>().SetupTimer();
 		
 	}
 	
@@ -994,7 +994,7 @@ public class MainCarScript : MonoBehaviour {
 	 
 		List<GameObject> InRangeList = new List<GameObject>();
  
-		planes = GeometryUtility.CalculateFrustumPlanes(UnityEngine.GameObject.Find("Main Camera").GetComponent<Camera>());
+		planes = GeometryUtility.CalculateFrustumPlanes(GameObject.Find("Main Camera").GetComponent<Camera>());
 		if(WaypointListPedestrian.Length > 0)
 		{
 			foreach(GameObject wp in WaypointListPedestrian){
@@ -1119,7 +1119,7 @@ public class MainCarScript : MonoBehaviour {
 		if(!saves.Pause){
 			List<GameObject> InRangeList = new List<GameObject>();
  
-		planes = GeometryUtility.CalculateFrustumPlanes(UnityEngine.GameObject.Find("Main Camera").GetComponent<Camera>());
+		planes = GeometryUtility.CalculateFrustumPlanes(GameObject.Find("Main Camera").GetComponent<Camera>());
 		if(WaypointList != null && WaypointList.Length > 0)
 		{
 			foreach(GameObject wp in WaypointList){
@@ -1510,14 +1510,14 @@ public class MainCarScript : MonoBehaviour {
 		
 		
 		saves.AddMoney(0);
-		GameObject Money = UnityEngine.GameObject.Find("MoneyLabel");
+		GameObject Money = GameObject.Find("MoneyLabel");
 		Money.GetComponent<UILabel>().text = TurnIntToString(saves.Money);
 		
-		UnityEngine.GameObject.Find("FinishTitle").GetComponent<UILabel>().text = "Mission failed!";
-		UnityEngine.GameObject.Find("REWARD").GetComponent<UILabel>().text = "";
+		GameObject.Find("FinishTitle").GetComponent<UILabel>().text = "Mission failed!";
+		GameObject.Find("REWARD").GetComponent<UILabel>().text = "";
 		
 		
-		UnityEngine.GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySoundSource.PlayOneShot(UnityEngine.GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySound);
+		GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySoundSource.PlayOneShot(GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySound);
 		
 		TempCharacter.GetComponent<PlayerShooting>().CameraBackToPlayer();
 		TempCharacter.GetComponent<PlayerMovement>().TurnOffAllAnimations();
@@ -1550,16 +1550,16 @@ public class MainCarScript : MonoBehaviour {
 				MissionFinishGO = null;
 				GameObject.Find("Main Camera").GetComponent<ArrowIndicator>().CrateGO = null;
 		
-				UnityEngine.GameObject.Find("UI Root").GetComponent<PauseMenuScript>().MissionFinishMenu.SetActive(true);
-				UnityEngine.GameObject.Find("UI Root").GetComponent<PauseMenuScript>().enabled = true;
+				GameObject.Find("UI Root").GetComponent<PauseMenuScript>().MissionFinishMenu.SetActive(true);
+				GameObject.Find("UI Root").GetComponent<PauseMenuScript>().enabled = true;
 				saves.Pause = true;
 				saves.AddMoney(2500);
 		
-				GameObject Money = UnityEngine.GameObject.Find("MoneyLabel");
+				GameObject Money = GameObject.Find("MoneyLabel");
 				Money.GetComponent<UILabel>().text = TurnIntToString(saves.Money);
-				UnityEngine.GameObject.Find("REWARD").GetComponent<UILabel>().text = "Reward: 2.500";
+				GameObject.Find("REWARD").GetComponent<UILabel>().text = "Reward: 2.500";
 				
-				UnityEngine.GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySoundSource.PlayOneShot(UnityEngine.GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySound);
+				GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySoundSource.PlayOneShot(GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySound);
 			}
 		}else if(CurrentMissionType == 2){
 			if(MissionCarInRange){
@@ -1575,15 +1575,15 @@ public class MainCarScript : MonoBehaviour {
 				MissionFinishGO = null;
 				GameObject.Find("Main Camera").GetComponent<ArrowIndicator>().CrateGO = null;
 		
-				UnityEngine.GameObject.Find("UI Root").GetComponent<PauseMenuScript>().MissionFinishMenu.SetActive(true);
-				UnityEngine.GameObject.Find("UI Root").GetComponent<PauseMenuScript>().enabled = true;
+				GameObject.Find("UI Root").GetComponent<PauseMenuScript>().MissionFinishMenu.SetActive(true);
+				GameObject.Find("UI Root").GetComponent<PauseMenuScript>().enabled = true;
 				saves.Pause = true;
 				saves.AddMoney(Mathf.CeilToInt(750 * MissionCar.GetComponent<CarUserControl>().CarID));
-				UnityEngine.GameObject Money = UnityEngine.GameObject.Find("MoneyLabel");
+				GameObject Money = GameObject.Find("MoneyLabel");
 				Money.GetComponent<UILabel>().text = TurnIntToString(saves.Money);
-				UnityEngine.GameObject.Find("REWARD").GetComponent<UILabel>().text = "Reward: "+TurnIntToString(Mathf.CeilToInt(750 * MissionCar.GetComponent<CarUserControl>().CarID));
+				GameObject.Find("REWARD").GetComponent<UILabel>().text = "Reward: "+TurnIntToString(Mathf.CeilToInt(750 * MissionCar.GetComponent<CarUserControl>().CarID));
 				
-				UnityEngine.GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySoundSource.PlayOneShot(UnityEngine.GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySound);
+				GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySoundSource.PlayOneShot(GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySound);
 				Destroy(MissionCar);
 			}
 		}else if(CurrentMissionType == 3){
@@ -1597,16 +1597,16 @@ public class MainCarScript : MonoBehaviour {
 				MissionFinishGO = null;
 				GameObject.Find("Main Camera").GetComponent<ArrowIndicator>().CrateGO = null;
 		
-				UnityEngine.GameObject.Find("UI Root").GetComponent<PauseMenuScript>().MissionFinishMenu.SetActive(true);
-				UnityEngine.GameObject.Find("UI Root").GetComponent<PauseMenuScript>().enabled = true;
+				GameObject.Find("UI Root").GetComponent<PauseMenuScript>().MissionFinishMenu.SetActive(true);
+				GameObject.Find("UI Root").GetComponent<PauseMenuScript>().enabled = true;
 				saves.Pause = true;
 				saves.AddMoney(2500);
 		
-				GameObject Money = UnityEngine.GameObject.Find("MoneyLabel");
+				GameObject Money = GameObject.Find("MoneyLabel");
 				Money.GetComponent<UILabel>().text = TurnIntToString(saves.Money);
-				UnityEngine.GameObject.Find("REWARD").GetComponent<UILabel>().text = "Reward: 2.500";
+				GameObject.Find("REWARD").GetComponent<UILabel>().text = "Reward: 2.500";
 				
-				UnityEngine.GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySoundSource.PlayOneShot(UnityEngine.GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySound);
+				GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySoundSource.PlayOneShot(GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySound);
 			}
 		}else if(CurrentMissionType == 4){
 			if(MissionTaken){
@@ -1628,18 +1628,18 @@ public class MainCarScript : MonoBehaviour {
 					HCS.FireButton.SetActive(false);
 					HCS.CamBackToPlayerButton.SetActive(false);
 					HCS.SwitchTargetButton.SetActive(false);
-					UnityEngine.GameObject.Find("UI Root").GetComponent<PauseMenuScript>().MissionFinishMenu.SetActive(true);
-					UnityEngine.GameObject.Find("UI Root").GetComponent<PauseMenuScript>().enabled = true;
+					GameObject.Find("UI Root").GetComponent<PauseMenuScript>().MissionFinishMenu.SetActive(true);
+					GameObject.Find("UI Root").GetComponent<PauseMenuScript>().enabled = true;
 					saves.Pause = true;
 					
 					CurrentGangsterMission.SetActive(false);
 					
 					
 					saves.AddMoney(5000);
-					GameObject Money = UnityEngine.GameObject.Find("MoneyLabel");
+					GameObject Money = GameObject.Find("MoneyLabel");
 					Money.GetComponent<UILabel>().text = TurnIntToString(saves.Money);
-					UnityEngine.GameObject.Find("REWARD").GetComponent<UILabel>().text = "Reward: 5.000";
-					UnityEngine.GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySoundSource.PlayOneShot(UnityEngine.GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySound);
+					GameObject.Find("REWARD").GetComponent<UILabel>().text = "Reward: 5.000";
+					GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySoundSource.PlayOneShot(GameObject.Find("UI Root").GetComponent<HUD_CameraScript>().BuySound);
 				}
 			}
 		}
