@@ -10,134 +10,91 @@
 using System;
 using UnityEngine;
 
-// Token: 0x02000002 RID: 2
 public class ArrowIndicator : MonoBehaviour
 {
-	// Token: 0x04000037 RID: 55
 	public Save_score saves;
 
-	// Token: 0x04000038 RID: 56
 	public Texture GarageIndicator;
 
-	// Token: 0x04000039 RID: 57
 	public Texture TruckIndicator;
 
-	// Token: 0x0400003A RID: 58
 	public Texture CarIndicator;
 
-	// Token: 0x0400003B RID: 59
 	public Texture CarIndicator2;
 
-	// Token: 0x0400003C RID: 60
 	public Texture CasinoIndicator;
 
-	// Token: 0x0400003D RID: 61
 	public Texture CrateIndicator;
 
-	// Token: 0x0400003E RID: 62
 	public Texture DollarIndicator;
 
-	// Token: 0x0400003F RID: 63
 	public Texture TaxiIndicator;
 
-	// Token: 0x04000040 RID: 64
 	public Texture TargetIndicator;
 
-	// Token: 0x04000041 RID: 65
 	public Texture TargetIndicatorTAR;
 
-	// Token: 0x04000042 RID: 66
 	public Texture CasinoIndicatorLIT;
 
-	// Token: 0x04000043 RID: 67
 	public Texture CasinoIndicatorOFF;
 
-	// Token: 0x04000044 RID: 68
 	public Texture TargetIndicatorSEE;
 
-	// Token: 0x04000045 RID: 69
 	public Texture TargetIndicatorNOSEE;
 
-	// Token: 0x04000046 RID: 70
 	public string tagToFind;
 
-	// Token: 0x04000048 RID: 72
 	public bool hoverOnScreen = true;
 
-	// Token: 0x0400004B RID: 75
 	public float distanceAbove = 20f;
 
-	// Token: 0x0400004C RID: 76
 	public float blindSpot = 0.5f;
 
-	// Token: 0x0400004D RID: 77
 	public float hoverAngle = 270f;
 
-	// Token: 0x0400004E RID: 78
 	private float xCenter;
 
-	// Token: 0x0400004F RID: 79
 	private float yCenter;
 
-	// Token: 0x04000050 RID: 80
 	private float halfSize;
 
-	// Token: 0x04000051 RID: 81
 	private float screenSlope;
 
-	// Token: 0x04000052 RID: 82
 	private Camera cam;
 
-	// Token: 0x04000053 RID: 83
 	private int UpdateObject;
 
-	// Token: 0x04000054 RID: 84
 	private GameObject StoreCar;
 
-	// Token: 0x04000056 RID: 86
 	private GameObject Garage;
 
-	// Token: 0x04000057 RID: 87
 	public GameObject CrateGO;
 
-	// Token: 0x04000058 RID: 88
 	private GameObject Truck;
 
-	// Token: 0x04000059 RID: 89
 	private GameObject Car;
 
-	// Token: 0x0400005A RID: 90
 	private GameObject Car2;
 
-	// Token: 0x0400005B RID: 91
 	private GameObject Casino;
 
-	// Token: 0x0400005C RID: 92
 	[HideInInspector]
 	public GameObject TargetGO;
 
-	// Token: 0x0400005D RID: 93
 	private MainCarScript MCS;
 
-	// Token: 0x0400005E RID: 94
 	private GarageScript GS;
 
-	// Token: 0x0400005F RID: 95
 	private int ShowindicatorTimer;
 
-	// Token: 0x04000060 RID: 96
 	private TutorialScript TS;
 
-	// Token: 0x04000061 RID: 97
 	private bool hasbinintruck;
 
-	// Token: 0x04000063 RID: 99
 	private bool IndicatorSwitch = true;
 
-	// Token: 0x04000064 RID: 100
 	private float Tim1 = 3f;
 
-	// Token: 0x06000006 RID: 6 RVA: 0x00002594 File Offset: 0x00000794
 	public void Start()
 	{
 		// Objects named "Car" and "UI Root" must exist when Start runs, because MCS and TS are
@@ -158,7 +115,6 @@ public class ArrowIndicator : MonoBehaviour
 		this.TargetIndicator = this.TargetIndicatorSEE;
 	}
 
-    // Token: 0x06000008 RID: 8 RVA: 0x00002654 File Offset: 0x00000854
     private void SetIndicators()
 	{
 		// IndicatorSwitch flips on every call, and only the calls that find it true look at the
@@ -179,7 +135,6 @@ public class ArrowIndicator : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000009 RID: 9 RVA: 0x000026C8 File Offset: 0x000008C8
     public void OnGUI()
     {
         // This counts OnGUI calls, not frames or seconds, and stops at 31; arrows stay hidden
@@ -365,7 +320,6 @@ public class ArrowIndicator : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600000A RID: 10 RVA: 0x00002D00 File Offset: 0x00000F00
 	public void UpdateArrow(GameObject ob, Texture Tex, float YOffset = 0)
 	{
 		// OnGUI also runs for layout and input events; drawing only on Repaint means each icon is
@@ -420,7 +374,6 @@ public class ArrowIndicator : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600000C RID: 12 RVA: 0x000030C0 File Offset: 0x000012C0
 	private float CalculateAngle(float x1, float y1, float x2, float y2)
 	{
 		// Returns the direction from (x1, y1) to (x2, y2) in degrees, in GUI coordinates where y
@@ -438,7 +391,6 @@ public class ArrowIndicator : MonoBehaviour
 		return num4;
 	}
 
-	// Token: 0x0600000D RID: 13 RVA: 0x0000310C File Offset: 0x0000130C
 	private Vector2 ProjectToEdge(float x2, float y2)
 	{
 		// Works from the screen center outward; comparing the offset's slope with the screen's
@@ -488,6 +440,5 @@ public class ArrowIndicator : MonoBehaviour
 		return result;
 	}
 
-	// Token: 0x04000055 RID: 85
 	private float size = 120f;
 }
