@@ -103,10 +103,10 @@ public class ArrowIndicator : MonoBehaviour
 		this.TS = GameObject.Find("UI Root").GetComponent<TutorialScript>();
 		// cam is only set when this GameObject carries a Camera, and UpdateArrow reads cam for
 		// every projection, so this component must sit on a camera.
-		Camera component = base.gameObject.GetComponent<Camera>();
+		Camera ownCamera = base.gameObject.GetComponent<Camera>();
 		if (base.gameObject.GetComponent<Camera>())
 		{
-			this.cam = component;
+			this.cam = ownCamera;
 		}
 		// The first call still finds IndicatorSwitch true, so if a casino spin is stored the
 		// casino icon switches to the lit texture straight away.
@@ -328,47 +328,47 @@ public class ArrowIndicator : MonoBehaviour
 		{
 			// These shared fields must be set before ProjectToEdge runs, since it reads xCenter,
 			// yCenter, halfSize and screenSlope. A size of 120 gives a halfSize of 60.
-			this.xCenter = (float)this.cam.pixelWidth / 2f;
-			this.yCenter = (float)this.cam.pixelHeight / 2f;
-			this.screenSlope = (float)this.cam.pixelHeight / (float)this.cam.pixelWidth;
+			this.xCenter = this.cam.pixelWidth / 2f;
+			this.yCenter = this.cam.pixelHeight / 2f;
+			this.screenSlope = (float)this.cam.pixelHeight / this.cam.pixelWidth;
 			this.halfSize = this.size / 2f;
 			// The aim point is pushed distanceAbove along the camera's right-plus-up diagonal.
 			// With the default of 20, it sits 20 times the square root of 2, about 28 world units,
 			// up and to the right of the object, because right and up are unit vectors at right
 			// angles.
-			Vector3 vector = this.cam.transform.right + this.cam.transform.up;
-			Vector3 position = new Vector3(ob.transform.position.x, ob.transform.position.y + YOffset, ob.transform.position.z) + vector * this.distanceAbove;
+			Vector3 upRight = this.cam.transform.right + this.cam.transform.up;
+			Vector3 position = new Vector3(ob.transform.position.x, ob.transform.position.y + YOffset, ob.transform.position.z) + upRight * this.distanceAbove;
             // Viewport x and y run from 0 to 1 across the visible screen, and z is the depth in
             // front of the camera; a negative z means the point is behind the camera.
-            Vector3 vector2 = this.cam.WorldToViewportPoint(position);
+            Vector3 viewportPoint = this.cam.WorldToViewportPoint(position);
 			// For points behind the camera, x and y are negated, so the edge arrow lands on the
 			// side opposite to where the raw projection would put it.
-			if (vector2.z < 0f)
+			if (viewportPoint.z < 0f)
 			{
-				vector2.x *= -1f;
-				vector2.y *= -1f;
+				viewportPoint.x *= -1f;
+				viewportPoint.y *= -1f;
 			}
 			// An arrow is drawn when the point is in front, or when it is behind and outside the
 			// central blind-spot square on both axes. With blindSpot 0.5 that square spans 0.25 to
 			// 0.75, so a behind point at x 0.6 is skipped while one at x -0.2, y -0.3 is drawn.
-			if (vector2.z > 0f || (vector2.z < 0f && ((double)vector2.x > 0.5 + (double)this.blindSpot / 2.0 || (double)vector2.x < 0.5 - (double)this.blindSpot / 2.0) && ((double)vector2.y < 0.5 - (double)this.blindSpot / 2.0 || (double)vector2.y > 0.5 + (double)this.blindSpot / 2.0)))
+			if (viewportPoint.z > 0f || (viewportPoint.z < 0f && (viewportPoint.x > 0.5 + this.blindSpot / 2.0 || viewportPoint.x < 0.5 - this.blindSpot / 2.0) && (viewportPoint.y < 0.5 - this.blindSpot / 2.0 || viewportPoint.y > 0.5 + this.blindSpot / 2.0)))
 			{
 				// Viewport coordinates become GUI pixels with y flipped, because GUI y grows
 				// downward; on a 1920x1080 camera, viewport (0.25, 0.75) becomes (480, 270).
-				float num = vector2.x * (float)this.cam.pixelWidth;
-				float num2 = (float)this.cam.pixelHeight - vector2.y * (float)this.cam.pixelHeight;
+				float screenX = viewportPoint.x * this.cam.pixelWidth;
+				float screenY = this.cam.pixelHeight - viewportPoint.y * this.cam.pixelHeight;
 				// Points behind the camera or off screen are clamped to the border; points on
 				// screen are drawn at the target only when hoverOnScreen is true.
-				if (vector2.z < 0f || num2 < 0f || num2 > (float)this.cam.pixelHeight || num < 0f || num > (float)this.cam.pixelWidth)
+				if (viewportPoint.z < 0f || screenY < 0f || screenY > this.cam.pixelHeight || screenX < 0f || screenX > this.cam.pixelWidth)
 				{
-					this.CalculateAngle((float)this.cam.pixelWidth / 2f, (float)this.cam.pixelHeight / 2f, num, num2);
-					Vector2 vector3 = this.ProjectToEdge(num, num2);
+					this.CalculateAngle(this.cam.pixelWidth / 2f, this.cam.pixelHeight / 2f, screenX, screenY);
+					Vector2 edgePoint = this.ProjectToEdge(screenX, screenY);
 					// The texture is centered on the point by subtracting halfSize on both axes.
-					Graphics.DrawTexture(new Rect(vector3.x - this.halfSize, vector3.y - this.halfSize, this.size, this.size), Tex);
+					Graphics.DrawTexture(new Rect(edgePoint.x - this.halfSize, edgePoint.y - this.halfSize, this.size, this.size), Tex);
 				}
 				else if (this.hoverOnScreen)
 				{
-					Graphics.DrawTexture(new Rect(num - this.halfSize, num2 - this.halfSize, this.size, this.size), Tex, null);
+					Graphics.DrawTexture(new Rect(screenX - this.halfSize, screenY - this.halfSize, this.size, this.size), Tex, null);
 				}
 			}
 		}
@@ -379,16 +379,16 @@ public class ArrowIndicator : MonoBehaviour
 		// Returns the direction from (x1, y1) to (x2, y2) in degrees, in GUI coordinates where y
 		// points down. Atan only covers -90 to 90, so 180 is added when the second point lies to
 		// the left; for example, dx -1 and dy 0 give 180.
-		float num = x2 - x1;
-		float num2 = y2 - y1;
-		float num3 = Mathf.Atan(num2 / num);
+		float dx = x2 - x1;
+		float dy = y2 - y1;
+		float radians = Mathf.Atan(dy / dx);
 		// Converts radians to degrees.
-		float num4 = num3 * 180f / 3.14159274f;
-		if (num < 0f)
+		float degrees = radians * 180f / Mathf.PI;
+		if (dx < 0f)
 		{
-			num4 += 180f;
+			degrees += 180f;
 		}
-		return num4;
+		return degrees;
 	}
 
 	private Vector2 ProjectToEdge(float x2, float y2)
@@ -396,46 +396,46 @@ public class ArrowIndicator : MonoBehaviour
 		// Works from the screen center outward; comparing the offset's slope with the screen's
 		// height-to-width slope tells whether a line from the center leaves through the top or
 		// bottom or through a side.
-		float num = x2 - (float)this.cam.pixelWidth / 2f;
-		float num2 = y2 - (float)this.cam.pixelHeight / 2f;
-		float num3 = num2 / num;
+		float dx = x2 - this.cam.pixelWidth / 2f;
+		float dy = y2 - this.cam.pixelHeight / 2f;
+		float slope = dy / dx;
 		Vector2 result = new Vector2(0f, 0f);
-		float num4;
+		float scale;
 		// A slope steeper than the screen diagonal means the top or bottom edge. A target straight
-		// above or below has num 0, which makes num3 infinite, so it also lands here.
-		if (num3 > this.screenSlope || num3 < -this.screenSlope)
+		// above or below has dx 0, which makes slope infinite, so it also lands here.
+		if (slope > this.screenSlope || slope < -this.screenSlope)
 		{
-			// num4 scales the offset so its vertical part just reaches the border minus halfSize,
+			// scale stretches the offset so its vertical part just reaches the border minus halfSize,
 			// keeping the whole icon on screen; for a point above the screen it is made positive.
 			// On 1920x1080, an offset of (0, -1080) gives 480/-1080, flipped to 0.444, and the
 			// result (960, 60).
-			num4 = (this.yCenter - this.halfSize) / num2;
-			if (num2 < 0f)
+			scale = (this.yCenter - this.halfSize) / dy;
+			if (dy < 0f)
 			{
 				result.y = this.halfSize;
-				num4 *= -1f;
+				scale *= -1f;
 			}
 			else
 			{
-				result.y = (float)this.cam.pixelHeight - this.halfSize;
+				result.y = this.cam.pixelHeight - this.halfSize;
 			}
-			result.x = this.xCenter + num * num4;
+			result.x = this.xCenter + dx * scale;
 		}
 		else
 		{
-			// Side-edge case, with the same scaling along x: an offset of (1920, 0) gives num4 =
+			// Side-edge case, with the same scaling along x: an offset of (1920, 0) gives scale =
 			// 900/1920 = 0.46875 and the result (1860, 540).
-			num4 = (this.xCenter - this.halfSize) / num;
-			if (num < 0f)
+			scale = (this.xCenter - this.halfSize) / dx;
+			if (dx < 0f)
 			{
 				result.x = this.halfSize;
-				num4 *= -1f;
+				scale *= -1f;
 			}
 			else
 			{
-				result.x = (float)this.cam.pixelWidth - this.halfSize;
+				result.x = this.cam.pixelWidth - this.halfSize;
 			}
-			result.y = this.yCenter + num2 * num4;
+			result.y = this.yCenter + dy * scale;
 		}
 		return result;
 	}
