@@ -224,8 +224,8 @@ public class HUD_CameraScript : MonoBehaviour {
 		
 		GAMESETTINGS = GameObject.Find("GAME_SETTINGS");
 		
-		// Runs before the menu object is deactivated? No: the menu is already inactive, but the
-		// label reads fields from its component, which still works on an inactive object.
+		// The menu was switched off at the top of Start, but the label reads fields from its
+		// component, which still works on an inactive object.
 		UpdateGangsterAmmountLabel();
 		
 		WorldMap.SetActive(false);
@@ -236,9 +236,9 @@ public class HUD_CameraScript : MonoBehaviour {
 	/// Compares raw values with a strict less-than and no wrap-around, so 359.5 and 0 count as far
 	/// apart even though they are nearly the same angle.
 	/// </summary>
-	bool RoughlyEqual (float a, float b, float num=1.5f) {
+	bool RoughlyEqual (float a, float b, float tolerance=1.5f) {
 		
-		return Mathf.Abs(a-b) < num;
+		return Mathf.Abs(a-b) < tolerance;
 	}
 	
 	/// <summary>
@@ -315,10 +315,8 @@ public class HUD_CameraScript : MonoBehaviour {
 				if(GetComponent<TutorialScript>().AtAssignment == 12)
 				{
 					PlayerPrefs.SetString("PreviousScene", Application.loadedLevelName);
-					GameObject root6 = GameObject.Find ("UI Root");
 					PlayerPrefs.SetInt("LoadSceneNumber",4);
-					GameObject root7 = GameObject.Find("NGUI_LoadingUP");
-					root7.GetComponent<LoadingScreen>().OpenClose(2);
+					GameObject.Find("NGUI_LoadingUP").GetComponent<LoadingScreen>().OpenClose(2);
 				}
 			}
         }
