@@ -7,7 +7,7 @@ public class TextureFaceCamera : MonoBehaviour
 	private float MaxAbove;
 	private float MaxBelow;
 	private int skipp = 30;
-	private bool Moving;
+	private bool MovingUp;
 	private bool InRange;
 	public bool NoMovement;
 	private Camera CAM;
@@ -27,7 +27,7 @@ public class TextureFaceCamera : MonoBehaviour
 		{
 			if(NoMovement == false)
 			{
-				if(Moving)
+				if(MovingUp)
 				{
 		   			transform.Translate(Vector3.up / 2 * Time.deltaTime);
 				}
@@ -38,11 +38,11 @@ public class TextureFaceCamera : MonoBehaviour
 			
 				if(transform.position.y > MaxAbove)
 				{
-					Moving = false;
+					MovingUp = false;
 				}
 				if(transform.position.y < MaxBelow)
 				{
-					Moving = true;
+					MovingUp = true;
 				}
 			}
 			if(SkipFrame > skipp)
